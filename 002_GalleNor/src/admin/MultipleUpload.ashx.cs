@@ -1,0 +1,52 @@
+using System.Web;
+using System.Web.SessionState;
+using System.Web.Services;
+
+namespace GalleNor.admin
+{
+    [WebService(Namespace = "http://tempuri.org/")]
+    [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
+    public class MultipleUpload : IHttpHandler, IRequiresSessionState
+    {
+        public void ProcessRequest(HttpContext context)
+        {
+            if (context.Session["_Admin"] == null)
+            {
+                context.Response.Write("您没有权限上传文件");
+                return;
+            }
+
+            HttpPostedFile file = context.Request.Files["Filedata"];
+            string oldPicUrl = context.Request.Params["oldPicUrl"];
+
+            if (file != null)
+            {
+                DAL.UpLoad upLoad = new DAL.UpLoad();
+                string result = upLoad.fileSaveAs(file, 1);
+                if (!string.IsNullOrEmpty(oldPicUrl))
+                {
+                    string oldPhysicalPath = HttpContext.Current.Server.MapPath(oldPicUrl);//获取文件映射的物理路径
+                    if (System.IO.File.Exists(oldPhysicalPath))
+                    {
+                        System.IO.File.Delete(oldPhysicalPath);
+                    }
+                }
+                context.Response.Write(result);
+
+            }
+            else
+            {
+                context.Response.Write("请选择文件");
+            }
+
+        }
+
+        public bool IsReusable
+        {
+            get
+            {
+                return false;
+            }
+        }
+    }
+}

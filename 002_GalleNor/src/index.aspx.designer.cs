@@ -1,0 +1,9 @@
+namespace GalleNor
+{
+    public partial class index
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlHead Head1;
+
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}

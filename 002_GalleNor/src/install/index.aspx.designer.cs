@@ -1,0 +1,7 @@
+namespace GalleNor.install
+{
+    public partial class index
+    {
+        protected global::System.Web.UI.HtmlControls.HtmlForm form1;
+    }
+}
