@@ -49,7 +49,7 @@ namespace DAL
             // reach the slider.
             _SQL = string.Format(@"select top 4 * from (select ID,NewsImage,CreateTime,PostTime,Views,Title, 
                                     ROW_NUMBER() OVER(ORDER BY ID DESC) AS Number from [T_News_Content] where IsActived=1 and NewsImage is not null and NewsImage<>'' 
-                                    ) as tbl group By ID,NewsImage,CreateTime,PostTime,Views,Title,Number)tbltemp order by [Views] desc");
+                                    ) as tbl group By ID,NewsImage,CreateTime,PostTime,Views,Title,Number order by [Views] desc");
             _Dt = AccessHelper.ExecuteDataTable(_SQL);
 
             if (_Dt.Rows.Count > 0)
@@ -110,7 +110,7 @@ namespace DAL
                 }
                 _Sql.Append(@"</div> <!-- End Flexslider --> ");
             }
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
         }
 
         public static string GerBannerList(int bannertype)
@@ -470,8 +470,7 @@ namespace DAL
             string _SQL;
             // Takes three active items that have both a view count and a post time, newest post
             // first.
-            _SQL = string.Format(@"select top 3 * from[T_News_Content] where IsActived=1 and Views is not null and PostTime is not null   order by PostTime desc , views desc");
-            _SQL += _Where;
+            _SQL = string.Format(@"select top 3 * from[T_News_Content] where IsActived=1 and Views is not null and PostTime is not null {0}  order by PostTime desc , views desc", _Where);
 
 
             var _Dt = AccessHelper.ExecuteDataTable(_SQL);

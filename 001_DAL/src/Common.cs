@@ -22,6 +22,10 @@ namespace DAL
     /// </summary>
     public class Common : System.Web.UI.Page
     {
+        /// <summary>
+        /// 首页图片路径的前缀 (HomepageImage 以 "../" 开头)
+        /// </summary>
+        public const string model_manset = "..";
        
 
         #region  判断是否是伪静态

@@ -213,10 +213,7 @@ namespace GalleNor
                 str.Append("powerd by：<a target=\"_blank\" href=\"http://www.cms-vendor.example\">示例科技</a></td></tr>");
                 str.Append("</table>");
 
-                // With no arguments the string is still parsed as a format. Any lone '{' or '}' in
-                // the markup or in helper output throws FormatException, and "{{" comes out as
-                // "{".
-                form1.InnerHtml = String.Format(str.ToString());
+                form1.InnerHtml = str.ToString();
             }
         }
     }

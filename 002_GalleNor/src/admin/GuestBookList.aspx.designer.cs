@@ -10,7 +10,7 @@ namespace GalleNor.admin
         protected global::System.Web.UI.WebControls.TextBox txtpostion;
         protected global::System.Web.UI.WebControls.Button btnSelect;
         protected global::System.Web.UI.WebControls.GridView grdJob;
-        protected global::PageControl PageControl1;
+        protected global::GalleNor.PageControl PageControl1;
         protected global::System.Web.UI.WebControls.Button btnDelete;
         protected global::System.Web.UI.WebControls.Button ButEigible;
         protected global::System.Web.UI.WebControls.Button ButDisqualification;

@@ -24,6 +24,7 @@ namespace GalleNor.admin
         protected TextBox txtmetaDescription;
         protected FredCK.FCKeditorV2.FCKeditor MenuEditor;
         protected Button Button1;
+        private const string TableName = "[Menu]";
 
         #region "Page Event"
         protected void Page_Load(object sender, EventArgs e)

@@ -24,13 +24,13 @@ namespace GalleNor.admin
             {
                 if (File.Exists(context.Server.MapPath(imagePath)))
                 {
-                    GalleNor.DAL.LoadImage.GenThumbnail(context.Request.Params[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21092)], width, height);
+                    DAL.LoadImage.GenThumbnail(context.Request.Params[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21092)], width, height);
                     return;
                 }
-                GalleNor.DAL.LoadImage.GenThumbnail(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21104), width, height);
+                DAL.LoadImage.GenThumbnail(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21104), width, height);
                 return;
             }
-            GalleNor.DAL.LoadImage.GenThumbnail(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21142), width, height);
+            DAL.LoadImage.GenThumbnail(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21142), width, height);
         }
 
         public bool IsReusable

@@ -5,8 +5,8 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GalleNor.DAL;
-using GalleNor.BLL;
+using DAL;
+using BLL;
 using System.Runtime.CompilerServices;
 
 namespace GalleNor.admin

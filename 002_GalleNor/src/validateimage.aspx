@@ -1,0 +1,1 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="validateimage.aspx.cs" Inherits="GalleNor.Validateimage" %>
