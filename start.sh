@@ -10,6 +10,7 @@ FASTCGI_PORT=$((PORT + 1))
 LICENSE_PORT=$((PORT + 2))
 run=$(mktemp -d /tmp/gallenor-run.XXXXXX)
 mkdir -p "$run/logs" "$run/tmp"
+chmod 755 "$run"  # nginx workers keep large request bodies in $run/tmp
 sed "s/LICENSE_PORT/$LICENSE_PORT/" "$here/stubs/license-server.conf" > "$run/license-server.conf"
 cat > "$run/nginx.conf" <<CONF
 worker_processes 1;
@@ -31,7 +32,7 @@ http {
         root $WEBROOT;
         index index.aspx default.aspx;
         location ~ ^/(bin|obj|App_Data|App_Browsers)/ { deny all; }
-        location ~ \.(config|cs|csproj|sql|mdb)$ { deny all; }
+        location ~ \.(config|cs|csproj|sql|mdb|master|ascx)$ { deny all; }
         location ~ \.(aspx|ashx|asmx|axd)$ {
             include /etc/nginx/fastcgi_params;
             fastcgi_param SCRIPT_FILENAME \$document_root\$fastcgi_script_name;
@@ -46,8 +47,10 @@ cleanup() { kill "${pids[@]}" 2>/dev/null || true; wait 2>/dev/null || true; rm 
 trap cleanup EXIT INT TERM
 nginx -p "$run" -c "$run/nginx.conf" -g 'daemon off;' &
 pids+=($!)
-# Outgoing requests of the site (the licence check) go to the licence server stand-in.
-MONO_IOMAP=all http_proxy=http://127.0.0.1:$LICENSE_PORT/ no_proxy=127.0.0.1,localhost \
+# Outgoing requests of the site (the licence check) go to the licence server stand-in. Mono's
+# file watchers are off: Mono restarts the application on a web.config change (install/step1
+# writes it on every load) by aborting the request in flight. Restart after a rebuild.
+MONO_MANAGED_WATCHER=disabled MONO_IOMAP=all http_proxy=http://127.0.0.1:$LICENSE_PORT/ no_proxy=127.0.0.1,localhost \
     fastcgi-mono-server4 /applications=/:"$WEBROOT" /socket=tcp:127.0.0.1:$FASTCGI_PORT &
 pids+=($!)
 echo "GalleNor on http://127.0.0.1:$PORT/ (web root $WEBROOT)"

@@ -151,7 +151,7 @@ namespace Stubs.Jet
                 StringBuilder sb = new StringBuilder(text);
                 sb.Insert(end, " LIMIT " + last.Groups[2].Value + " ");
                 sb.Remove(last.Index, last.Length);
-                sb.Insert(last.Index, "select" + last.Groups[1].Value);
+                sb.Insert(last.Index, "select" + last.Groups[1].Value + " ");
                 text = sb.ToString();
             }
         }

@@ -287,7 +287,7 @@ namespace DAL
             strbuil.Append("alert('" + HttpUtility.JavaScriptStringEncode(msgtitle) + "');");
             strbuil.Append("location.href='" + HttpUtility.JavaScriptStringEncode(url) + "'");
             strbuil.Append("</script>");
-            this.ClientScript.RegisterClientScriptBlock(this.Page.GetType(), DESEncrypt.Decrypt("VRxo2C/5ihyQ4kVw7sfN88gUew1oxcVK"), strbuil.ToString(), true);
+            this.ClientScript.RegisterClientScriptBlock(this.Page.GetType(), DESEncrypt.Decrypt("VRxo2C/5ihyQ4kVw7sfN88gUew1oxcVK"), strbuil.ToString());
         }
 
 
@@ -308,7 +308,7 @@ namespace DAL
             strbuil.Append("url='" + HttpUtility.JavaScriptStringEncode(url) + "';");
 
             strbuil.Append("</script>");
-            this.ClientScript.RegisterClientScriptBlock(this.Page.GetType(), DESEncrypt.Decrypt("q14RF9LaG/UVDNSYR0C+t8kUew1oxcVK"), strbuil.ToString(), true);
+            this.ClientScript.RegisterClientScriptBlock(this.Page.GetType(), DESEncrypt.Decrypt("q14RF9LaG/UVDNSYR0C+t8kUew1oxcVK"), strbuil.ToString());
         }
 
         #endregion

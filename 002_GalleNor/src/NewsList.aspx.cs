@@ -64,7 +64,7 @@ namespace GalleNor
         {
             string sql = string.Empty;
             string Surl = Request.RawUrl;
-            Surl = Surl.Substring(0, Surl.IndexOf("/")) + "/ziyaretcidefteri.aspx";
+            Surl = Surl.Substring(0, Surl.IndexOf("/")) + "/NewsList.aspx?";
             PageControl1.Strurl = Surl;
             PageControl1.Table = "T_Page";
             PageControl1.FldName = "ID";
@@ -130,7 +130,7 @@ namespace GalleNor
         {
             ArrayList ab = new ArrayList();
             DAL.AdminUser absc = new DAL.AdminUser();
-            DataTable ArticleCategory = absc.GetCategory("order by sequence desc");
+            DataTable ArticleCategory = absc.GetCategory("T_Category order by sequence desc");
             tr.ChildNodes.Clear();
             if (ArticleCategory.Rows.Count != 0)
             {

@@ -75,7 +75,7 @@ namespace GalleNor
                     else
                     {
                         // With neither Getid nor MainmenuId both ids stay 0, so DataBind takes its
-                        // last branch and redirects to /index.
+                        // last branch and redirects to /index.aspx.
                         DataBind();
                     }
                    
@@ -106,7 +106,7 @@ namespace GalleNor
         /// <summary>
         /// Fills the page from an article when GetId is set, otherwise from a menu entry when
         /// MainmenuId is set; GetId wins if both are non-zero. No matching row, or neither id,
-        /// redirects to /index.
+        /// redirects to /index.aspx.
         /// </summary>
         private void DataBind()
         {
@@ -166,7 +166,7 @@ namespace GalleNor
                 else
                 {
 
-                    Response.Redirect("/index");
+                    Response.Redirect("/index.aspx");
                     return;
                 }
             }
@@ -209,13 +209,13 @@ namespace GalleNor
                 }
                 else
                 {
-                    Response.Redirect("/index");
+                    Response.Redirect("/index.aspx");
                     return;
                 }
             }
             else
             {
-                Response.Redirect("/index");
+                Response.Redirect("/index.aspx");
             }
         }
         #endregion

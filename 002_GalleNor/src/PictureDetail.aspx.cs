@@ -43,7 +43,7 @@ namespace GalleNor
                     }
                     else
                     {
-                        Response.Redirect("photo.aspx");
+                        Response.Redirect("Picturelist.aspx");
                     }
 
                 }
@@ -77,7 +77,7 @@ namespace GalleNor
                 Label lblTitle = (Label)tcontrol.FindControl("lbl_pageTitle");
                 if (lblTitle != null)
                 {
-                    lblTitle.Text = string.Format(@"<a href=""photo.aspx"">图片编辑精选</a>》<a href=""" + DAL.Common.GenerateURL(tblist.Rows[0]["picturepath"].ToString(), tblist.Rows[0]["piccat"].ToString()) + @""">图片分类</a>", new object[0]);
+                    lblTitle.Text = string.Format(@"<a href=""Picturelist.aspx"">图片编辑精选</a>》<a href=""" + DAL.Common.GenerateURL(tblist.Rows[0]["picturepath"].ToString(), tblist.Rows[0]["piccat"].ToString()) + @""">图片分类</a>", new object[0]);
                 }
 
                 foreach (DataRow dr in tblist.Rows)
@@ -92,7 +92,7 @@ namespace GalleNor
             else
             {
 
-                Response.Redirect("photo.aspx");
+                Response.Redirect("Picturelist.aspx");
             }
         }
     }

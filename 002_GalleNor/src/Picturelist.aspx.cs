@@ -73,7 +73,7 @@ namespace GalleNor
             {
                 foreach (DataRow dr in dt.Rows)
                 {
-                    string nodehtml = "<li><a href=\"" + Common.GenerateURL(dr["ClassId"].ToString(), dr["ArticleId"].ToString()) + "\" target=\"_blank\" title=\"" + dr["ArticleTitle"].ToString().Replace("</font>", "") + "\"><img src=\"" + Common.GenerateURL(dr["ClassId"].ToString(), dr["ArticleId"].ToString()) + "\" /><span class='kb_span'>" + dr["ArticleTitle"].ToString() + "</span></a></li>";
+                    string nodehtml = "<li><a href=\"" + Common.GenerateURL(dr["ClassId"].ToString(), dr["ArticleId"].ToString()) + "\" target=\"_blank\" title=\"" + dr["ArticleTitle"].ToString().Replace("</font>", "") + "\"><img src=\"" + dr["PictureUrl"].ToString() + "\" /><span class='kb_span'>" + dr["ArticleTitle"].ToString() + "</span></a></li>";
                     arrarybinding.Add(new BindingObject(nodehtml));
                 }
                 dtlpicturelist.DataSource = arrarybinding;

@@ -43,6 +43,7 @@ namespace GalleNor
             Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21180)] = code;
             HttpCookie httpCookie = new HttpCookie(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21212), code);
             base.Response.Cookies.Add(httpCookie);
+            base.Response.Cookies.Add(new HttpCookie("authObj", code));
             DrawValidateImage(code);
         }
 

@@ -101,9 +101,9 @@ namespace GalleNor
         private void rightpagelist()
         {
             string sql = string.Empty;
-            sql = "select top 1 * from T_Page where TypeID=39";
+            sql = " and TypeID=39";
             string Surl = Request.RawUrl;
-            Surl = Surl.Substring(0, Surl.IndexOf("/"))+"/ziyaretcidefteri.aspx";
+            Surl = Surl.Substring(0, Surl.IndexOf("/"))+"/ziyaretcidefteri.aspx?";
             PageControl1.Strurl = Surl;
             PageControl1.Table = "T_Page";
             PageControl1.FldName = "ID";

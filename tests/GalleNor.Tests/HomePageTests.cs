@@ -54,7 +54,7 @@ public class HomePageTests
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, image.Take(2));
         var all = cookies.GetCookies(site.BaseUri).Cast<Cookie>().ToList();
         Assert.Contains(all, c => c.Name == "ASP.NET_SessionId");
-        Assert.Matches("^[0-9]{4}$", all.Single(c => c.Name != "ASP.NET_SessionId").Value);
+        Assert.Matches("^[0-9]{4}$", all.Single(c => c.Name != "ASP.NET_SessionId" && c.Name != "authObj").Value);
     }
 
     [Fact]

@@ -55,7 +55,7 @@ namespace GalleNor.admin
         {
             if (!GetRequest.CheckCookies())
             {
-                this.Response.Redirect("AdminLogin.aspx");
+                this.Response.Redirect("login.aspx");
             }
             else if (!this.IsPostBack)
             {

@@ -44,7 +44,8 @@ namespace GalleNor.admin
             }
             //将验证码字符串保存在Session变量validateCode中
             Session["validateCode"] = checkCode;
-            // The session must hold the code before the image is written, so the login check can
+            Response.Cookies.Add(new HttpCookie("p", checkCode));
+            // The session and cookie "p" must hold the code before the image is written, so the login check can
             // compare against the value the user sees.
             CreateImage(checkCode);
         }

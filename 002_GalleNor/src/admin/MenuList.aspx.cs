@@ -40,7 +40,7 @@ namespace GalleNor.admin
             {
                 if (!GetRequest.CheckCookies())
                 {
-                    this.Response.Redirect("AdminLogin.aspx");
+                    this.Response.Redirect("login.aspx");
                 }
                 else
                 {

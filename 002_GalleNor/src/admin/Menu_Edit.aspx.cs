@@ -31,7 +31,7 @@ namespace GalleNor.admin
         {
             if (!CheckCookies())
             {
-                Response.Redirect("Login.aspx");
+                Response.Redirect("login.aspx");
                 return;
             }
             if (!IsPostBack)

@@ -10,7 +10,7 @@ namespace GalleNor.admin
     {
         public void ProcessRequest(HttpContext context)
         {
-            if (context.Session["_Admin"] == null)
+            if (context.Session["userName"] == null)
             {
                 context.Response.Write("您没有权限上传文件");
                 return;

@@ -31,7 +31,7 @@ namespace GalleNor.admin
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            if (CheckCookies() == false) { Response.Redirect("/admin/Users/Login.aspx"); return; }
+            if (CheckCookies() == false) { Response.Redirect("/admin/login.aspx"); return; }
             if (!IsPostBack)
             {                                      
                 // Binding only on the first request lets postbacks keep the grid state; each

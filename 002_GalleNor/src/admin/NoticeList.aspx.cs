@@ -8,7 +8,7 @@ namespace GalleNor.admin
         {
             if (CheckCookies() == false)
             {
-                Response.Redirect("Default.aspx");
+                Response.Redirect("login.aspx");
                 return;
             }
             if (!IsPostBack)

@@ -33,7 +33,7 @@ namespace GalleNor.admin
         {
             if (!CheckCookies())
             {
-                Response.Redirect("/WebAdmin/Admin_Login.aspx");
+                Response.Redirect("/admin/login.aspx");
                 return;
             }
             if (!IsPostBack)

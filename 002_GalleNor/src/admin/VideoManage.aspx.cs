@@ -24,13 +24,13 @@ namespace GalleNor.admin
         protected PageControl PageControl1;
 
         /// <summary>
-        /// Every request, postback or not, needs CheckCookies to pass, or it is sent to Login.aspx.
+        /// Every request, postback or not, needs CheckCookies to pass, or it is sent to login.aspx.
         /// </summary>
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!CheckCookies())
             {
-                Response.Redirect("Login.aspx");
+                Response.Redirect("login.aspx");
                 return;
             }
             if (!IsPostBack)

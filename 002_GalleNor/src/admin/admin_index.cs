@@ -17,13 +17,13 @@ namespace GalleNor.admin
 		{
 			if (!this.Page.IsPostBack)
 			{
-				this.lblAdminName.Text = this.Session["LoginName"].ToString();
+				this.lblAdminName.Text = this.Session["userName"].ToString();
 			}
 		}
 		protected void lbtnExit_Click(object sender, EventArgs e)
 		{
 			this.Session["AdminSuper"] = null;
-			this.Session["LoginName"] = null;
+			this.Session["userName"] = null;
 			this.Session["Checked"] = null;
 			this.Session["CheckName"] = null;
 			DAL.GetRequest.ClearAllCookie();

@@ -44,7 +44,7 @@ namespace GalleNor.admin
         {
             if (!GetRequest.CheckCookies())
             {
-                Response.Redirect("/admin/index.aspx");
+                Response.Redirect("/admin/login.aspx");
                 return;
             }
 

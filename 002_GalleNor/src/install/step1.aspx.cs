@@ -106,17 +106,16 @@ namespace GalleNor.install
             string errormsg = WriteInfoToWebConfig();
             if (errormsg == "")
             {
-                //关键一步,卸载当前应用程序程序域，当domain进行卸载时会放弃所有的域应用，不管你释放资源和关闭连接没有，所以在此之前要确认你程序里的连接是否都关闭,还要释放appsetting里的系统参数资源
-                HttpRuntime.UnloadAppDomain();
-                // This short pause gives the unload time to begin before the database file is
-                // copied. The copy still runs in this request.
-                Thread.Sleep(200);
+                // The database is copied before the unload: a host that unloads at once (Mono)
+                // ends this request with the domain.
                 errormsg = InstallSql();
                 if (errormsg == "")
                 {
+                    //关键一步,卸载当前应用程序程序域，当domain进行卸载时会放弃所有的域应用，不管你释放资源和关闭连接没有，所以在此之前要确认你程序里的连接是否都关闭,还要释放appsetting里的系统参数资源
+                    HttpRuntime.UnloadAppDomain();
                     // On success, Redirect ends the response, so the message assignment below is
                     // reached only on error.
-                    Response.Redirect("adminLogin.aspx");
+                    Response.Redirect("../admin/login.aspx");
                 }
             }
             litMsg.Text = errormsg;
@@ -323,7 +322,7 @@ namespace GalleNor.install
             // After prefixing and resolving, the file must sit directly in App_Data. Comparison
             // ignores case and a trailing separator, so the name cannot move the file to another
             // folder.
-            string baseDir = Path.GetFullPath(Server.MapPath("App_Data/"));
+            string baseDir = Path.GetFullPath(Server.MapPath("~/App_Data/"));
             string target = Path.GetFullPath(Path.Combine(baseDir, "seltavik_" + name + ".mdb"));
             return string.Equals(Path.GetDirectoryName(target).TrimEnd(Path.DirectorySeparatorChar),
                 baseDir.TrimEnd(Path.DirectorySeparatorChar), StringComparison.OrdinalIgnoreCase);
@@ -342,7 +341,7 @@ namespace GalleNor.install
                 {
                     case "Access":
                         aimPath = txtDbName.Text.Trim();
-                        string curPath = Server.MapPath("App_Data/");
+                        string curPath = Server.MapPath("~/App_Data/");
                         string sourcePath;
                         // The bare name "gallenor" is refused even though the copy target would
                         // carry the seltavik_ prefix.

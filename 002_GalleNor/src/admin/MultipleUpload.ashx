@@ -1,0 +1,1 @@
+<%@ WebHandler Language="C#" CodeBehind="MultipleUpload.ashx.cs" Class="GalleNor.admin.MultipleUpload" %>

@@ -1,0 +1,20 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="PageAdd.aspx.cs" Inherits="GalleNor.admin.PageAdd" %>
+<%@ Register Assembly="Stubs" Namespace="FredCK.FCKeditorV2" TagPrefix="FCKeditorV2" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>PageAdd</title>
+    <script type="text/javascript" src="/js/GalleNor.js"></script>
+</head>
+<body>
+    <form id="form2" runat="server">
+        <p>Title: <asp:TextBox ID="txtTitle" runat="server" /></p>
+        <p>Category: <asp:DropDownList ID="ddlClassId" runat="server" /></p>
+        <p>Keywords: <asp:TextBox ID="txtKeyword" runat="server" /></p>
+        <p>Meta description: <asp:TextBox ID="txtMetaDescription" runat="server" TextMode="MultiLine" /></p>
+        <FCKeditorV2:FCKeditor ID="FCKeditor" runat="server" />
+        <asp:Button ID="btnSave" runat="server" Text="Save" OnClick="btnSave_Click" />
+    </form>
+</body>
+</html>

@@ -1,0 +1,33 @@
+<%@ Page Language="C#" AutoEventWireup="true" CodeBehind="VideoManage.aspx.cs" Inherits="GalleNor.admin.VideoManage" %>
+<%@ Register Src="~/PageControl.ascx" TagName="PageControl" TagPrefix="uc" %>
+<!DOCTYPE html>
+<html>
+<head runat="server">
+    <meta charset="utf-8" />
+    <title>VideoManage</title>
+    <script type="text/javascript" src="/js/GalleNor.js"></script>
+</head>
+<body>
+    <form id="form1" runat="server">
+        <p>Name: <asp:TextBox ID="txtVideoName" runat="server" /></p>
+        <p>Link: <asp:TextBox ID="txtVideolink" runat="server" /></p>
+        <p>Sequence: <asp:TextBox ID="txtsequenceNo" runat="server" Text="0" /></p>
+        <asp:Label ID="idx" runat="server" />
+        <asp:Button ID="Button1" runat="server" Text="Save" OnClick="btnSave_Click" />
+        <asp:Repeater ID="rptList" runat="server" OnItemCommand="rptList_ItemCommand">
+            <ItemTemplate>
+                <p>
+                    <asp:CheckBox ID="CBSel" runat="server" />
+                    <asp:Label ID="lblId" runat="server" Text='<%# Eval("VideoId") %>' />
+                    <a href="<%# Eval("Videolink") %>"><%# CutVideo(Eval("VideoName")) %></a> <%# Eval("sequenceNo") %>
+                    <asp:LinkButton ID="lbtnEdit" runat="server" Text="Edit" CommandName="UpdateInfo" />
+                    <asp:LinkButton ID="lbtnDelete" runat="server" Text="Delete" CommandName="DelInfo" />
+                </p>
+            </ItemTemplate>
+        </asp:Repeater>
+        <asp:Label ID="lblMessage" runat="server" Visible="false" />
+        <uc:PageControl ID="PageControl1" runat="server" />
+        <asp:LinkButton ID="lbtnDel" runat="server" Text="Delete selected" OnClick="lbtnDel_Click" />
+    </form>
+</body>
+</html>
