@@ -4,6 +4,7 @@
 <head id="Head1" runat="server">
     <meta charset="utf-8" />
     <title></title>
+    <script type="text/javascript" src="/js/GalleNor.js"></script>
 </head>
 <body>
     <form id="form1" runat="server">

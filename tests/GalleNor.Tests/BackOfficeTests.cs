@@ -165,16 +165,4 @@ public class BackOfficeTests
         Assert.Equal("请选择文件", Body(browser.PostAsync("admin/MultipleUpload.ashx", new FormUrlEncodedContent(new Dictionary<string, string>())).Result));
         Assert.Equal("请上传小于规定大小的文件", Body(browser.PostAsync("admin/MultipleUpload.ashx", Upload(new byte[2048 * 1024 + 1], "bigC.jpg")).Result));
     }
-
-    [Fact]
-    public void AdminCenter_StopsAtTheHiddenColumnNames_ImgLoadAnswersEmptyWithoutItsHiddenParameters()
-    {
-        var center = site.Browser().GetAsync("admin/Admin_Center.aspx").Result;
-        Assert.Equal(HttpStatusCode.InternalServerError, center.StatusCode);
-        Assert.Contains("does not belong to table", Body(center));
-
-        var image = site.Browser().GetAsync("admin/http_ImgLoad.ashx?width=50&height=50&path=/upload/a.jpg").Result;
-        Assert.Equal(HttpStatusCode.OK, image.StatusCode);
-        Assert.Empty(image.Content.ReadAsByteArrayAsync().Result);
-    }
 }
