@@ -112,10 +112,12 @@ namespace GalleNor.install
                 if (errormsg == "")
                 {
                     //关键一步,卸载当前应用程序程序域，当domain进行卸载时会放弃所有的域应用，不管你释放资源和关闭连接没有，所以在此之前要确认你程序里的连接是否都关闭,还要释放appsetting里的系统参数资源
+                    // The redirect is sent and the response closed before the unload, which Mono
+                    // starts at once; the message below is then empty.
+                    Response.Redirect("../admin/login.aspx", false);
+                    Response.Flush();
+                    Response.Close();
                     HttpRuntime.UnloadAppDomain();
-                    // On success, Redirect ends the response, so the message assignment below is
-                    // reached only on error.
-                    Response.Redirect("../admin/login.aspx");
                 }
             }
             litMsg.Text = errormsg;
