@@ -113,7 +113,7 @@ namespace DAL
             DataTable dt =new DataTable();
             try
             {
-                string strSql = string.Format(@"SELECT * FROM {0} order by '{1}' desc ", _tablename, sequence);
+                string strSql = string.Format(@"SELECT * FROM {0} order by {1} desc ", _tablename, sequence);
                 dt =AccessHelper.ExecuteDataTable(strSql);
                 return dt;
             }
@@ -147,8 +147,8 @@ namespace DAL
         {
             try
             {
-                string strSql = string.Format(@"DELETE FROM {0}  WHERE {1}", TableName, _where);
-                return AccessHelper.ExecuteNonQuery(strSql, null) > 0;
+                string strSql = string.Format(@"DELETE FROM {0}  WHERE ID=@ID", TableName);
+                return AccessHelper.ExecuteNonQuery(strSql, new OleDbParameter("@ID", _where)) > 0;
             }
             catch (Exception error)
             {
@@ -242,7 +242,9 @@ namespace DAL
 					new OleDbParameter("@ClickCount",     ClickCount),
 					new OleDbParameter("@Sequence",     Sequence),
 					new OleDbParameter("@AddPerson",     AddPerson),
+					new OleDbParameter("@adddate",     adddate),
 					new OleDbParameter("@IsMainPicture",     IsMainPicture),
+					new OleDbParameter("@MainPictureLink",     MainPictureLink),
 					new OleDbParameter("@isrecommend",     isrecommend),
 					new OleDbParameter("@isCommand",     isCommand),
 					new OleDbParameter("@isHidden",     isHidden)
@@ -439,6 +441,7 @@ namespace DAL
 					new OleDbParameter("@ClickCount",     ClickCount),
 					new OleDbParameter("@Sequence",     Sequence),
 					new OleDbParameter("@AddPerson",     AddPerson),
+					new OleDbParameter("@adddate",     adddate),
 					new OleDbParameter("@MetaDescription",     MetaDescription)
 				  };
                 string strSql = string.Format(@"insert into Page (
@@ -654,8 +657,10 @@ namespace DAL
                     new OleDbParameter("@Picture",  Picture),
                     new OleDbParameter("@KeyWord",  KeyWord),
                     new OleDbParameter("@NewsAuthor",     NewsAuthor),
+                    new OleDbParameter("@Origin",     Origin),
                     new OleDbParameter("@Reading",     Reading),
                     new OleDbParameter("@AddPerson",     AddPerson),
+                    new OleDbParameter("@adddate",     DateTime.Now),
                     new OleDbParameter("@ClickCount",     ClickCount),
                     new OleDbParameter("@IsTop",     IsTop),
                     new OleDbParameter("@IsComment",     IsComment),
@@ -845,8 +850,8 @@ namespace DAL
                 new OleDbParameter("@MenuName", MenuName),
                 new OleDbParameter("@Redirectlink", Redirectlink),
                 new OleDbParameter("@Sequence", sequence),
-                new OleDbParameter("@PageGroupId", PageGroupId),
                 new OleDbParameter("@MenuType", menutype),
+                new OleDbParameter("@PageGroupId", PageGroupId),
                 new OleDbParameter("@TopMenu", false)
               };
                 string strSql = string.Format(@"Insert Into Menu(MenuName, Redirectlink, Sequence, MenuType,PageGroupId,TopMenu)
@@ -959,10 +964,10 @@ namespace DAL
         /// </summary>
         public static bool DeleteByTypeID(string _table, string TypeID)
         {
-            string strSql = string.Format(" delete from {0} where TypeID=@TypeID", _table);
-            OleDbParameter[] parameters = {
-                new OleDbParameter("@TypeID",  TypeID ?? string.Empty)
-             };
+            // TypeID may be a comma-separated list of IDs, such as "5,7": one parameter each.
+            string[] ids = (TypeID ?? string.Empty).Split(',');
+            string strSql = string.Format(" delete from {0} where TypeID in ({1})", _table, string.Join(",", Array.ConvertAll(ids, id => "?")));
+            OleDbParameter[] parameters = Array.ConvertAll(ids, id => new OleDbParameter("@TypeID", id));
             if (AccessHelper.ExecuteNonQuery(strSql, parameters) <= 0)
             {
                 return false;

@@ -33,7 +33,7 @@ namespace DAL
 
             if (_Dt.Rows.Count > 0)
             {
-                return _Dt.Rows[0][0].ToString();
+                return _Dt.Rows[0]["Title"].ToString();
             }
             else
                 return "";
@@ -76,7 +76,7 @@ namespace DAL
                 _Sql.Append(@" </ul>");
             }
 
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
 
 
         }
@@ -127,7 +127,7 @@ namespace DAL
                 // Contents is written as markup exactly as stored, without encoding.
                 _Sql.Append(_Dt.Rows[0]["Contents"].ToString() + @"
                                        ");
-                return string.Format(_Sql.ToString());
+                return _Sql.ToString();
             }
             else
                 return "";
@@ -184,7 +184,7 @@ namespace DAL
                 }
 
             }
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
         }
         public static string GetMainPageDuyuru()
         {
@@ -229,7 +229,7 @@ namespace DAL
                 _Sql.Append(_Dt.Rows[0]["kisaonay"].ToString());
 
             }
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
         }
 
         public static string GetMainPageVideo()
@@ -264,7 +264,7 @@ namespace DAL
 
                 }
             }
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
         }
 
         public static string GetMainManu(int menutype)
@@ -300,7 +300,7 @@ namespace DAL
                         }
                         if (!string.IsNullOrEmpty(_HTMLR))
                         {
-                            if (_HTMLR.ToLower().Contains("http://"))
+                            if (_HTMLR.ToLower().Contains("://"))
                             {
                                 _Link = _HTMLR;
                             }
@@ -313,7 +313,7 @@ namespace DAL
 										</li>");
                     }
                 }
-                return string.Format(_Sql.ToString());
+                return _Sql.ToString();
             }
             else if (menutype == (int)Enums.MenuType.IcMenu)
             {
@@ -354,7 +354,7 @@ namespace DAL
                     _Sql.Append(@" </ul></div></div></div></div>
                                    ");
                 }
-                return string.Format(_Sql.ToString());
+                return _Sql.ToString();
             }
             else
             {
@@ -412,7 +412,7 @@ namespace DAL
                             </div>");
                     }
                 }
-                return string.Format(_Sql.ToString());
+                return _Sql.ToString();
 
             }
             else if (menutype == (int)Enums.MenuType.IcMenu)
@@ -447,7 +447,7 @@ namespace DAL
                     _Sql.Append(@" </ul></div>
                                    ");
                 }
-                return string.Format(_Sql.ToString());
+                return _Sql.ToString();
             }
             else
             {
@@ -500,12 +500,12 @@ namespace DAL
                     _Sql.Append(@"
                                         </ul>  ");
                     _Sql.Append(@"
-                                    </li>
+                                    </div>
                     ");
                 }
 
             }
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
 
         }
 
@@ -557,7 +557,7 @@ namespace DAL
                         _Sql.Append(@"
                                         </div>");
                     }
-                    return string.Format(_Sql.ToString());
+                    return _Sql.ToString();
                 }
                 else
                     return "";
@@ -619,7 +619,7 @@ namespace DAL
                     _Sql.Append(@"</div>");
                 }
             }
-            return string.Format(_Sql.ToString());
+            return _Sql.ToString();
 
 
         }

@@ -129,7 +129,7 @@ namespace DAL
 
             retStr = retStr.Trim('-');//去除两边
             retStr = retStr.ToLower();
-            char[] a = "a,?,?,?,?,ae,?,?,?,?,o,o,o,o,o,oe,p,s,u,u,u,u,ue,y,ae,o,?,ss,a".ToCharArray();
+            string[] a = "a,?,?,?,?,ae,?,?,?,?,o,o,o,o,o,oe,p,s,u,u,u,u,ue,y,ae,o,?,ss,a".Split(',');
             retStr = retStr.Replace(@"?", @"-");
             retStr = retStr.Replace(@"?", @"-");
             retStr = retStr.Replace(@"?", @"-");
@@ -190,11 +190,11 @@ namespace DAL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static string UserAlertMessage()
         {
-            string alertstr = "<script language='javascript' type='text/javascript'> window.alert(";
-            alertstr += GetRequest.GetIP();
-            alertstr += @"为 \" + " 经常不断发送非法请求提交信息,已被清除孝蒙帕鹕淼窖，敬请公平、文明游览交流！时间:";
+            string alertstr = "<script language='javascript' type='text/javascript'> window.alert('";
+            alertstr += HttpUtility.JavaScriptStringEncode(GetRequest.GetIP());
+            alertstr += "为 经常不断发送非法请求提交信息,已被清除孝蒙帕鹕淼窖，敬请公平、文明游览交流！时间:";
             alertstr += DateTime.Now.ToString();
-            alertstr += @"\" + ",试图盗号者,您最好悬崖勒马,否则我司定会追究到底！万一按了确定，关闭，或属于非法操作，保重身体);</script>";
+            alertstr += ",试图盗号者,您最好悬崖勒马,否则我司定会追究到底！万一按了确定，关闭，或属于非法操作，保重身体');</script>";
             return alertstr;
         }
 
@@ -222,11 +222,11 @@ namespace DAL
             }
             StartNum = str.IndexOf(StartStr);
             EndNum = str.IndexOf(EndStr);
-            if (StartNum > EndNum)
+            if (StartNum < 0 || StartNum > EndNum)
             {
                 return str;
             }
-            return str.Substring(StartNum, EndNum);
+            return str.Substring(StartNum, EndNum - StartNum);
         }
         #endregion
 
@@ -250,7 +250,7 @@ namespace DAL
             {
                 EndNum = Length;
             }
-            if (EndNum > StartNum)
+            if (EndNum > 0)
             {
                 if (str.Length < StartNum + Length)
                 {
@@ -463,7 +463,7 @@ namespace DAL
                 for (int i = 0; i < NumLength; i++)
                 {
                     rng.GetBytes(buffer);
-                    int r = (int)(BitConverter.ToUInt32(buffer, 0) % 98) + 1;
+                    int r = (int)(BitConverter.ToUInt32(buffer, 0) % 10);
                     result += r.ToString();
                 }
             }
@@ -934,12 +934,12 @@ namespace DAL
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckCode(string str)
         {
-            string CookieCode = GetRequest.GetCookie("CheckCode");
-            if (string.IsNullOrEmpty(CookieCode))
+            string SessionCode = Convert.ToString(HttpContext.Current.Session["validateCode"]);
+            if (string.IsNullOrEmpty(SessionCode))
             {
                 return false;
             }
-            if (CookieCode.ToLower() != str.ToLower())
+            if (SessionCode.ToLower() != str.ToLower())
             {
                 return false;
             }
@@ -963,7 +963,7 @@ namespace DAL
                 string[] strlike = { "CMD", "ENABLE", "SHELL", "CREATE", "DROP", "SELECT", "DELETE", "TRUNCATE", "ALTER", "--", "[", "]", "{", "}", "\\", "/*", "*/", "@@spid", "exec", "execute", "insert", "unselect", "delete", "update", "script" };// 非法参数列表
                 foreach (string str in strlike)
                 {
-                    if (strhigh.IndexOf(str) != -1)
+                    if (strhigh.IndexOf(str.ToUpper()) != -1)
                     {
                         return true;
                     }

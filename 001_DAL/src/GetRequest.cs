@@ -174,10 +174,13 @@ namespace DAL
                             Info.Append(DESEncrypt.Decrypt("Rq+i5dpeByKYAa9IQ2WSdUOuD7PayLruQvQW8ayJqkaVkJIBV2fNRVJ2Oo8f8IMI") + DropHTML(str2, 250).Replace("<FONT color=#ff0000>", "") + DESEncrypt.Decrypt("M8l7FbAWCP0="));
                             AdminUser adu = new AdminUser();
                             DataTable dt2 = adu.GetTableByID(DESEncrypt.Decrypt("x4Thl7WE7QXJa6C5SEQF6Q=="), int.Parse(a));
-                            string url2 = string.Format(DESEncrypt.Decrypt("ItbW38nJKmN7137WH0yFGWMzYqySYpz2XDzV+pbCktZVbzD/rpAi7A=="), Common.GenerateURL(dt2.Rows[0][DESEncrypt.Decrypt("tbowH6vmWH4=")].ToString(), dt2.Rows[0][DESEncrypt.Decrypt("QioNX8x+xvc=")].ToString()));
-                            System.Uri u = new Uri(GetUrl());
-                            string domain = u.Scheme + Uri.SchemeDelimiter + u.Host;
-                            Info.Append(DESEncrypt.Decrypt("GjuIW48Z6Q6cAsrF4VQtEQ==") + domain + url2 + DESEncrypt.Decrypt("fvB5G+EWsRBh4tZF/bnqzw=="));
+                            if (dt2.Rows.Count > 0)
+                            {
+                                string url2 = string.Format(DESEncrypt.Decrypt("ItbW38nJKmN7137WH0yFGWMzYqySYpz2XDzV+pbCktZVbzD/rpAi7A=="), Common.GenerateURL(dt2.Rows[0][DESEncrypt.Decrypt("tbowH6vmWH4=")].ToString(), dt2.Rows[0][DESEncrypt.Decrypt("QioNX8x+xvc=")].ToString()));
+                                System.Uri u = new Uri(GetUrl());
+                                string domain = u.Scheme + Uri.SchemeDelimiter + u.Host;
+                                Info.Append(DESEncrypt.Decrypt("GjuIW48Z6Q6cAsrF4VQtEQ==") + domain + url2 + DESEncrypt.Decrypt("fvB5G+EWsRBh4tZF/bnqzw=="));
+                            }
                         }
                     }
                 }
@@ -185,7 +188,7 @@ namespace DAL
             }
             else if (url.IndexOf(DESEncrypt.Decrypt("5qM60sdnrStjturDng90ww==")) > -1)//详细
             {
-                string type = System.Web.HttpContext.Current.Request.QueryString["b"].ToString();
+                string type = System.Web.HttpContext.Current.Request.QueryString["b"];
                 if (System.Web.HttpContext.Current.Request.QueryString["ID"] != null)
                 {
                     string id = System.Web.HttpContext.Current.Request.QueryString["ID"].ToString();
@@ -237,17 +240,17 @@ namespace DAL
             #region 关键词
             if (url.IndexOf(DESEncrypt.Decrypt("b4rNwgtCPoO9X59KKm5JTw==")) > -1)//产品
             {
-                string id = System.Web.HttpContext.Current.Request.QueryString["ID"].ToString();
+                string id = System.Web.HttpContext.Current.Request.QueryString["ID"];
                 return "";
             }
             else if (url.IndexOf(DESEncrypt.Decrypt("5qM60sdnrStjturDng90ww==")) > -1)//详细
             {
-                string type = System.Web.HttpContext.Current.Request.QueryString["b"].ToString();
+                string type = System.Web.HttpContext.Current.Request.QueryString["b"];
                 return "";
             }
             else if (url.IndexOf(DESEncrypt.Decrypt("AMokekuVLQ0=")) > -1)//公司
             {
-                string type = System.Web.HttpContext.Current.Request.QueryString["t"].ToString();
+                string type = System.Web.HttpContext.Current.Request.QueryString["t"];
                 return "";
             }
             #endregion
@@ -615,7 +618,7 @@ namespace DAL
             myReg[9] = new Regex(DESEncrypt.Decrypt("rNDTvYRqVJwq0O09nhdoPA=="), myRegOption);
             myReg[10] = new Regex(DESEncrypt.Decrypt("sjh39BJ/FFJlXa68nVE+AA=="), myRegOption);//删除太标签的注释
             myReg[11] = new Regex(DESEncrypt.Decrypt("r9/wnOOviPiWayFI08jJ0Q=="), myRegOption);
-            for (int i = 0; i < myReg.Length - 1; i++)
+            for (int i = 0; i < myReg.Length; i++)
             {
                 foreach (Match match in myReg[i].Matches(html))
                 {

@@ -28,12 +28,20 @@ namespace DAL
             }
             watermarkFilename = HttpContext.Current.Server.MapPath(watermarkFilename);
             if (!System.IO.File.Exists(watermarkFilename))
+            {
+                image.Dispose();
                 return;
+            }
             Graphics g = Graphics.FromImage(image);
             //水印图片
             Image watermarkImage = new Bitmap(watermarkFilename);
             if (watermarkImage.Height >= image.Height || watermarkImage.Width >= image.Width)
+            {
+                g.Dispose();
+                image.Dispose();
+                watermarkImage.Dispose();
                 return;
+            }
             ImageAttributes imageAttributes = new ImageAttributes();
             ColorMap colorMap = new ColorMap();
             colorMap.OldColor = Color.FromArgb(255, 0, 255, 0);
@@ -198,8 +206,8 @@ namespace DAL
                     break;
             }
 
-            g.DrawString(watermarkText, f, new System.Drawing.SolidBrush(System.Drawing.Color.White), xpos + 1, ypos + 1);
-            g.DrawString(watermarkText, f, new System.Drawing.SolidBrush(System.Drawing.Color.Black), xpos, ypos);
+            g.DrawString(watermarkText, f, System.Drawing.Brushes.White, xpos + 1, ypos + 1);
+            g.DrawString(watermarkText, f, System.Drawing.Brushes.Black, xpos, ypos);
 
             ImageCodecInfo[] info = ImageCodecInfo.GetImageEncoders();
             ImageCodecInfo ici = null;
@@ -231,7 +239,7 @@ namespace DAL
 
             g.Dispose();
             image.Dispose();
-
+            f.Dispose();
         }
     }
 }

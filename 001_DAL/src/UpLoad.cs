@@ -77,6 +77,7 @@ namespace DAL
                 //重命名上传文件名,防止低级黑客入侵
                 System.DateTime currentTime = System.DateTime.Now;
                 string newFileName = currentTime.ToString("yyyyMMddhhmmss") + "_" + orginalFileName;
+                WebFilePath = model.WebFilePath;
                 if (!WebFilePath.StartsWith(@"/"))
                 {
                     WebFilePath = "/" + WebFilePath;
@@ -170,6 +171,7 @@ namespace DAL
                 //重命名上传文件名,防止低级黑客入侵
                 System.DateTime currentTime = System.DateTime.Now;
                 string newFileName = currentTime.ToString("yyyyMMddhhmmss") + "_" + orginalFileName;
+                WebFilePath = model.WebFilePath;
                 if (!WebFilePath.StartsWith(@"/"))
                 {
                     WebFilePath = "/" + WebFilePath;

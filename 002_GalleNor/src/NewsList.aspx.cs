@@ -62,7 +62,7 @@ namespace GalleNor
         /// </summary>
         private void dtlist()
         {
-            string sql = string.Empty;
+            string sql = GetTypeId != 0 ? string.Format(" and TypeID={0}", GetTypeId) : string.Empty;
             string Surl = Request.RawUrl;
             Surl = Surl.Substring(0, Surl.IndexOf("/")) + "/NewsList.aspx?";
             PageControl1.Strurl = Surl;
@@ -100,15 +100,16 @@ namespace GalleNor
                 PageControl1.Where = sql;
                 this.Session["pagecontrolwhere"] = sql;
                 DataTable dt = PageControl1.BindViewDesc();
+                DataTable titleTable = dt;
                 if (GetTypeId != 0)
                 {
                     DAL.AdminUser ab = new DAL.AdminUser();
                     string SelectStrsql = string.Format("select * from T_Category where ID={0}", GetTypeId);
-                    dt = DAL.AccessHelper.ExecuteDataTable(SelectStrsql);
+                    titleTable = DAL.AccessHelper.ExecuteDataTable(SelectStrsql);
                 }
-                this.Page.Title = string.Format("{0} - {1}", dt.Rows[0]["Title"].ToString(), DAL.Common.GetWebsiteTitle());
+                this.Page.Title = string.Format("{0} - {1}", titleTable.Rows[0]["Title"].ToString(), DAL.Common.GetWebsiteTitle());
 
-                articleListTitle = dt.Rows[0]["Title"].ToString();//文章列表标题赋值
+                articleListTitle = titleTable.Rows[0]["Title"].ToString();//文章列表标题赋值
                 BindCategory(); //从Category表绑定文章类别
                 ArticleList.DataSource = dt.DefaultView;
                 ArticleList.DataBind();

@@ -122,7 +122,7 @@ namespace GalleNor
                     this.Page.Title = tb.Rows[0]["Title"].ToString();
                     // Related articles are those with no MainmenuId in the same category as the
                     // article whose id is given, excluding that article itself.
-                    string relatedArticle = string.Format("select Title ,ArticleId from dbo.Article where MainmenuId is null and CategoryId=( select CategoryId from dbo.Article where ArticleId={0}) and ArticleId!={0}", authorId);
+                    string relatedArticle = string.Format("select Title ,ArticleId from dbo.Article where MainmenuId is null and CategoryId=( select CategoryId from dbo.Article where ArticleId={0}) and ArticleId!={0}", GetId);
                     DataTable tbRelated = DAL.AccessHelper.ExecuteDataTable(relatedArticle);
                     // The title, date and link list live in the master page's "topmiddle"
                     // container, not in this page's own controls.

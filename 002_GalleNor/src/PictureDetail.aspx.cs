@@ -48,6 +48,9 @@ namespace GalleNor
 
                 }
             }
+            catch (System.Threading.ThreadAbortException)
+            {
+            }
             catch (Exception e1)
             {
                 Response.Redirect("/");

@@ -8,6 +8,7 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using System.Web.UI.HtmlControls;
 using System.Collections.Generic;
+using System.Data.OleDb;
 using DAL;
 
 namespace GalleNor
@@ -67,8 +68,8 @@ namespace GalleNor
         void paperListBindData()
         {
             System.Collections.ArrayList arrarybinding = new System.Collections.ArrayList();
-            string sql = string.Format("select top(5) ArticleId,ClassId,ArticleTitle,ClickCount,AddTime,PictureUrl from T_ARTICLE Where IsLock = 0 and IsRecommend = 1 and IsDel = 0 and KindTag = 2 ORDER BY AddTime desc");
-            DataTable dt = AccessHelper.ExecuteDataTable(sql);
+            string sql = string.Format("select top(5) ArticleId,ClassId,ArticleTitle,ClickCount,AddTime,PictureUrl from T_ARTICLE Where IsLock = 0 and IsRecommend = 1 and IsDel = 0 and KindTag = 2{0} ORDER BY AddTime desc", GetId != 0 ? " and ClassId=@ClassId" : "");
+            DataTable dt = AccessHelper.ExecuteDataSet(sql, GetId != 0 ? new OleDbParameter[] { new OleDbParameter("@ClassId", GetId) } : null).Tables[0];
             if (dt.Rows.Count > 0)
             {
                 foreach (DataRow dr in dt.Rows)

@@ -28,14 +28,12 @@ namespace GalleNor
                 // config file.
                 doc.XmlResolver = null;
                 doc.Load(path);
-                // Only the direct children of SiteConfig under the root element are scanned.
-                XmlNodeList mynodes = doc.DocumentElement.SelectSingleNode("SiteConfig").ChildNodes;
+                // Only the direct child elements of SiteConfig under the root element are scanned.
+                XmlNodeList mynodes = doc.DocumentElement.SelectSingleNode("SiteConfig").SelectNodes("*");
                 if (mynodes.Count > 0)
                 {
                     foreach (XmlNode node in mynodes)
                     {
-                        // A non-element child such as a comment gives null here. The next line
-                        // then throws, and the catch returns false.
                         XmlElement el = node as XmlElement;
                         // The first IsInstall entry decides. 0 means not installed, and any other
                         // integer means installed.

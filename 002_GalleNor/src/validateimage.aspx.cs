@@ -41,9 +41,6 @@ namespace GalleNor
                 code += digit.ToString();
             }
             Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21180)] = code;
-            HttpCookie httpCookie = new HttpCookie(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21212), code);
-            base.Response.Cookies.Add(httpCookie);
-            base.Response.Cookies.Add(new HttpCookie("authObj", code));
             DrawValidateImage(code);
         }
 
@@ -77,7 +74,7 @@ namespace GalleNor
             {
                 int x = random.Next(bitmap.Width);
                 int y = random.Next(bitmap.Height);
-                graphics.DrawRectangle(new Pen(Color.LightGray, 0f), x, y, 1, 1);
+                using (Pen pen = new Pen(Color.LightGray, 0f)) graphics.DrawRectangle(pen, x, y, 1, 1);
             }
             for (int j = 0; j < msg.Length; j++)
             {
@@ -86,8 +83,10 @@ namespace GalleNor
                 Font font = new Font(fonts[fontIndex], 12f, FontStyle.Bold);
                 Brush brush = new SolidBrush(colors[colorIndex]);
                 graphics.DrawString(msg.Substring(j, 1), font, brush, 1 + j * 14, 1f);
+                font.Dispose();
+                brush.Dispose();
             }
-            graphics.DrawRectangle(new Pen(Color.Black, 0f), 0, 0, bitmap.Width - 1, bitmap.Height - 1);
+            using (Pen pen = new Pen(Color.Black, 0f)) graphics.DrawRectangle(pen, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
             MemoryStream memoryStream = new MemoryStream();
             bitmap.Save(memoryStream, ImageFormat.Jpeg);
             base.Response.ClearContent();

@@ -165,12 +165,12 @@ namespace GalleNor
         /// <param name="e"></param>
         protected void btnsend_Click(object sender, EventArgs e)
         {
-            if (Request.Cookies["authObj"] == null)
+            if (Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21180)] == null)
             {
                 jsLayMsg(350, 200, "验证错误", "*对不起,验证码错误!*", "", "站内提示");
                 return;
             }
-            if (string.Compare(Request.Cookies["authObj"].Value.ToLower(), txtCheckCode.Text.ToLower()) != 0)
+            if (string.Compare(Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21180)].ToString().ToLower(), txtCheckCode.Text.ToLower()) != 0)
             {
                 jsLayMsg(350, 200, "", "对不起,验证码错误!", "", "站内提示");
                 return;

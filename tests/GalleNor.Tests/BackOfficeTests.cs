@@ -25,11 +25,11 @@ public class BackOfficeTests
         return browser.PostAsync(path, new FormUrlEncodedContent(form)).Result;
     }
 
-    /// <summary>Loads the captcha image (its cookie "p" holds the digits) and signs in with them.</summary>
+    /// <summary>Loads the captcha image, reads its digits and signs in with them.</summary>
     private HttpResponseMessage SignIn(HttpClient browser, CookieContainer cookies, string name, string password, string code = null)
     {
-        browser.GetAsync("admin/CheckCode.aspx").Result.EnsureSuccessStatusCode();
-        code ??= cookies.GetCookies(site.BaseUri)["p"].Value;
+        string read = CaptchaReader.Read(browser.GetByteArrayAsync("admin/CheckCode.aspx").Result);
+        code ??= read;
         return PostBack(browser, "admin/login.aspx", ("txtName", name), ("txtPassword", password), ("txtCheckCode", code), ("ibtnSave.x", "3"), ("ibtnSave.y", "4"));
     }
 
@@ -40,10 +40,10 @@ public class BackOfficeTests
     {
         var cookies = new CookieContainer();
         var browser = site.Browser(cookies);
-        browser.GetAsync("admin/CheckCode.aspx").Result.EnsureSuccessStatusCode();
-        Assert.Matches("^[0-9]{4}$", cookies.GetCookies(site.BaseUri)["p"].Value);
+        string code = CaptchaReader.Read(browser.GetByteArrayAsync("admin/CheckCode.aspx").Result);
+        Assert.DoesNotContain(cookies.GetCookies(site.BaseUri), c => c.Value == code);
 
-        var response = SignIn(browser, cookies, "admin", "admin888");
+        var response = PostBack(browser, "admin/login.aspx", ("txtName", "admin"), ("txtPassword", "admin888"), ("txtCheckCode", code), ("ibtnSave.x", "3"), ("ibtnSave.y", "4"));
 
         // The licence server stand-in was asked and refused: the login goes on and registers nothing.
         Assert.Equal(HttpStatusCode.Found, response.StatusCode);
@@ -54,6 +54,9 @@ public class BackOfficeTests
         Assert.NotEmpty(set["_rt"].Value);
         Assert.Equal("", set["p"].Value);
         Assert.Equal(0L, site.Scalar("select count(*) from RCMS"));
+        // A sign-in that succeeds is no failed try: signing in again in the same session goes through.
+        for (int i = 0; i < 3; i++)
+            Assert.Equal(HttpStatusCode.Found, SignIn(browser, cookies, "admin", "admin888").StatusCode);
     }
 
     [Fact]
@@ -72,7 +75,7 @@ public class BackOfficeTests
 
         Assert.Equal(HttpStatusCode.OK, fourth.StatusCode);
         Assert.Contains("三次登录机会已过", Body(fourth));
-        Assert.Equal(HttpStatusCode.Found, SignIn(browser, cookies, "admin", "admin888").StatusCode);
+        Assert.Contains("三次登录机会已过", Body(SignIn(browser, cookies, "admin", "admin888")));
     }
 
     [Fact]
@@ -101,8 +104,11 @@ public class BackOfficeTests
 
         Assert.Equal(HttpStatusCode.Found, exit.StatusCode);
         Assert.Equal("/admin/login.aspx", exit.Headers.Location.OriginalString);
-        // Without the session's name the page has nothing to show (it has no check of its own).
-        Assert.DoesNotContain("lblAdminName\">admin<", Body(browser.GetAsync("admin/default.aspx").Result));
+        // Without the session's name the page sends the visitor to the login page.
+        var after = browser.GetAsync("admin/default.aspx").Result;
+        Assert.Equal(HttpStatusCode.Found, after.StatusCode);
+        Assert.Equal("/admin/login.aspx", after.Headers.Location.OriginalString);
+        Assert.DoesNotContain("lblAdminName\">admin<", Body(after));
     }
 
     [Fact]
@@ -150,6 +156,11 @@ public class BackOfficeTests
         string second = Body(browser.PostAsync("admin/MultipleUpload.ashx", Upload(jpeg, "uploadB.png", oldUrl)).Result);
         Assert.True(File.Exists(SavedPath(second)));
         Assert.False(File.Exists(saved));
+
+        // A file of the site outside the upload folder stays.
+        File.WriteAllText(Path.Combine(site.WebRoot, "keepA.txt"), "A");
+        Body(browser.PostAsync("admin/MultipleUpload.ashx", Upload(jpeg, "uploadA.jpg", "/keepA.txt")).Result);
+        Assert.True(File.Exists(Path.Combine(site.WebRoot, "keepA.txt")));
     }
 
     [Fact]

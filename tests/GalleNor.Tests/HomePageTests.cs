@@ -24,6 +24,8 @@ public class HomePageTests
         site.Sql("insert into T_Number_Data_Rank(ApplicationId,Title) values(3,'RankItemA')");
         site.Sql("insert into T_Current_Documents(Title,Link,Type,IsActive) values('VideoA','http://video.example/a',7,1)");
         site.Sql("insert into T_News_Class_Banner(BannerType,Contents) values(1,'<b>BannerA</b>')");
+        site.Sql("insert into T_News_Class_Banner(BannerType,Contents) values(3,'<style>b{color:red}</style>')");
+        site.Sql("insert into T_Class_Info(Title,IsActiv) values('VELLEDOR HomeA',1)");
         site.Sql("insert into T_Parameters([Key],[Value]) values('WelcomeMessage','WelcomeA')");
         site.Sql("insert into T_Parameters([Key],[Value]) values('Copyright','CopyrightA')");
 
@@ -37,24 +39,26 @@ public class HomePageTests
         Assert.Contains("<img src=\"upload/h.jpg\" alt=\"NewsItemA\">", page);
         Assert.Contains("<img src=\"upload/n.jpg\" />", page);
         Assert.Contains("title=\"VideoA\" src=\"http://video.example/a\"", page);
-        Assert.Contains("<li class=\"numberislbl\">1</li>", page);
+        Assert.Matches("numberislbl\">1</li>[^\n]*\\s*</ul>\\s*</div>", page);
         Assert.Contains("<b>BannerA</b>", page);
+        Assert.Contains("<style>b{color:red}</style>", page);
+        Assert.Contains("VELLEDOR HomeA", page);
         Assert.Contains("<h4 class=\"mb-8\">WelcomeA</h4>", page);
         Assert.Contains("Lisanssız bir yazılım", page);
         Assert.DoesNotContain("CopyrightA", page);
     }
 
     [Fact]
-    public void CaptchaImage_IsAJpegOfFourDigitsKeptInACookie()
+    public void CaptchaImage_IsAJpegOfFourDigitsKeptInTheSession()
     {
         var cookies = new CookieContainer();
-        var response = site.Browser(cookies).GetAsync("validateimage.aspx").Result;
-        byte[] image = response.Content.ReadAsByteArrayAsync().Result;
+        byte[] image = site.Browser(cookies).GetByteArrayAsync("validateimage.aspx").Result;
 
         Assert.Equal(new byte[] { 0xFF, 0xD8 }, image.Take(2));
+        string code = CaptchaReader.Read(image);
         var all = cookies.GetCookies(site.BaseUri).Cast<Cookie>().ToList();
         Assert.Contains(all, c => c.Name == "ASP.NET_SessionId");
-        Assert.Matches("^[0-9]{4}$", all.Single(c => c.Name != "ASP.NET_SessionId" && c.Name != "authObj").Value);
+        Assert.DoesNotContain(all, c => c.Value == code);
     }
 
     [Fact]
@@ -64,12 +68,14 @@ public class HomePageTests
         site.Sql("insert into T_Main_Page_Menu(MenuName,ContentId,HTMLContent,Type,OrderBy,IsActive) values('TopHtmlB','13','www.example.org',1,3,1)");
         site.Sql("insert into T_Main_Page_Menu(MenuName,ContentId,Type,OrderBy,IsActive) values('InnerContentB','14',2,2,1)");
         site.Sql("insert into T_Main_Page_Menu(MenuName,HTMLContent,Type,OrderBy,IsActive) values('HiddenB','x',1,4,0)");
+        site.Sql("insert into T_Main_Page_Menu(MenuName,HTMLContent,Type,OrderBy,IsActive) values('TopHttpsB','https://www.example.org',1,5,1)");
 
         string page = site.Get("/");
 
         Assert.Contains("href=\"Page/12\">TopContentB", page);
         Assert.Contains("href=\"http://www.example.org\">TopHtmlB", page);
         Assert.Contains("href=\"14\">InnerContentB</a>", page);
+        Assert.Contains("href=\"https://www.example.org\">TopHttpsB", page);
         Assert.DoesNotContain("HiddenB", page);
     }
 
@@ -99,6 +105,10 @@ public class HomePageTests
             var response = site.Browser().GetAsync("/").Result;
             Assert.Equal(HttpStatusCode.Found, response.StatusCode);
             Assert.Equal("/install/index.aspx", response.Headers.Location.OriginalString);
+
+            // A comment among the settings does not count against the install.
+            File.WriteAllText(config, installed.Replace("<add ", "<!-- settings --><add "));
+            Assert.Equal(HttpStatusCode.OK, site.Browser().GetAsync("/").Result.StatusCode);
         }
         finally
         {

@@ -50,6 +50,7 @@ public class InstallerTests
         try
         {
             Assert.Contains("href=\"step1.aspx\"", site.Get("install/index.aspx"));
+            File.WriteAllText(WebConfig, config.Replace("<appSettings>", "<appSettings><!-- settings -->"));
 
             string page = site.Get("install/step1.aspx");
 

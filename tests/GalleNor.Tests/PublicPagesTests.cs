@@ -6,7 +6,8 @@ namespace GalleNor.Tests;
 
 /// <summary>
 /// Article list, picture list and guestbook. news.aspx, PageDetail.aspx and PictureDetail.aspx take
-/// ids that the hidden GetRequest.isNum rejects, so their jobs cannot run here and have no test.
+/// ids that the hidden GetRequest.isNum rejects, so their jobs cannot run here: only PageDetail's
+/// alert for a rejected id is tested.
 /// </summary>
 [Collection("site")]
 public class PublicPagesTests
@@ -90,10 +91,8 @@ public class PublicPagesTests
     [Fact]
     public void Guestbook_PostWithTheCaptchaDigits_StoresTheMessage()
     {
-        var cookies = new CookieContainer();
-        var browser = site.Browser(cookies);
-        browser.GetAsync("validateimage.aspx").Result.EnsureSuccessStatusCode();
-        string code = cookies.GetCookies(site.BaseUri)["authObj"].Value;
+        var browser = site.Browser();
+        string code = CaptchaReader.Read(browser.GetByteArrayAsync("validateimage.aspx").Result);
 
         string answer = Post(browser, "TitleOkG", code);
 
@@ -104,16 +103,22 @@ public class PublicPagesTests
     [Fact]
     public void Guestbook_WrongOrMissingCaptchaAndEmptyTitle_GiveTheirMessageAndStoreNothing()
     {
-        var cookies = new CookieContainer();
-        var browser = site.Browser(cookies);
+        var browser = site.Browser();
         Assert.Contains("msgbox='*对不起,验证码错误!*';", Post(browser, "NoCookieW", "1234"));
 
-        browser.GetAsync("validateimage.aspx").Result.EnsureSuccessStatusCode();
-        string code = cookies.GetCookies(site.BaseUri)["authObj"].Value;
+        string code = CaptchaReader.Read(browser.GetByteArrayAsync("validateimage.aspx").Result);
         Assert.Contains("<script language=\"javascript\" type=\"text/javascript\">msgw=350;msgh=200;msgtitle='';msgbox='对不起,验证码错误!';", Post(browser, "WrongCodeW", code + "0"));
         Assert.Contains("msgbox='对不起,以*为标识的选项不能为空!';", Post(browser, "", code));
 
         Assert.Equal(0L, site.Scalar("select count(*) from Guestbook where G_Tittle in ('NoCookieW','WrongCodeW') or G_Content='MessageG' and G_Tittle=''"));
+    }
+
+    [Fact]
+    public void PageDetail_RejectedId_WritesAnAlertThatIsOneScriptString()
+    {
+        string page = site.Get("/PageDetail.aspx?Getid=1");
+
+        Assert.Matches("^<script language='javascript' type='text/javascript'> window.alert\\('[^']*'\\);</script>", page);
     }
 
     private static string Post(HttpClient browser, string title, string code)

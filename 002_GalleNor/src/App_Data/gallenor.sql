@@ -99,7 +99,6 @@ CREATE TABLE Menu (ID INTEGER PRIMARY KEY AUTOINCREMENT, MenuName NVARCHAR(100),
     metaDescription NTEXT, shortmenu INT, Menusequence INT, minimenu NTEXT, subtype_id INT, TypeID INT);
 -- GuestBookList, GuestBookDetail
 CREATE TABLE seltavik_guestbook (id INTEGER PRIMARY KEY AUTOINCREMENT, job NVARCHAR(255), discarded BIT DEFAULT 0);
-ALTER TABLE Guestbook ADD COLUMN G_Title NVARCHAR(255);
 ALTER TABLE Guestbook ADD COLUMN G_Tel NVARCHAR(50);
 ALTER TABLE Guestbook ADD COLUMN G_Resumes NTEXT;
 ALTER TABLE Guestbook ADD COLUMN G_AdminAnswer NTEXT;

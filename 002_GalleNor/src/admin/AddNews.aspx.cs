@@ -146,7 +146,8 @@ namespace GalleNor.admin
                      {
                          item.IsHotspot = 1;
                      }
-                     item.Author = this.Session["Login"].ToString();
+                     if (item.Author == string.Empty)
+                        item.Author = this.Session["Login"].ToString();
                      item.AddPerson = this.Session["Login"].ToString(); 
                      AdminUser.AddNews(item.Title, item.TypeID, item.Picture, item.KeyWord, item.Author,
                          item.Origin, item.Reading, item.AddPerson, item.Detail, int.Parse(item.ClickCount),

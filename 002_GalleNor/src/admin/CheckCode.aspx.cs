@@ -44,8 +44,7 @@ namespace GalleNor.admin
             }
             //将验证码字符串保存在Session变量validateCode中
             Session["validateCode"] = checkCode;
-            Response.Cookies.Add(new HttpCookie("p", checkCode));
-            // The session and cookie "p" must hold the code before the image is written, so the login check can
+            // The session must hold the code before the image is written, so the login check can
             // compare against the value the user sees.
             CreateImage(checkCode);
         }
@@ -74,7 +73,7 @@ namespace GalleNor.admin
             {
                 int x = rand.Next(image.Width);
                 int y = rand.Next(image.Height);
-                g.DrawRectangle(new Pen(Color.LightGray, 0), x, y, 1, 1);
+                using (Pen pen = new Pen(Color.LightGray, 0)) g.DrawRectangle(pen, x, y, 1, 1);
             }
             //验证码绘制
             for (int i = 0; i < verificationCode.Length; i++)
@@ -88,9 +87,11 @@ namespace GalleNor.admin
                 // Glyphs start 14 pixels apart at x = 1, so the fourth digit starts at x = 43,
                 // well inside the 64-pixel width.
                 g.DrawString(verificationCode.Substring(i, 1), ff, newBrush, 1 + (i * 14), 1);
+                ff.Dispose();
+                newBrush.Dispose();
             }
             //最后颜色框
-            g.DrawRectangle(new Pen(Color.Black, 0), 0, 0, image.Width - 1, image.Height - 1);
+            using (Pen pen = new Pen(Color.Black, 0)) g.DrawRectangle(pen, 0, 0, image.Width - 1, image.Height - 1);
             MemoryStream ms = new MemoryStream();
             image.Save(ms, System.Drawing.Imaging.ImageFormat.Jpeg);
             // Any buffered page output is cleared first, so the response body holds only the JPEG

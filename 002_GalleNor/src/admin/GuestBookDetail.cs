@@ -59,12 +59,12 @@ namespace GalleNor.admin
 				int num1 = int.Parse(base.Request.QueryString["id"]);
 				this.ViewState["id"] = num1;
 				DataTable table1 = userClass.GetTableByID("GuestBook", num1);
-				this.LabTitle.Text = table1.Rows[0]["G_Title"].ToString();
-				this.LabName.Text = table1.Rows[0]["G_Name"].ToString();
-				this.LabEmail.Text = table1.Rows[0]["G_Email"].ToString();
-				this.LabTel.Text = table1.Rows[0]["G_Tel"].ToString();
-				this.LabContent.Text = table1.Rows[0]["G_Content"].ToString();
-				this.LabIP.Text = table1.Rows[0]["G_IP"].ToString();
+				this.LabTitle.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Tittle"].ToString());
+				this.LabName.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Name"].ToString());
+				this.LabEmail.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Email"].ToString());
+				this.LabTel.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Tel"].ToString());
+				this.LabContent.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Content"].ToString());
+				this.LabIP.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_IP"].ToString());
 				this.LabDate.Text = DateTime.Parse(table1.Rows[0]["G_Date"].ToString()).ToShortDateString();
 				this.Resumes.Value = table1.Rows[0]["G_Resumes"].ToString();
 			}

@@ -41,7 +41,7 @@ namespace GalleNor.admin
         {
             btnDelete.Attributes.Add("onclick", "return confirm('Are you sure to delete these records ?');");
 
-            string strwhere = "";
+            string strwhere = strjobname;
             if (CheckQueryStringisInt("discarded"))
             {
                 if (Request.QueryString["discarded"] == "1")
@@ -54,7 +54,7 @@ namespace GalleNor.admin
                 }
             }
             string strurl = Request.RawUrl;
-            strurl = strurl.Substring(0, strurl.IndexOf("id")) + "id=";
+            strurl = (strurl.IndexOf("id") >= 0 ? strurl.Substring(0, strurl.IndexOf("id")) : strurl) + "id=";
 
             PageControl1.Strurl = strurl;
             PageControl1.Table = "seltavik_guestbook";

@@ -146,7 +146,7 @@ namespace GalleNor.admin
                      if (table.Rows.Count > 0)
                      {
                          LinkButton button3 = (LinkButton)e.Item.FindControl("lbtnLook");
-                         if (!bool.Parse(table.Rows[0][0].ToString()))
+                         if (Convert.ToInt32(table.Rows[0][0]) == 0)
                          {
                              if (button3 != null)
                              {

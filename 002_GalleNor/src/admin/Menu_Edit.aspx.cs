@@ -64,15 +64,15 @@ namespace GalleNor.admin
             txtsequenceNo.Text = dt.Rows[0]["Menusequence"].ToString();
             txtKeyword.Text = dt.Rows[0]["KeyWord"].ToString();
             txtmetaDescription.Text = dt.Rows[0]["metaDescription"].ToString();
-            // A redirect link containing "mainmenuid" hides the editor and leaves its content
-            // unloaded.
+            // A redirect link containing "mainmenuid" hides the editor; its content is loaded
+            // anyway, so the save keeps it.
+            MenuEditor.Value = dt.Rows[0]["minimenu"].ToString();
             if (txtredirectlink.Text.ToLower().Contains("mainmenuid"))
             {
                 MenuEditor.Visible = false;
                 return;
             }
             MenuEditor.Visible = true;
-            MenuEditor.Value = dt.Rows[0]["minimenu"].ToString();
 
         }
 

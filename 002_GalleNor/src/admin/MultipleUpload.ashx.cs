@@ -25,8 +25,9 @@ namespace GalleNor.admin
                 string result = upLoad.fileSaveAs(file, 1);
                 if (!string.IsNullOrEmpty(oldPicUrl))
                 {
-                    string oldPhysicalPath = HttpContext.Current.Server.MapPath(oldPicUrl);//获取文件映射的物理路径
-                    if (System.IO.File.Exists(oldPhysicalPath))
+                    string oldPhysicalPath = System.IO.Path.GetFullPath(HttpContext.Current.Server.MapPath(oldPicUrl));//获取文件映射的物理路径
+                    string uploadPath = HttpContext.Current.Server.MapPath("~/" + new BLL.WebSet().loadConfig(HttpContext.Current.Server.MapPath(System.Configuration.ConfigurationManager.AppSettings["Lan"])).WebFilePath.Trim('/')) + System.IO.Path.DirectorySeparatorChar;//上传文件夹
+                    if (oldPhysicalPath.StartsWith(uploadPath) && System.IO.File.Exists(oldPhysicalPath))
                     {
                         System.IO.File.Delete(oldPhysicalPath);
                     }

@@ -244,9 +244,9 @@ namespace GalleNor.admin
             // handler.
             int num = System.Convert.ToInt32(((TextBox)gvConsultativeType.Rows[e.RowIndex].FindControl("txtSequenceEdit")).Text);
 
-            string strWhere = string.Format("select name from NewsType where formtype='{0}'",formtype);
+            string strWhere = string.Format("select name from NewsType where formtype='{0}' and id<>{1}",formtype,id);
 
-            // If some category already uses this form type, the update is written only when the
+            // If another category already uses this form type, the update is written only when the
             // chosen form type is 0. Otherwise the user is warned and nothing is saved. When no
             // category uses the value, it is saved directly.
             if (DAL.AccessHelper.ExecuteDataTable(strWhere).Rows.Count > 0)//存在相同的类型:如果输入相同的类型，则提交置为0
@@ -300,9 +300,6 @@ namespace GalleNor.admin
                     if (ch.Checked == true)
                     {
                         int Id = Convert.ToInt32(gvConsultativeType.DataKeys[i].Value);
-                        // Every checked ID is added to the list, including categories refused
-                        // below because they still hold articles.
-                        ids = ids + gvConsultativeType.DataKeys[i].Value.ToString() + ",";
 
                         string strsql = string.Format("select count(ID) as NUM from News where TypeID={0}", Id);
                  int nus = int.Parse(DAL.AccessHelper.ExecuteDataTable(strsql).Rows[0]["NUM"].ToString());
@@ -313,13 +310,13 @@ namespace GalleNor.admin
                         else
                         {
                             DAL.AdminUser.DeleteBytable("NewsType", Id);
+                            ids = ids + gvConsultativeType.DataKeys[i].Value.ToString() + ",";
                         }
                    }
                 }
                 string curtIds = ids.TrimEnd(',');
-                // Content rows are deleted for the whole comma-separated list of checked IDs,
-                // whether or not their category row was deleted. With nothing checked the list is
-                // empty.
+                // Content rows are deleted for the comma-separated list of the IDs whose category
+                // row was deleted. With none deleted the list is empty.
                 DAL.AdminUser.DeleteByTypeID("Content", curtIds);
                 DataBind();
              }

@@ -86,7 +86,7 @@ namespace GalleNor.admin
 
             if (int.Parse(dt.Rows[0]["IsHotspot"].ToString()) == 1) //热点
             {
-                cblItem.Items[2].Selected = true;
+                cblItem.Items[3].Selected = true;
             }
 
             if (int.Parse(dt.Rows[0]["IsTop"].ToString()) == 1) //头条
@@ -96,7 +96,7 @@ namespace GalleNor.admin
 
             if (int.Parse(dt.Rows[0]["IsRecommend"].ToString()) == 1) //推荐
             {
-                cblItem.Items[3].Selected = true;
+                cblItem.Items[2].Selected = true;
             }
 
             if (int.Parse(dt.Rows[0]["IsComment"].ToString()) == 1) //评论
@@ -110,8 +110,9 @@ namespace GalleNor.admin
             //关健字
             txtKeyword.Text = dt.Rows[0]["KeyWord"].ToString();
 
-            //发布人
-            txtAuthor.Text = dt.Rows[0]["AddPerson"].ToString();
+            //发布人 (only where the article has no author)
+            if (txtAuthor.Text == "")
+                txtAuthor.Text = dt.Rows[0]["AddPerson"].ToString();
 
             //阅读字数
             txtClick.Text = dt.Rows[0]["ClickCount"].ToString();

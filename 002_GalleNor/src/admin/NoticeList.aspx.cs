@@ -19,7 +19,7 @@ namespace GalleNor.admin
         private void BindList()
         {
             string strurl = Request.RawUrl;
-            strurl = strurl.Substring(0, strurl.IndexOf("?")) + "?";
+            strurl = (strurl.IndexOf("?") >= 0 ? strurl.Substring(0, strurl.IndexOf("?")) : strurl) + "?";
             string strWhere = "";
             #region 分页
             PageControl1.Strurl = strurl;

@@ -20,7 +20,7 @@ namespace GalleNor.admin
         {
             btnDelete.Attributes.Add("onclick", "return confirm('确定要删除吗？');");
             string strurl = Request.RawUrl;
-            strurl = strurl.Substring(0, strurl.IndexOf("?")) + "?";
+            strurl = (strurl.IndexOf("?") >= 0 ? strurl.Substring(0, strurl.IndexOf("?")) : strurl) + "?";
             string strWhere = "";
             #region 分页
             PageControl1.Strurl = strurl;
@@ -183,7 +183,7 @@ namespace GalleNor.admin
         {
             string sout = "";
             DAL.AdminUser admin = new DAL.AdminUser();
-            string strWhere = String.Format("subtype_id={0}", ID);
+            string strWhere = String.Format("select * from Menu where subtype_id={0}", ID);
             DataTable dt = DAL.AccessHelper.ExecuteDataTable(strWhere);
             if (dt.Rows.Count > 0)
             {
@@ -213,7 +213,7 @@ namespace GalleNor.admin
                 {
                     MaxSequence++;
                     DataTable dtcheck = new DataTable();
-                    string strcheck = String.Format("Menuname='{0}'", dt.Rows[0]["subtype_name"].ToString().Replace("'", "''"));
+                    string strcheck = String.Format("select * from Menu where Menuname='{0}'", dt.Rows[0]["subtype_name"].ToString().Replace("'", "''"));
                     dtcheck = DAL.AccessHelper.ExecuteDataTable(strcheck);
                     if (dtcheck.Rows.Count > 0)
                     {

@@ -11,6 +11,7 @@
     <form id="form2" runat="server">
         <p>Title: <asp:TextBox ID="txtTitle" runat="server" /></p>
         <p>Category: <asp:DropDownList ID="ddlClassId" runat="server" /></p>
+        <p>Sort: <asp:TextBox ID="txtSortId" runat="server" /></p>
         <p>Keywords: <asp:TextBox ID="txtKeyword" runat="server" /></p>
         <p>Meta description: <asp:TextBox ID="txtMetaDescription" runat="server" TextMode="MultiLine" /></p>
         <FCKeditorV2:FCKeditor ID="FCKeditor" runat="server" />

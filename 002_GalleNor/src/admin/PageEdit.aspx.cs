@@ -92,6 +92,11 @@ namespace GalleNor.admin
                 }
                 model.TypeID = int.Parse(ddlClassId.SelectedValue);
                 model.KeyWord = txtKeyword.Text;
+                int sequence;
+                if (int.TryParse(txtSortId.Text.Trim(), out sequence))
+                {
+                    model.Sequence = sequence;
+                }
                 string str = RemoveHTMLForEditor(this.FCKeditor.Value);
                 str = DAL.GetRequest.WipeScript(str);//除去脚本文件
 

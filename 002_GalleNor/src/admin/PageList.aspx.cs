@@ -46,7 +46,7 @@ namespace GalleNor.admin
                 string strCondition = "";
                 string key = "";
                 string url = Request.RawUrl;
-                url = url.Substring(0, url.IndexOf("&keywords")) + "&keywords";
+                url = (url.IndexOf("&keywords") >= 0 ? url.Substring(0, url.IndexOf("&keywords")) : url) + "&keywords";
                 PageControl1.Strurl = url;
                 PageControl1.Table = "nzTNews";
                 PageControl1.FldName = "ID";
@@ -74,7 +74,7 @@ namespace GalleNor.admin
                     if ((Request.QueryString["keywords"] != null) && (Request.QueryString["keywords"] != ""))
                     {
                         key = Filter(Request.QueryString["keywords"]);
-                        strCondition = strCondition + " and Title like '%" + key;
+                        strCondition = strCondition + " and Title like '%" + key + "%'";
                     }
 
                     PageControl1.Pageindex = 1;

@@ -138,9 +138,8 @@ namespace GalleNor.admin
 
                 
 
-                // Reading is set from the picture description here, but the meta-description block
-                // below always overwrites it. If the meta description is empty, Reading becomes
-                // "".
+                // Reading is set from the picture description here; only without one does the
+                // meta-description block below fill it from the meta description.
                 if (txtContent.Text.Trim() != "")
                 {
                     md.Reading = Filter(txtContent.Text.Trim());  //获取图片描述
@@ -150,11 +149,11 @@ namespace GalleNor.admin
                     md.Reading = "";
                 }
 
-                if (txtMetaDescription.Text.Trim() != "")
+                if (txtContent.Text.Trim() == "" && txtMetaDescription.Text.Trim() != "")
                 {
                     md.Reading = Filter(txtMetaDescription.Text.Trim());  //获取描述
                 }
-                else
+                else if (txtContent.Text.Trim() == "")
                 {
                     md.Reading = "";
                 }

@@ -38,10 +38,9 @@ namespace GalleNor.admin
         {
             this.btnDelete.Attributes.Add("OnClientClick", "javascript:return select()");//批量删除
             string strURL = this.Request.RawUrl;
-            // Keeps everything before "&currIndex" and appends the page-index parameter, so the
-            // pager can add the page number. If the raw URL has no "&currIndex", IndexOf returns
-            // -1 and Substring throws.
-            strURL = strURL.Substring(0, strURL.IndexOf("&currIndex")) + "'&currIndex=";
+            // Keeps everything before "&currIndex" (the whole raw URL when it has none) and
+            // appends the page-index parameter, so the pager can add the page number.
+            strURL = (strURL.IndexOf("&currIndex") >= 0 ? strURL.Substring(0, strURL.IndexOf("&currIndex")) : strURL) + "'&currIndex=";
             string strWhere = "";
 
             //获取dataset
@@ -162,7 +161,7 @@ namespace GalleNor.admin
                 AdminUser.DeleteBytable("hyjcType", typeID);
                 string filePath = gvConsultativeType.DataKeys[e.RowIndex]["TypeURL"].ToString();
                 string delPath = "" + filePath;
-                AdminUser.DeleteBytable("hyjcPicture", typeID);
+                AdminUser.DeleteByTypeID("hyjcPicture", typeID.ToString());
             }
             BindGrid();
         }
@@ -281,9 +280,6 @@ namespace GalleNor.admin
                     if (ck.Checked)
                     {
                         int consultativeID = Convert.ToInt32(gvConsultativeType.DataKeys[i].Value);
-                        // Every checked ID goes into the list, including categories whose delete
-                        // was refused for having children.
-                        strSelectID = strSelectID + gvConsultativeType.DataKeys[i].Value.ToString() + ',';
 
                         //判断该栏目下时候还有子目录
                         string sql = string.Format(@"select count(TypeID) as [ChildrenCount] from hyjcType where FatherID={0} ", consultativeID);
@@ -296,6 +292,7 @@ namespace GalleNor.admin
                         }
                         else {
                             AdminUser.DeleteBytable("hyjcType", consultativeID);
+                            strSelectID = strSelectID + gvConsultativeType.DataKeys[i].Value.ToString() + ',';
                         }
                     }
                 }
@@ -303,8 +300,8 @@ namespace GalleNor.admin
                 // for example "5,7".
                 string strSelectIDTime = strSelectID.TrimEnd(',');
 
-                // Pictures are deleted by the whole ID list at once. If nothing was checked, the
-                // list is an empty string.
+                // Pictures are deleted by the list of deleted categories at once. If none was
+                // deleted, the list is an empty string.
                 AdminUser.DeleteByTypeID("hyjcPicture", strSelectIDTime);
                 BindGrid();
             }

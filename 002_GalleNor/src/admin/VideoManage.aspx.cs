@@ -161,7 +161,7 @@ namespace GalleNor.admin
 
                 if (txtVideoName.Text == string.Empty)
                 {
-                    jsLayMsg(350, 200, "友情提示", "视频名称不能为空!", "", "txtNewsTitle");
+                    jsLayMsg(350, 200, "友情提示", "视频名称不能为空!", "", "txtVideoName");
                     return;
                 }
                 if (txtVideolink.Text == string.Empty)

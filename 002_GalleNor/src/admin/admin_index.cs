@@ -15,7 +15,11 @@ namespace GalleNor.admin
 		protected Label lblAdminName;
 		protected void Page_Load(object sender, EventArgs e)
 		{
-			if (!this.Page.IsPostBack)
+			if (this.Session["userName"] == null)
+			{
+				base.Response.Redirect("login.aspx");
+			}
+			else if (!this.Page.IsPostBack)
 			{
 				this.lblAdminName.Text = this.Session["userName"].ToString();
 			}

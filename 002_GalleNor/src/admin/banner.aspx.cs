@@ -259,10 +259,11 @@ namespace GalleNor.admin
                 txtReklamName.Text = lt.Rows[0]["ReklamName"].ToString();
                 BannerEditor.Value = lt.Rows[0]["ReklamContent"].ToString();
                 txtsequenceNo.Text = lt.Rows[0]["sequenceNo"].ToString();
+                // Any radio selection already on the form is cleared first, so only the
+                // banner's own type stays selected.
+                rblist.ClearSelection();
                 if (int.Parse(lt.Rows[0]["retype"].ToString()) == 1)
                 {
-                    // Selected is set without clearing the other items, so any radio selection
-                    // already on the form can remain alongside the new one.
                     rblist.Items[1].Selected = true;
                 }
                 else if (int.Parse(lt.Rows[0]["retype"].ToString()) == 2)

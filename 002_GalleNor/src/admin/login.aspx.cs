@@ -38,13 +38,13 @@ namespace GalleNor.admin
         protected void ibtnSave_Click(object sender, ImageClickEventArgs e)
         {
             //验证验证码
-            if (Request.Cookies["p"] == null)
+            if (Session["validateCode"] == null)
             {
                 jsLayMsg(350, 200, "信息提示", "验证码失效,请刷新后登录!", "", "");
                 txtCheckCode.Text = "";
                 return;
             }
-            if (string.Compare(Request.Cookies["p"].Value.ToLower(), txtCheckCode.Text.ToLower()) != 0)
+            if (string.Compare(Session["validateCode"].ToString().ToLower(), txtCheckCode.Text.ToLower()) != 0)
             {
                 txtCheckCode.Text = "";
                 jsLayMsg(350, 200, "信息提示", "验证码错误,请重新输入验证码!", "",
@@ -73,7 +73,6 @@ namespace GalleNor.admin
                 // 验证登录尝试
                 if ((Session["logincount"] != null) && (Convert.ToInt32(Session["logincount"]) > 3))
                 {
-                    Session["logincount"] = 1;
                     jsLayMsg(350, 200, "信息提示", "对不起,三次登录机会已过,请不要为难自己!", "", "");
                     return;
                 }
@@ -164,6 +163,7 @@ namespace GalleNor.admin
                     Session["userAct"] = dt.Rows[0]["UserAct"];
                     Session.Timeout = 120;
                     Session["p"] = null;
+                    Session["logincount"] = null;
                     Response.Redirect("default.aspx");
                     return;
                 }

@@ -108,10 +108,8 @@ namespace GalleNor.admin
         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void ddlClassId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            if (int.TryParse(ddlClassId.SelectedValue.ToString(), out classIDList))
-            {
-                BindData();
-            }
+            int.TryParse(ddlClassId.SelectedValue.ToString(), out classIDList);
+            BindData();
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

@@ -48,12 +48,12 @@ namespace GalleNor.admin
                 return;
             }
 
+            if (Request.Cookies["productlist"] != null)
+            {
+                prolistview = Request.Cookies["productlist"].Value.ToString();
+            }
             if (!IsPostBack)
             {
-                if (Request.Cookies["productlist"] != null)
-                {
-                    prolistview = Request.Cookies["productlist"].Value.ToString();
-                }
                 BindDate();
             }
         }
@@ -76,7 +76,7 @@ namespace GalleNor.admin
             string strWhere = "";
             string strProperty = "";
             string newpath = Request.RawUrl;
-            newpath = newpath.Substring(0, newpath.IndexOf("picturelist.aspx"))+"picturelist.aspx";
+            newpath = newpath.Substring(0, newpath.IndexOf("picturelist.aspx", StringComparison.OrdinalIgnoreCase))+"picturelist.aspx";
             PageControl1.Strurl = newpath;
             PageControl1.Table = " T_ARTICLE ";
             PageControl1.FldName = " LastModifiedTime,ArticleId,ClassId,OrderFlag,SmallClassId,ClickCount,IsRecommend,IsLock,IsTop,KindTag,AddTime,ArticleTitle,AuthorName, Content,BrowGroupName,PictureUrl";

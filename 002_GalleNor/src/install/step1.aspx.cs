@@ -139,7 +139,7 @@ namespace GalleNor.install
                 // Any failure to load, parse, find appSettings or read a key/value attribute falls
                 // into the catch. It is then reported the same way as missing write permission.
                 doc.Load(webconfigpath);
-                XmlNodeList list = doc.DocumentElement.SelectSingleNode("appSettings").ChildNodes;
+                XmlNodeList list = doc.DocumentElement.SelectSingleNode("appSettings").SelectNodes("*");
                 if (list.Count > 0)
                 {
                     foreach (XmlNode node in list)
@@ -259,7 +259,7 @@ namespace GalleNor.install
                             XmlDocument doc = new XmlDocument();
                             doc.XmlResolver = null;
                             doc.Load(dbpath);
-                            XmlNodeList list = doc.DocumentElement.SelectSingleNode("appSettings").ChildNodes;
+                            XmlNodeList list = doc.DocumentElement.SelectSingleNode("appSettings").SelectNodes("*");
                             if (list.Count > 0)
                             {
                                 foreach (XmlNode node in list)
