@@ -11,7 +11,6 @@ using System.Configuration;
 using System.Text.RegularExpressions;
 using System.Net;
 using System.Xml;
-using System.Runtime.CompilerServices;
 
 
 namespace DAL
@@ -29,7 +28,6 @@ namespace DAL
        
 
         #region  判断是否是伪静态
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool IsURLRewriter()
         {
             return ConfigurationSettings.AppSettings["IsURLRewriter"].Trim() == "true";
@@ -37,7 +35,6 @@ namespace DAL
         #endregion
 
         #region  读取http返回字符串
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string Get_Http(string a_strUrl, int timeout)
         {
             try
@@ -61,7 +58,6 @@ namespace DAL
         #endregion
 
         #region 获取网站Title
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetWebsiteTitle()
         {
             return " - Powered by Examplesite";
@@ -74,7 +70,6 @@ namespace DAL
         /// </summary>
         /// <param name="strtittle"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ReplaceTurkish(string strtittle)
         {
             if (strtittle != string.Empty)
@@ -108,7 +103,6 @@ namespace DAL
         /// <param name="Title"></param>
         /// <param name="typeID"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GenerateURL(object Title, string typeID)
         {
 
@@ -171,7 +165,6 @@ namespace DAL
         /// </summary>
         /// <param name="dateStr"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetShortDate(string dateStr)
         {
             if (dateStr != string.Empty)
@@ -187,7 +180,6 @@ namespace DAL
         /// 用户提示信息
         /// </summary>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string UserAlertMessage()
         {
             string alertstr = "<script language='javascript' type='text/javascript'> window.alert('";
@@ -201,7 +193,6 @@ namespace DAL
         #endregion
 
         #region  只支持 数字、大小写字母
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckNum(string num)
         {
             return Regex.IsMatch(num, @"^[A-Za-z0-9]+$");
@@ -212,7 +203,6 @@ namespace DAL
         /// <summary>
         /// 如果结束字符串在开始字符串之前存在，也返回所有内容。
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetString(string str, string StartStr, string EndStr)
         {
             int StartNum = 0, EndNum = 0;
@@ -237,7 +227,6 @@ namespace DAL
         ///GetString("12345678",0,3)返回：123
         /// GetString("12345678",3,20)返回：45678
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetString(string str, int startIndex, int Length)
         {
             int StartNum = 0, EndNum = 0;
@@ -268,7 +257,6 @@ namespace DAL
         /// </summary>
         /// <param name="html"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string WipeScript(string html)
         {
             Regex objReg1 = new Regex(@"<script[\s\S]+</script *>", RegexOptions.IgnoreCase);
@@ -291,7 +279,6 @@ namespace DAL
         /// </summary>
         /// <param name="strHtml">包括HTML的源码 </param>
         /// <returns>已经去除后的文字</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ClearHtml(string strHtml)
         {
             if (strHtml != "")
@@ -318,7 +305,6 @@ namespace DAL
         /// <param name="strHTML"></param>
         /// <returns></returns>
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string RemoveHTMLForEditor(string strHTML)
         {
             string strOutput = strHTML;
@@ -341,7 +327,6 @@ namespace DAL
         /// </summary>
         /// <param name="strHTML">html标签</param>
         /// <returns>返回的字符</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string RemoveHTML(string strHTML)
         {
             string strOutput = strHTML;
@@ -377,7 +362,6 @@ namespace DAL
         /// </summary>
         /// <param name="strSource">要过滤的字符串</param>
         /// <returns>经过过滤的字符串</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string Filtrate(string strSource)
         {
             strSource = strSource.Replace("'", "");
@@ -398,7 +382,6 @@ namespace DAL
         /// 检查是否有非法Form输入
         /// </summary>
         /// <returns>是否有非法Form输入</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckBadForm()
         {
             if (HttpContext.Current.Request.Form.Count > 0)
@@ -420,7 +403,6 @@ namespace DAL
         /// </summary>
         /// <param name="str">Str</param>
         /// <returns>字符串内是否含有非法词</returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckBadWord(string str)
         {
             string pattern = @"(\s*script[\s\S]+script *>|\s*<[\s\S]+>)";
@@ -440,7 +422,6 @@ namespace DAL
         /// </summary>
         /// <param name="strEmail"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool IsValidEmail(string strEmail)
         {
             return Regex.IsMatch(strEmail, @"^([\w-\.]+)@((\[[0-9]{1,3}\.[0-9]{1,3}\.[0-9]{1,3}\.)|(([\w-]+\.)+))([a-zA-Z]{2,4}|[0-9]{1,3})(\]?)$");
@@ -453,7 +434,6 @@ namespace DAL
         /// </summary>
         /// <param name="NumLength">随机数的位数</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string GetRandom(int NumLength)
         {
             string result = "";
@@ -478,7 +458,6 @@ namespace DAL
         /// </summary>
         /// <param name="inputString"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static byte[] HasherSHA384(string inputString)
         {
             try
@@ -496,7 +475,6 @@ namespace DAL
 
 
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string cryptRijndael(string inputString)
         {
             string passWD = "PLACEHOLDER_PASSWORD";//密码
@@ -538,7 +516,6 @@ namespace DAL
         /// </summary>
         /// <param name="inputByteArray"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string ToHexString(byte[] inputByteArray)
         {
             string result = "";
@@ -562,7 +539,6 @@ namespace DAL
         /// <summary>
         /// 验证是否有片断掉
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void Tcontrolx(string vmessage)
         {
             string url = HttpContext.Current.Request.Url.ToString().ToLower();
@@ -592,7 +568,6 @@ namespace DAL
         #endregion
 
         #region 转换字典
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static DataTable ConvertXmlNodeListToDataTable(XmlNodeList xnl)
         {
             DataTable dt = new DataTable();
@@ -631,7 +606,6 @@ namespace DAL
         /// </summary>
         /// <param name="bytes">字节数</param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string FormatBytesStr(int bytes)
         {
             if (bytes > 1024 * 1024 * 1024)
@@ -659,7 +633,6 @@ namespace DAL
         /// </summary>
         /// <param name="path"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool FileDelete(string path)
         {
             string local = HttpContext.Current.Server.MapPath(HttpContext.Current.Request.ApplicationPath.ToString()); ;
@@ -682,7 +655,6 @@ namespace DAL
         /// <summary>
         /// 判断指定站点目录及文件是否存在
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static bool SiteFileExists(string path)
         {
             string virtualPath = AppDomain.CurrentDomain.BaseDirectory.ToString() + path.Replace("/", @"\").Replace(@"\\", @"\");
@@ -697,7 +669,6 @@ namespace DAL
 
         #region 加密
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string SysEncode(string xStr)
         {
             string svalue = "";
@@ -720,7 +691,6 @@ namespace DAL
         /// </summary>
         /// <param name="pass"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isPassPwd(string pass)
         {
             return Regex.IsMatch(pass, @"(?=^.{8,32}$)(?=.*\d)(?=.*[a-z])(?=.*[A-Z])(?!.*\s).*$");
@@ -734,7 +704,6 @@ namespace DAL
         /// </summary>
         /// <param name="strTel"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isTel(string strTel)
         {
             return Regex.IsMatch(strTel, @"(^[0][1-9]{2,3}-[0-9]{5,10}$)|(^[1-9]{1}[0-9]{5,8}$)|(^[0][1-9]{2,3}[0-9]{5,10}-[0-7]$)");
@@ -747,7 +716,6 @@ namespace DAL
         /// </summary>
         /// <param name="strCellphone"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isCellphone(string strCellphone)
         {
             return Regex.IsMatch(strCellphone, @"(\+86){0,1}1[3489]\d{9}");
@@ -760,7 +728,6 @@ namespace DAL
         /// </summary>
         /// <param name="strPostCode"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isPostCode(string strPostCode)
         {
             return Regex.IsMatch(strPostCode, @"[1-9]\d{5}");
@@ -773,7 +740,6 @@ namespace DAL
         /// </summary>
         /// <param name="strEMail"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isMail(string strEMail)
         {
             return Regex.IsMatch(strEMail, @"^\s*([A-Za-z0-9_-]+(\.\w+)*@(\w+\.)+\w{2,5})\s*$");
@@ -786,7 +752,6 @@ namespace DAL
         /// </summary>
         /// <param name="name"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isUserName(string name)
         {
             return Regex.IsMatch(name, @"^[A-Za-z0-9]+$");
@@ -799,7 +764,6 @@ namespace DAL
         /// </summary>
         /// <param name="strName"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isUName(string strName)
         {
             return Regex.IsMatch(strName, @"^[a-z]\w{3,}$");
@@ -812,7 +776,6 @@ namespace DAL
         /// </summary>
         /// <param name="strAnswer"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isAnswer(string strAnswer)
         {
             return Regex.IsMatch(strAnswer, @"^[^`~!@#$%^&|,\\\/\']+$");
@@ -825,7 +788,6 @@ namespace DAL
         /// </summary>
         /// <param name="strAddress"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isAddress(string strAddress)
         {
             return Regex.IsMatch(strAddress, @"^[^`~!@#$%^&\'\+\-\(\)]+$"); ;
@@ -838,7 +800,6 @@ namespace DAL
         /// </summary>
         /// <param name="strBFairsInfo"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBFairsInfo(string strBFairsInfo)
         {
             return Regex.IsMatch(strBFairsInfo, @"^[^%^#<>\[\]]+$");
@@ -851,7 +812,6 @@ namespace DAL
         /// </summary>
         /// <param name="strBComInfo"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBComInfo(string strBComInfo)
         {
             return Regex.IsMatch(strBComInfo, @"^[^%^\'\'&<>]+$");
@@ -864,13 +824,11 @@ namespace DAL
         /// </summary>
         /// <param name="strBComInfo"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBComInfo1(string strBComInfo)
         {
             return Regex.IsMatch(strBComInfo, @"^[^&<>]+$");
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isBComInfo2(string strBComInfo)
         {
             return Regex.IsMatch(strBComInfo, @"^[^%^&<>]+$");
@@ -884,7 +842,6 @@ namespace DAL
         /// </summary>
         /// <param name="strContent"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isContent(string strContent)
         {
             return Regex.IsMatch(strContent, @"^[^%^;\'\'\>\<]+$"); ;
@@ -897,7 +854,6 @@ namespace DAL
         /// </summary>
         /// <param name="strUrl"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isUrl(string strUrl)
         {
             return Regex.IsMatch(strUrl, @"^[^/\\/\^<>]+$");
@@ -910,7 +866,6 @@ namespace DAL
         /// </summary>
         /// <param name="strNum"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isNum(string strNum)
         {
             return Regex.IsMatch(strNum, @"^\d+$");
@@ -918,7 +873,6 @@ namespace DAL
         #endregion
 
         #region 消息提示
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool isProce(string strUrl)
         {
             return Regex.IsMatch(strUrl, @"^[^%^\'\'\>\<]+$");
@@ -931,7 +885,6 @@ namespace DAL
         /// </summary>
         /// <param name="str"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckCode(string str)
         {
             string SessionCode = Convert.ToString(HttpContext.Current.Session["validateCode"]);
@@ -953,7 +906,6 @@ namespace DAL
         /// </summary>
         /// <param name="strInput"></param>
         /// <returns></returns>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static bool CheckKeyWord(string strInput)
         {
             if (strInput != null && strInput != "")
@@ -979,7 +931,6 @@ namespace DAL
         /// ostr为传进来的要截取的这段字符
         /// len为要截取的长度
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static string CutLenStr(string ostr, int len)
         {
             if (ostr.Length == 1 && len > 0)
@@ -999,7 +950,6 @@ namespace DAL
         }
 
         #region
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private static string CutByByteLength(string str, ref string ostr, int s)
         {
             //先求出当前string的长度        
@@ -1051,7 +1001,6 @@ namespace DAL
             }
             return string.Empty;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetStrLen(string s)
         {
             return System.Text.Encoding.Default.GetBytes(s).Length;
