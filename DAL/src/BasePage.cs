@@ -22,8 +22,6 @@ namespace DAL
         public static string GetMainPageTitle()
         {
 
-            StringBuilder _Sql = new StringBuilder();
-
             DataTable _Dt;
             string _SQL;
             // The first matching active row is used, in whatever order the database returns the
@@ -43,7 +41,7 @@ namespace DAL
         {
             DataTable _Dt;
 
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
             string _SQL;
             // Only active news items with a non-empty NewsImage qualify, and at most four items
             // reach the slider.
@@ -55,13 +53,13 @@ namespace DAL
             if (_Dt.Rows.Count > 0)
             {
 
-                _Sql.Append(@"<ul class=""flexslider1"">");
+                _Html.Append(@"<ul class=""flexslider1"">");
                 foreach (DataRow _R in _Dt.Rows)
                 {
                     // The URL is built from the item's ID and title. It is encoded again when
                     // written into each of the two links.
-                    var _URL = string.Format("{0}", Common.GenerateURL(_R["ID"].ToString(), _R["Title"].ToString()));
-                    _Sql.Append(@"<li>" +
+                    var _URL = Common.GenerateURL(_R["ID"].ToString(), _R["Title"].ToString());
+                    _Html.Append(@"<li>" +
                                         @"<figure>" +
                                         "<a href=" + '"' + HttpUtility.HtmlAttributeEncode(_URL) + '"' + ">"+
                                         "<img src=" + '"' + HttpUtility.HtmlAttributeEncode(_R["NewsImage"].ToString().Replace("../", "")) + '"' + " /></a>"+
@@ -73,17 +71,17 @@ namespace DAL
                                     "</li>"
                                     );
                 }
-                _Sql.Append(@" </ul>");
+                _Html.Append(@" </ul>");
             }
 
-            return _Sql.ToString();
+            return _Html.ToString();
 
 
         }
         public static string GetMainPictureModule()
         {
             DataTable _Dt;
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
             string _SQL;
             // The four newest active items by ID that have a HomepageImage, newest first.
             _SQL = string.Format(@"select top 4 * from [T_News_Content] where IsActived=1 and HomepageImage is not null and HomepageImage<>'' order by [ID] desc ");
@@ -95,7 +93,7 @@ namespace DAL
                 string _Image = string.Empty;
                 string _Title = string.Empty;
                 string _URL = string.Empty;
-                _Sql.Append(@"<!-- Flexslider -->
+                _Html.Append(@"<!-- Flexslider -->
 										<div class=""flexslider owl-carousel owl-theme text-center"" data-plugin-options=""{" + '\u0022' + "singleItem" + '\u0022' + ":true, " + '\u0022' + "autoPlay" + '\u0022' + ":true, " + '\u0022' + "navigation" + '\u0022' + ":false, " + '\u0022' + "pagination" + '\u0022' + @":false}"">");
                 foreach (DataRow _R in _Dt.Rows)
                 {
@@ -106,11 +104,11 @@ namespace DAL
                     // Remove throws ArgumentOutOfRangeException.
                     _Image = HttpUtility.HtmlAttributeEncode(_R["HomepageImage"].ToString().Replace(Common.model_manset, "").Remove(0, 1));
                     _Title = HttpUtility.HtmlAttributeEncode(_R["Title"].ToString());
-                    _Sql.Append(@"                  <a target=""_blank"" href=" + '\u0022' + _URL + '\u0022' + "><img src=" + '\u0022' + _Image + '\u0022' + " alt=" + '\u0022' + _Title + '\u0022' + "></a> ");
+                    _Html.Append(@"                  <a target=""_blank"" href=" + '\u0022' + _URL + '\u0022' + "><img src=" + '\u0022' + _Image + '\u0022' + " alt=" + '\u0022' + _Title + '\u0022' + "></a> ");
                 }
-                _Sql.Append(@"</div> <!-- End Flexslider --> ");
+                _Html.Append(@"</div> <!-- End Flexslider --> ");
             }
-            return _Sql.ToString();
+            return _Html.ToString();
         }
 
         public static string GerBannerList(int bannertype)
@@ -121,13 +119,13 @@ namespace DAL
             // of that type (highest ID) is used.
             _SQL = string.Format("select top 1 * from [T_News_Class_Banner] where [BannerType]={0} order by ID desc ", bannertype);
             _Dt = AccessHelper.ExecuteDataTable(_SQL);
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
             if (_Dt.Rows.Count > 0)
             {
                 // Contents is written as markup exactly as stored, without encoding.
-                _Sql.Append(_Dt.Rows[0]["Contents"].ToString() + @"
+                _Html.Append(_Dt.Rows[0]["Contents"].ToString() + @"
                                        ");
-                return _Sql.ToString();
+                return _Html.ToString();
             }
             else
                 return "";
@@ -167,69 +165,69 @@ namespace DAL
             string _SQL;
             _SQL = string.Format("select top 1 * from [T_Parameters] where [Key]='WelcomeMessage' order by ID desc ");
             _Dt = AccessHelper.ExecuteDataTable(_SQL);
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
             if (_Dt.Rows.Count > 0)
             {
                 // A type of 1 wraps the message in the heading block. Any other value returns the
                 // stored text alone.
                 if (type == 1)
                 {
-                    _Sql.Append(@"<div class=""heading mb-8"" data-appear-animation=""fadeInRightShorter""><h4 class=""mb-8"">" +
+                    _Html.Append(@"<div class=""heading mb-8"" data-appear-animation=""fadeInRightShorter""><h4 class=""mb-8"">" +
                             _Dt.Rows[0]["Value"].ToString()
                             + @"</h4></div>");
                 }
                 else
                 {
-                    _Sql.Append(_Dt.Rows[0]["Value"].ToString());
+                    _Html.Append(_Dt.Rows[0]["Value"].ToString());
                 }
 
             }
-            return _Sql.ToString();
+            return _Html.ToString();
         }
         public static string GetMainPageDuyuru()
         {
-            StringBuilder _Sql = new StringBuilder();
-            var _Adet = new Random();
+            StringBuilder _Html = new StringBuilder();
+            var _Random = new Random();
 
 
-            List<int> _ADet = new List<int>();
-            string _SQLSSS;
+            List<int> _Ids = new List<int>();
+            string _SQLIds;
             // All active announcement IDs are collected first so that one can be chosen at random.
-            _SQLSSS = string.Format(@"select Id from [T_Main_Announcement] where IsActive = 1 order by Id desc");
-            DataTable _DtSSS = AccessHelper.ExecuteDataTable(_SQLSSS);
+            _SQLIds = string.Format(@"select Id from [T_Main_Announcement] where IsActive = 1 order by Id desc");
+            DataTable _DtIds = AccessHelper.ExecuteDataTable(_SQLIds);
 
-            if (_DtSSS.Rows.Count > 0)
+            if (_DtIds.Rows.Count > 0)
             {
-                foreach (DataRow _RSSS in _DtSSS.Rows)
+                foreach (DataRow _RId in _DtIds.Rows)
                 {
                     // Every Id must parse as an int. A null Id converts to an empty string and
                     // int.Parse throws.
-                    int Id = int.Parse(_RSSS["Id"].ToString()); 
-                    _ADet.Add(Id);
+                    int Id = int.Parse(_RId["Id"].ToString()); 
+                    _Ids.Add(Id);
                 }
             }
 
             // Without this guard, Next(0, 0) would return 0 and indexing the empty list would
             // throw.
-            if (_ADet.Count == 0)
+            if (_Ids.Count == 0)
                 return "";
 
             // The upper bound of Next is exclusive. With three IDs the index is 0, 1 or 2, so each
             // active announcement is equally likely.
-            int Ids = _ADet[_Adet.Next(0, _ADet.Count)];
+            int _Id = _Ids[_Random.Next(0, _Ids.Count)];
             string _SQL;
             // IsActive is checked again here. An announcement deactivated between the two queries
             // yields an empty string.
-            _SQL = string.Format("select top 1 * from [T_Main_Announcement] where IsActive = 1 and Id = {0} order by Id desc ", Ids);
+            _SQL = string.Format("select top 1 * from [T_Main_Announcement] where IsActive = 1 and Id = {0} order by Id desc ", _Id);
             DataTable _Dt = AccessHelper.ExecuteDataTable(_SQL);
            
             if (_Dt.Rows.Count > 0)
             {
                 // Only the kisaonay column of the chosen announcement is output.
-                _Sql.Append(_Dt.Rows[0]["kisaonay"].ToString());
+                _Html.Append(_Dt.Rows[0]["kisaonay"].ToString());
 
             }
-            return _Sql.ToString();
+            return _Html.ToString();
         }
 
         public static string GetMainPageVideo()
@@ -240,7 +238,7 @@ namespace DAL
             // embedded player.
             _SQL = string.Format("select top 5 *, row_number() over( order by ID desc)Number from [T_Current_Documents] where [IsActive]=1 and [Type]=7 order by id desc");
             _Dt = AccessHelper.ExecuteDataTable(_SQL);
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
 
             if (_Dt.Rows.Count > 0)
             {
@@ -256,7 +254,7 @@ namespace DAL
 
 
 
-                    _Sql.Append(@"<p></p>
+                    _Html.Append(@"<p></p>
                                         <div class=""embed-responsive embed-responsive-16by9"">
                                             <iframe allowscriptaccess=""always"" title=""" + _Title + @""" src=""" + _Link + @""" width=""100%"" height=""250"" frameborder=""0""></iframe>
                                          </div>
@@ -264,7 +262,7 @@ namespace DAL
 
                 }
             }
-            return _Sql.ToString();
+            return _Html.ToString();
         }
 
         public static string GetMainManu(int menutype)
@@ -279,10 +277,10 @@ namespace DAL
                 // Menu items with a higher OrderBy appear first.
                 _SQL = string.Format(@"select * from [T_Main_Page_Menu] where [IsActive]=1 and [Type]={0} order by [OrderBy] desc", menutype);
                 DataTable _Dt = AccessHelper.ExecuteDataTable(_SQL);
-                StringBuilder _Sql = new StringBuilder();
+                StringBuilder _Html = new StringBuilder();
                 if (_Dt.Rows.Count > 0)
                 {
-                    _Sql.Append(@"<nav>
+                    _Html.Append(@"<nav>
 								<ul id=""menu"" class=""sf-menu"">
                                    ");
                     for (int i = 0; i < _Dt.Rows.Count; i++)
@@ -306,24 +304,24 @@ namespace DAL
                             }
                             else _Link = "http://" + _HTMLR;
                         }
-                        _Sql.Append(@" <li class=""mega-menu-item  mega-menu-megamenu"">
+                        _Html.Append(@" <li class=""mega-menu-item  mega-menu-megamenu"">
 											<a class=""dropdown-toggle"" href=" + '"' + HttpUtility.HtmlAttributeEncode(_Link) + '"' + ">"
                                                + HttpUtility.HtmlEncode(_Row["MenuName"].ToString()) + @"
                                          </a>
 										</li>");
                     }
                 }
-                return _Sql.ToString();
+                return _Html.ToString();
             }
             else if (menutype == (int)Enums.MenuType.IcMenu)
             {
-                StringBuilder _Sql = new StringBuilder();
+                StringBuilder _Html = new StringBuilder();
                 string _SQL;
                 _SQL = string.Format(@"select * from [T_Main_Page_Menu] where [IsActive]=1 and [Type]={0} order by [OrderBy] desc", menutype);
                 DataTable _Dt = AccessHelper.ExecuteDataTable(_SQL);
                 if (_Dt.Rows.Count > 0)
                 {
-                    _Sql.Append(@"<div id=""breadcrumb-wrap"" class=""breadcrumb-wrap breadcrumb-menu-wrap"">
+                    _Html.Append(@"<div id=""breadcrumb-wrap"" class=""breadcrumb-wrap breadcrumb-menu-wrap"">
                                 <div class=""container"">
                                     <div class=""row nav-wrap"">
                                         <div class=""col-md-9 nav"">
@@ -346,29 +344,29 @@ namespace DAL
                         {
                             _Link = _HTMLR;
                         }
-                        _Sql.Append(@"<li> <a  href=" + '"' + HttpUtility.HtmlAttributeEncode(_Link) + '"' + ">" + HttpUtility.HtmlEncode(_Row["MenuName"].ToString()) + "</a> </li>");
+                        _Html.Append(@"<li> <a  href=" + '"' + HttpUtility.HtmlAttributeEncode(_Link) + '"' + ">" + HttpUtility.HtmlEncode(_Row["MenuName"].ToString()) + "</a> </li>");
                     }
 
                     // Closes the list and the four divs opened before the loop. Nothing is emitted
                     // when there are no rows.
-                    _Sql.Append(@" </ul></div></div></div></div>
+                    _Html.Append(@" </ul></div></div></div></div>
                                    ");
                 }
-                return _Sql.ToString();
+                return _Html.ToString();
             }
             else
             {
-                StringBuilder _Sql = new StringBuilder();
+                StringBuilder _Html = new StringBuilder();
                 // The four divs opened here are left open for the page to fill. The matching close
                 // comes from GetMainManuFooter.
-                _Sql.Append(@" <div class=""top-bar-wrap "">  
+                _Html.Append(@" <div class=""top-bar-wrap "">  
 								<div class=""container"">
 										<div class=""row clearfix"">
 											<div class=""breading-news"">
     
                                 ");
 
-                return string.Format(_Sql.ToString());
+                return _Html.ToString();
             }
 
         }
@@ -380,10 +378,10 @@ namespace DAL
                 string _SQL;
                 _SQL = string.Format(@"select * from [T_Main_Page_Menu] where [IsActive]=1 and [Type]={0} order by [OrderBy] desc", menutype);
                 DataTable _Dt = AccessHelper.ExecuteDataTable(_SQL);
-                StringBuilder _Sql = new StringBuilder();
+                StringBuilder _Html = new StringBuilder();
                 if (_Dt.Rows.Count > 0)
                 {
-                    _Sql.Append(@"<div id=""footer-widgets"" class=""footer-widgets footer-column-3 clearfix""> 
+                    _Html.Append(@"<div id=""footer-widgets"" class=""footer-widgets footer-column-3 clearfix""> 
                                 ");
                     for (int i = 0; i < _Dt.Rows.Count; i++)
                     {
@@ -404,7 +402,7 @@ namespace DAL
                         }
                         // Each footer link gets its own widget block and list, not one shared
                         // list.
-                        _Sql.Append(@" 
+                        _Html.Append(@" 
                          <div class=""widget widget_links cirlcle"">
                             <ul> 
                              <li><a href=" + '"' + HttpUtility.HtmlAttributeEncode(_Link) + '"' + ">" + HttpUtility.HtmlEncode(_Row["MenuName"].ToString()) + @"</a> </li>
@@ -412,7 +410,7 @@ namespace DAL
                             </div>");
                     }
                 }
-                return _Sql.ToString();
+                return _Html.ToString();
 
             }
             else if (menutype == (int)Enums.MenuType.IcMenu)
@@ -420,11 +418,11 @@ namespace DAL
                 string _SQL;
                 _SQL = string.Format(@"select * from [T_Main_Page_Menu] where [IsActive]=1 and [Type]={0} order by [OrderBy] desc", menutype);
                 DataTable _Dt = AccessHelper.ExecuteDataTable(_SQL);
-                StringBuilder _Sql = new StringBuilder();
+                StringBuilder _Html = new StringBuilder();
                 if (_Dt.Rows.Count > 0)
                 {
 
-                    _Sql.Append(@"<div class=""container"">
+                    _Html.Append(@"<div class=""container"">
                                  <ul class=""footer-nav clearfix"">");
                     for (int i = 0; i < _Dt.Rows.Count; i++)
                     {
@@ -441,29 +439,29 @@ namespace DAL
                         {
                             _Link = _HTMLR;
                         }
-                        _Sql.Append(@"<li> <a  href=" + '"' + HttpUtility.HtmlAttributeEncode(_Link) + '"' + ">" + HttpUtility.HtmlEncode(_Row["MenuName"].ToString()) + "</a> </li>");
+                        _Html.Append(@"<li> <a  href=" + '"' + HttpUtility.HtmlAttributeEncode(_Link) + '"' + ">" + HttpUtility.HtmlEncode(_Row["MenuName"].ToString()) + "</a> </li>");
                     }
 
-                    _Sql.Append(@" </ul></div>
+                    _Html.Append(@" </ul></div>
                                    ");
                 }
-                return _Sql.ToString();
+                return _Html.ToString();
             }
             else
             {
-                StringBuilder _Sql = new StringBuilder();
+                StringBuilder _Html = new StringBuilder();
                 // Closes the four divs opened by the fallback branch of GetMainManu.
-                _Sql.Append(@"</div></div></div></div>
+                _Html.Append(@"</div></div></div></div>
                              ");
 
-                return string.Format(_Sql.ToString());
+                return _Html.ToString();
             }
 
         }
 
         public static string GerTopPopulerNews()
         {
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
             string _Where = " and [PostTime] <= getdate() ";
 
 
@@ -480,32 +478,32 @@ namespace DAL
                 {
                     DataRow _Row = _Dt.Rows[i];
 
-                    _Sql.Append(@"<div class=""col-md-12 col-xs-12 col-sm-12 posbotom10 imglistcontainer"">");
+                    _Html.Append(@"<div class=""col-md-12 col-xs-12 col-sm-12 posbotom10 imglistcontainer"">");
 
                     if (i + 1 <= 3)
                     {
-                        _Sql.Append(@"<ul class=""imgbottomborder"">");
+                        _Html.Append(@"<ul class=""imgbottomborder"">");
                     }
                     else
-                        _Sql.Append(@"<ul>");
+                        _Html.Append(@"<ul>");
 
                     // The displayed rank is 1-based, so the first row shows 1.
                     var _No = i + 1;
 
-                    _Sql.Append(@"<li class=""numberislbl"">" + _No + @"</li>");
-                    var _URL = string.Format(@"{0}", Common.GenerateURL(_Row["ID"].ToString(), _Row["Title"].ToString()));
+                    _Html.Append(@"<li class=""numberislbl"">" + _No + @"</li>");
+                    var _URL = Common.GenerateURL(_Row["ID"].ToString(), _Row["Title"].ToString());
 
 
-                    _Sql.Append(@"<li class=""posbotom10""><a href=""" + HttpUtility.HtmlAttributeEncode(_URL) + @""">" + HttpUtility.HtmlEncode(_Row["Title"].ToString()) + @"</a></li>");
-                    _Sql.Append(@"
+                    _Html.Append(@"<li class=""posbotom10""><a href=""" + HttpUtility.HtmlAttributeEncode(_URL) + @""">" + HttpUtility.HtmlEncode(_Row["Title"].ToString()) + @"</a></li>");
+                    _Html.Append(@"
                                         </ul>  ");
-                    _Sql.Append(@"
+                    _Html.Append(@"
                                     </div>
                     ");
                 }
 
             }
-            return _Sql.ToString();
+            return _Html.ToString();
 
         }
 
@@ -522,7 +520,7 @@ namespace DAL
             
             DataTable _Dt;
 
-            StringBuilder _Sql = new StringBuilder();
+            StringBuilder _Html = new StringBuilder();
             string _Where = " and [PostTime] <= getdate() ";
             if (_IsTop)
                 _Where = " and [PostTime] <= getdate() ";
@@ -549,31 +547,31 @@ namespace DAL
                     {
                         DataRow _Row = _Dt.Rows[i];
 
-                        _Sql.Append(@"<div  class=""item"">");
-                        var _URL = string.Format(@"{0}", Common.GenerateURL(_Row["ID"].ToString(), _Row["Title"].ToString()));
-                        _Sql.Append(@"<a href= """ + HttpUtility.HtmlAttributeEncode(_URL) + @""">
+                        _Html.Append(@"<div  class=""item"">");
+                        var _URL = Common.GenerateURL(_Row["ID"].ToString(), _Row["Title"].ToString());
+                        _Html.Append(@"<a href= """ + HttpUtility.HtmlAttributeEncode(_URL) + @""">
                                         <span class=""dateimg""></span><span class=""title-img"">" + HttpUtility.HtmlEncode(_Row["Title"].ToString()) + @"</span>
                                         </a>");
-                        _Sql.Append(@"
+                        _Html.Append(@"
                                         </div>");
                     }
-                    return _Sql.ToString();
+                    return _Html.ToString();
                 }
                 else
                     return "";
             }
-            string _SQLL;
+            string _SQLClasses;
             // Every row of T_News_URL becomes one module, and each module runs two more queries.
             // Six rows therefore cost thirteen round trips.
-            _SQLL = string.Format(@"select * from [T_News_URL]");
-            _Dt = AccessHelper.ExecuteDataTable(_SQLL);
+            _SQLClasses = string.Format(@"select * from [T_News_URL]");
+            _Dt = AccessHelper.ExecuteDataTable(_SQLClasses);
             if (_Dt.Rows.Count > 0)
             {
                 foreach (DataRow _R in _Dt.Rows)
                 {
-                    _Sql.Append(@"<div class=""news-module"">");
-                    _Sql.Append(@"<h3 class=""module-title""><a href=""" + HttpUtility.HtmlAttributeEncode(Common.GenerateURL(_R["ID"].ToString(), _R["Title"].ToString())) + @""">" + HttpUtility.HtmlEncode(_R["Title"].ToString()) + @"</a></h3>");
-                    _Sql.Append(@"<div class=""module-body"">");
+                    _Html.Append(@"<div class=""news-module"">");
+                    _Html.Append(@"<h3 class=""module-title""><a href=""" + HttpUtility.HtmlAttributeEncode(Common.GenerateURL(_R["ID"].ToString(), _R["Title"].ToString())) + @""">" + HttpUtility.HtmlEncode(_R["Title"].ToString()) + @"</a></h3>");
+                    _Html.Append(@"<div class=""module-body"">");
 
                     string _SQLTop;
                     // The featured item is the newest active item of the category by ID.
@@ -581,18 +579,18 @@ namespace DAL
                     DataTable _DtTop = AccessHelper.ExecuteDataTable(_SQLTop);
                     if (_DtTop.Rows.Count > 0)
                     {
-                        var _TopURL = string.Format(@"{0}", Common.GenerateURL(_DtTop.Rows[0]["ID"].ToString(), _DtTop.Rows[0]["Title"].ToString()));
-                        _Sql.Append(@"<div class=""top-news"">");
-                        _Sql.Append(@"<figure>");
+                        var _TopURL = Common.GenerateURL(_DtTop.Rows[0]["ID"].ToString(), _DtTop.Rows[0]["Title"].ToString());
+                        _Html.Append(@"<div class=""top-news"">");
+                        _Html.Append(@"<figure>");
                         // The featured title is shortened by CutLenStr with a limit of 12.
-                        _Sql.Append(@"<a href=""" + HttpUtility.HtmlAttributeEncode(_TopURL) + @""" class=""top-title"">" + HttpUtility.HtmlEncode(Common.CutLenStr(_DtTop.Rows[0]["Title"].ToString(), 12)) + @"</a>");
-                        _Sql.Append(@"<a href=""" + HttpUtility.HtmlAttributeEncode(_TopURL) + @"""><img src=""" + HttpUtility.HtmlAttributeEncode(_DtTop.Rows[0]["ListImage"].ToString().Replace("../", "")) + @""" /></a>");
+                        _Html.Append(@"<a href=""" + HttpUtility.HtmlAttributeEncode(_TopURL) + @""" class=""top-title"">" + HttpUtility.HtmlEncode(Common.CutLenStr(_DtTop.Rows[0]["Title"].ToString(), 12)) + @"</a>");
+                        _Html.Append(@"<a href=""" + HttpUtility.HtmlAttributeEncode(_TopURL) + @"""><img src=""" + HttpUtility.HtmlAttributeEncode(_DtTop.Rows[0]["ListImage"].ToString().Replace("../", "")) + @""" /></a>");
                         // The summary limit is three times _Length, so a _Length of 40 gives 120.
-                        _Sql.Append(@"<p>" + HttpUtility.HtmlEncode(Common.CutLenStr(_DtTop.Rows[0]["Summary"].ToString(), _Length * 3)) + @"</p>");
-                        _Sql.Append(@"</figure>");
-                        _Sql.Append(@"</div>");
+                        _Html.Append(@"<p>" + HttpUtility.HtmlEncode(Common.CutLenStr(_DtTop.Rows[0]["Summary"].ToString(), _Length * 3)) + @"</p>");
+                        _Html.Append(@"</figure>");
+                        _Html.Append(@"</div>");
                     }
-                    _Sql.Append(@"<ul class=""news-list"">");
+                    _Html.Append(@"<ul class=""news-list"">");
 
                     string _SQLList;
                     _SQLList = string.Format(@"select top 5 * from [T_News_Content] where IsActived=1 and ClassID={0}", _R["ID"]);
@@ -606,20 +604,20 @@ namespace DAL
                         {
                             DataRow _Row = _DtList.Rows[i];
 
-                            _Sql.Append(@"<li>");
-                            var _URL = string.Format(@"{0}", Common.GenerateURL(_Row["ID"].ToString(), _Row["Title"].ToString()));
-                            _Sql.Append(@"<a href=""" + HttpUtility.HtmlAttributeEncode(_URL) + @""">" + HttpUtility.HtmlEncode(_Row["Title"].ToString()) + @"</a>");
-                            _Sql.Append(@"</li>");
+                            _Html.Append(@"<li>");
+                            var _URL = Common.GenerateURL(_Row["ID"].ToString(), _Row["Title"].ToString());
+                            _Html.Append(@"<a href=""" + HttpUtility.HtmlAttributeEncode(_URL) + @""">" + HttpUtility.HtmlEncode(_Row["Title"].ToString()) + @"</a>");
+                            _Html.Append(@"</li>");
                         }
                     }
                     // The list and both module divs are closed even when the category has no
                     // items, so every module stays well formed.
-                    _Sql.Append(@"</ul>");
-                    _Sql.Append(@"</div>");
-                    _Sql.Append(@"</div>");
+                    _Html.Append(@"</ul>");
+                    _Html.Append(@"</div>");
+                    _Html.Append(@"</div>");
                 }
             }
-            return _Sql.ToString();
+            return _Html.ToString();
 
 
         }
