@@ -12,7 +12,7 @@ namespace DAL
     {
         private BLL.WebSet model;
         private string WebFilePath;
-        private readonly string WebFileTypeCagetory;
+        private readonly string webFileType;
         private readonly int webFileSize;
         private readonly int isWatermark;
         private readonly int watermarkStatus;
@@ -29,7 +29,7 @@ namespace DAL
             string configName = ConfigurationManager.AppSettings["Lan"].ToString();
             model = new BLL.WebSet().loadConfig(HttpContext.Current.Server.MapPath(configName));
             WebFilePath = model.WebFilePath;
-            WebFileTypeCagetory = model.WebFileType;
+            webFileType = model.WebFileType;
             webFileSize = model.WebFileSize;
             isWatermark = model.IsWatermark;
             watermarkStatus = model.WatermarkStatus;
@@ -58,7 +58,7 @@ namespace DAL
                 //先获取原始文件名
                 string orginalFileName = _postedFile.FileName.Substring(_postedFile.FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 string fileExt = orginalFileName.Substring(orginalFileName.LastIndexOf('.') + 1);
-                if (!Contains(WebFileTypeCagetory, fileExt))
+                if (!Contains(webFileType, fileExt))
                 {
                     savePath = "文件：" + orginalFileName + "&nbsp;上传类型不受支持";
                     return savePath;
@@ -88,11 +88,9 @@ namespace DAL
                     WebFilePath += @"/";
                 }
                 string theTime = DateTime.Now.ToString("yyyy-MM-dd");
-                string WebFilePath1 = theTime + "/";
-                WebFilePath += WebFilePath1;
-                string appPathTemp = newFileName;
+                WebFilePath += theTime + "/";
 
-                string tempPath = WebFilePath + appPathTemp; //相对应用程序存盘物理路径
+                string tempPath = WebFilePath + newFileName; //相对应用程序存盘物理路径
                                                                    //路径        
                 string phyPath = HttpContext.Current.Server.MapPath(WebFilePath);
                 if (!Directory.Exists(phyPath))
@@ -153,7 +151,7 @@ namespace DAL
                 //先获取原始文件名
                 string orginalFileName = _postedFile.FileName.Substring(_postedFile.FileName.LastIndexOfAny(new char[] { '\\', '/' }) + 1);
                 string fileExt = orginalFileName.Substring(orginalFileName.LastIndexOf('.') + 1);
-                if (!Contains(WebFileTypeCagetory, fileExt))
+                if (!Contains(webFileType, fileExt))
                 {
                     savePath = null;
                     return savePath;
@@ -181,11 +179,9 @@ namespace DAL
                     WebFilePath += @"/";
                 }
                 string theTime = DateTime.Now.ToString("yyyy-MM-dd");
-                string WebFilePath1 = theTime + "/";
-                WebFilePath += WebFilePath1;
-                string appPathTemp = newFileName;
+                WebFilePath += theTime + "/";
 
-                string tempPath = WebFilePath + appPathTemp; //相对应用程序存盘物理路径
+                string tempPath = WebFilePath + newFileName; //相对应用程序存盘物理路径
                                                                    //路径        
                 string phyPath = HttpContext.Current.Server.MapPath(WebFilePath);
                 if (!Directory.Exists(phyPath))
@@ -234,13 +230,9 @@ namespace DAL
         /// <returns></returns>
         private bool Contains(string type, string fileExt)
         {
-            string rgx = type;
-            char[] array = new char[1];
-            array[0] = '|';
-            string[] list = rgx.Split(array);
-            foreach (string _list in list)
+            foreach (string allowedExt in type.Split('|'))
             {
-                if (_list.ToLower() == fileExt.ToLower())
+                if (allowedExt.ToLower() == fileExt.ToLower())
                 {
                     return true;
                 }
