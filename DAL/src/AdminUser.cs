@@ -56,7 +56,7 @@ namespace DAL
         /// <summary>
         /// 得到ID最大
         /// </summary>
-        public DataTable GetDataTableCount(string strName)
+        public DataTable GetTableMaxID(string strName)
         {
             DataTable dt =new DataTable();
             try
@@ -143,12 +143,12 @@ namespace DAL
         /// <summary>
         /// 删除表内记录
         /// </summary>
-        public static bool DeleteBytable(string TableName, int _where)
+        public static bool DeleteBytable(string TableName, int id)
         {
             try
             {
                 string strSql = string.Format(@"DELETE FROM {0}  WHERE ID=@ID", TableName);
-                return AccessHelper.ExecuteNonQuery(strSql, new OleDbParameter("@ID", _where)) > 0;
+                return AccessHelper.ExecuteNonQuery(strSql, new OleDbParameter("@ID", id)) > 0;
             }
             catch (Exception error)
             {

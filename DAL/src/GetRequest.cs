@@ -19,7 +19,6 @@ namespace DAL
 {
     public class GetRequest : System.Web.UI.Page
     {
-        protected internal BLL.WebSet websetx;
         //网页检测登陆状态
         protected void chkLoginLevel(string pagestr)
         {
@@ -792,7 +791,7 @@ namespace DAL
             byte[] s = ascii.GetBytes(inputString);
             for (int i = 0; i < s.Length; i++)
             {
-                if ((int)s[i] == 63)
+                if (s[i] == 63)
                 {
                     tempLen += 2;
                 }
@@ -858,16 +857,6 @@ namespace DAL
 
             Htmlstring = HttpContext.Current.Server.HtmlEncode(Htmlstring).Trim();
             return Htmlstring;
-        }
-
-        /// <summary>
-        ///  功能:剔除HTML标记&功能:截取HTML的内容
-        ///  日期：2013-12-07
-        /// </summary>
-        /// <returns>返回处理后的字符串值</returns>
-        public static string DropHTMLx(string Htmlstring, int strLen)
-        {
-            return CutString(DropHTML(Htmlstring), strLen);
         }
         #endregion
 

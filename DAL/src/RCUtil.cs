@@ -15,7 +15,7 @@ namespace DAL
         /// </summary>
         /// <param name="inputString"></param>
         /// <returns></returns>
-        public static byte[] HasherSHA128(string inputString)
+        public static byte[] HasherSHA1(string inputString)
         {
             try
             {

@@ -106,14 +106,14 @@ namespace GalleNor.admin
                         item.KeyWord = txtTitle.Text.Trim();
 
                      if (txtmetaDescription.Text.Trim() != string.Empty)
-                        item.Metadescription = DropHTMLx(txtmetaDescription.Text, 250);
+                        item.Metadescription = DropHTML(txtmetaDescription.Text, 250);
                         else
-                        item.Metadescription = DropHTMLx(FCKeditor.Value, 250);
+                        item.Metadescription = DropHTML(FCKeditor.Value, 250);
 
                      if (txtkisaaciklama.Text.Trim() != string.Empty)
-                         item.Reading = DropHTMLx((txtkisaaciklama.Text), 250);
+                         item.Reading = DropHTML(txtkisaaciklama.Text, 250);
                          else
-                         item.Reading = DropHTMLx((FCKeditor.Value), 250);
+                         item.Reading = DropHTML(FCKeditor.Value, 250);
                      item.TypeID = int.Parse(this.ddlClassId.SelectedValue);
                      item.Picture = this.txtImgUrl.Text.Trim();
                      item.Detail = this.FCKeditor.Value;  

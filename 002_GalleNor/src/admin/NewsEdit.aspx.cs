@@ -176,8 +176,8 @@ namespace GalleNor.admin
                     dg.Author = txtAuthor.Text.Trim();
                     dg.Origin = txtResource.Text.Trim();
                     dg.KeyWord = txtKeyword.Text.Trim();
-                    dg.Metadescription = DropHTMLx(txtmetaDescription.Text, 250);
-                    dg.Reading = DropHTMLx(txtkisaaciklama.Text, 250);
+                    dg.Metadescription = DropHTML(txtmetaDescription.Text, 250);
+                    dg.Reading = DropHTML(txtkisaaciklama.Text, 250);
                     dg.TypeID = int.Parse(ddlClassId.SelectedValue);
                     dg.Picture = txtImgUrl.Text.Trim();
                     var s = RemoveHTMLForEditor(FCKeditor.Value);
