@@ -1,11 +1,11 @@
 #!/usr/bin/env bash
 # Starts the site in the foreground on http://127.0.0.1:$PORT/ (default 8080): Debian's
-# fastcgi-mono-server4 behind nginx, serving $WEBROOT (default 002_GalleNor/src, built with
-# `dotnet build 002_GalleNor`), with the licence server stand-in of stubs/ on $PORT+2.
+# fastcgi-mono-server4 behind nginx, serving $WEBROOT (default GalleNor/src, built with
+# `dotnet build GalleNor`), with the licence server stand-in of stubs/ on $PORT+2.
 set -eu
 here=$(cd "$(dirname "$0")" && pwd)
 PORT=${PORT:-${1:-8080}}
-WEBROOT=$(cd "${WEBROOT:-$here/002_GalleNor/src}" && pwd)
+WEBROOT=$(cd "${WEBROOT:-$here/GalleNor/src}" && pwd)
 FASTCGI_PORT=$((PORT + 1))
 LICENSE_PORT=$((PORT + 2))
 run=$(mktemp -d /tmp/gallenor-run.XXXXXX)

@@ -22,7 +22,7 @@ public sealed class SiteFixture : IDisposable
         Root = AppContext.BaseDirectory;
         while (!File.Exists(Path.Combine(Root, "start.sh"))) Root = Path.GetDirectoryName(Root);
         WebRoot = Path.Combine(Path.GetTempPath(), "gallenor-test-" + Guid.NewGuid().ToString("N"));
-        CopyDirectory(Path.Combine(Root, "002_GalleNor", "src"), WebRoot);
+        CopyDirectory(Path.Combine(Root, "GalleNor", "src"), WebRoot);
         int port = FreePort();
         BaseUri = new Uri($"http://127.0.0.1:{port}/");
         var start = new ProcessStartInfo("bash", Path.Combine(Root, "start.sh")) { RedirectStandardOutput = true, RedirectStandardError = true };
