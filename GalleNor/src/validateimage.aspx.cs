@@ -11,14 +11,12 @@ using GalleNor;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 
 namespace GalleNor
 {
     public class Validateimage : System.Web.UI.Page
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
             int number;
@@ -44,7 +42,6 @@ namespace GalleNor
             DrawValidateImage(code);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void DrawValidateImage(string msg)
         {
             int width = msg.Length * 16;
@@ -96,7 +93,6 @@ namespace GalleNor
             bitmap.Dispose();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateCheckCodeImage(string validateCode)
         {
             if (validateCode == null || validateCode.Trim() == string.Empty)

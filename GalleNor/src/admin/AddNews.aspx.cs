@@ -2,7 +2,6 @@ namespace GalleNor.admin
 {
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web.UI.WebControls;
     using DAL;
     using BLL;
@@ -44,13 +43,10 @@ namespace GalleNor.admin
 
         public string MyValuesmall;
 
-        public string Myimgvalue { [MethodImpl(MethodImplOptions.NoInlining)]
-        get; [MethodImpl(MethodImplOptions.NoInlining)]
-        set; }
+        public string Myimgvalue { get; set; }
 
         protected string ProImage;
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!GetRequest.CheckCookies())
@@ -63,13 +59,11 @@ namespace GalleNor.admin
             }
         }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          public void Getimage(string source, string bigimg)
         {
             this.Myimgvalue = source;
         }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
         private void SysJiBie()
         {
             this.ddlClassId.Items.Add(new ListItem("请选择分类", "0"));
@@ -82,7 +76,6 @@ namespace GalleNor.admin
             }
         }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          protected void btnSave_Click(object sender, EventArgs e)
          {
              try
@@ -161,7 +154,6 @@ namespace GalleNor.admin
              }
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          public AddNews()
          {
              this.MyValuesmall = string.Empty;

@@ -2,7 +2,6 @@ namespace GalleNor.admin
 {
     using System;
     using System.Data;
-    using System.Runtime.CompilerServices;
     using System.Web.UI.WebControls;
     using DAL;
     using System.Web.UI;
@@ -33,7 +32,6 @@ namespace GalleNor.admin
         
         protected PageControl PageControl1;
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
             try
@@ -51,7 +49,6 @@ namespace GalleNor.admin
             catch (Exception){  }
         }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          private void SysJiBie()
          {
              AdminUser user = new AdminUser();
@@ -60,7 +57,6 @@ namespace GalleNor.admin
              this.rptList.DataBind();
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          protected void lbtnUpdate_Command(object sender, CommandEventArgs e)
          {
              string str = e.CommandArgument.ToString();
@@ -82,7 +78,6 @@ namespace GalleNor.admin
              }
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          protected void btnSave_Click(object sender, EventArgs e)
          {
              AdminUser user = new AdminUser();
@@ -116,7 +111,6 @@ namespace GalleNor.admin
              }
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          protected void rptList_ItemDataBound(object sender, RepeaterItemEventArgs e)
          {
              if ((e.Item.ItemType == ListItemType.Item) || (e.Item.ItemType == ListItemType.AlternatingItem))
@@ -164,7 +158,6 @@ namespace GalleNor.admin
              }
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          protected void rptList_ItemCommand(object source, RepeaterCommandEventArgs e)
          {
              int id = Convert.ToInt32(((Label)e.Item.FindControl("lbltablenameID")).Text);
@@ -177,7 +170,6 @@ namespace GalleNor.admin
              this.SysJiBie();
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          protected void lbtnDel_Click(object sender, EventArgs e)
          {
              for (int i = 0; i < this.rptList.Items.Count; i++)
@@ -192,7 +184,6 @@ namespace GalleNor.admin
              this.SysJiBie();
          }
 
-         [MethodImpl(MethodImplOptions.NoInlining)]
          public MenuList()
          {
          }

@@ -2,7 +2,6 @@
 
 using System;
 using System.Data;
-using System.Runtime.CompilerServices;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using BLL;
@@ -44,13 +43,10 @@ namespace GalleNor.admin
 
         public string Myimgvalue
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get { return _myimgvalue; }
-            [MethodImpl(MethodImplOptions.NoInlining)]
             set { _myimgvalue = value; }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!CheckCookies())
@@ -65,7 +61,6 @@ namespace GalleNor.admin
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BindPage()
         {
             var da = new AdminUser();
@@ -145,7 +140,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     文章发布(ONCLICK)
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void btnSave_Click(object sender, EventArgs e)
         {
             try

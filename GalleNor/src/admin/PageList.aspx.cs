@@ -2,7 +2,6 @@
 
 using System;
 using System.Data;
-using System.Runtime.CompilerServices;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using DAL;
@@ -22,7 +21,6 @@ namespace GalleNor.admin
         protected PageControl PageControl1;
         protected LinkButton lbtnDel;
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!CheckCookies())
@@ -38,7 +36,6 @@ namespace GalleNor.admin
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BindDate()
         {
             try
@@ -94,7 +91,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     取标题函数
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetNewTitle(string Title, string strID)
         {
             string str = ((Title == null) ? string.Empty : Title);
@@ -104,7 +100,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     取得日期
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetShortDate(string dateStr)
         {
             return dateStr == string.Empty ? string.Empty : Convert.ToDateTime(dateStr).ToShortDateString();
@@ -113,7 +108,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     手动遍历下拉菜单项目
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ManeResolveDropDownList()
         {
             ddlClassId.Items.Add(new ListItem("文章类别", "0"));
@@ -133,7 +127,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     批量删除文章(ONCLICK)
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void lbtnDel_Click(object sender, EventArgs e)
         {
             for (int k = 0; k < rptList.Items.Count; k++)
@@ -152,7 +145,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     下拉菜单事件(ONCLICK)
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void ddlClassId_SelectedIndexChanged(object sender, EventArgs e)
         {
         }
@@ -160,7 +152,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     搜索按钮(ONCLICK)
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void btnSelect_Click(object sender, EventArgs e)
         {
         }

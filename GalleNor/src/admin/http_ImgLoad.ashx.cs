@@ -1,7 +1,6 @@
 using System.IO;
 using System.Web;
 using System.Web.Services;
-using System.Runtime.CompilerServices;
 
 namespace GalleNor.admin
 {
@@ -9,7 +8,6 @@ namespace GalleNor.admin
     [WebServiceBinding(ConformsTo = WsiProfiles.BasicProfile1_1)]
     public class Http_ImgLoad : IHttpHandler
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ProcessRequest(HttpContext context)
         {
             int width;
@@ -35,7 +33,6 @@ namespace GalleNor.admin
 
         public bool IsReusable
         {
-            [MethodImpl(MethodImplOptions.NoInlining)]
             get
             {
                 return false;

@@ -4,7 +4,6 @@ using System;
 using System.Data;
 using System.Data.OleDb;
 using System.Net;
-using System.Runtime.CompilerServices;
 using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
@@ -26,7 +25,6 @@ namespace GalleNor.admin
 
         #region 管理登录
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
         }
@@ -34,7 +32,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     确认登录
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void ibtnSave_Click(object sender, ImageClickEventArgs e)
         {
             //验证验证码
@@ -179,7 +176,6 @@ namespace GalleNor.admin
         /// <summary>
         ///     检查用户名与密码是否合法
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public DataTable CheckUserLogin(string strName, string strUserPass)
         {
             var dtUser = new DataTable();

@@ -7,7 +7,6 @@ using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DAL;
 using BLL;
-using System.Runtime.CompilerServices;
 
 namespace GalleNor.admin
 {
@@ -25,12 +24,10 @@ namespace GalleNor.admin
         protected global::System.Web.UI.WebControls.TextBox txtUserEmail;
         protected global::System.Web.UI.WebControls.RadioButtonList rblUserType;
         protected global::System.Web.UI.WebControls.Button btnSave;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void btnSave_Click(object sender, EventArgs e)
         {
             string userRights = string.Empty;

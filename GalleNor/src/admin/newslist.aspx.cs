@@ -7,7 +7,6 @@ using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
 using DAL;
-using System.Runtime.CompilerServices;
 
 namespace GalleNor.admin
 {
@@ -22,7 +21,6 @@ namespace GalleNor.admin
         protected PageControl PageControl1;
         protected global::System.Web.UI.WebControls.LinkButton lbtnDel;
         private int classIDList;
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!GetRequest.CheckCookies())
@@ -37,7 +35,6 @@ namespace GalleNor.admin
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BindData()
         {
             string where = "";
@@ -79,7 +76,6 @@ namespace GalleNor.admin
             rptList.DataBind();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void BindCategory()
         {
             AdminUser adminUser = new AdminUser();
@@ -95,7 +91,6 @@ namespace GalleNor.admin
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetShortDate(string dateStr)
         {
             if (dateStr != string.Empty)
@@ -105,14 +100,12 @@ namespace GalleNor.admin
             return string.Empty;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void ddlClassId_SelectedIndexChanged(object sender, EventArgs e)
         {
             int.TryParse(ddlClassId.SelectedValue.ToString(), out classIDList);
             BindData();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string GetNewTitle(string Title, string strID, string IsTop, string IsRecommend, string IsHotspot, string Picture)
         {
             string shortTitle = GetRequest.CutString(Title, 75);
@@ -136,7 +129,6 @@ namespace GalleNor.admin
             return result;
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void rptList_ItemCommand(object source, RepeaterCommandEventArgs e)
         {
             int id = Convert.ToInt32(((Label)e.Item.FindControl(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(22222))).Text);
@@ -220,7 +212,6 @@ namespace GalleNor.admin
             BindData();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void lbtnDel_Click(object sender, EventArgs e)
         {
             for (int i = 0; i < rptList.Items.Count; i++)
@@ -234,7 +225,6 @@ namespace GalleNor.admin
             BindData();
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected void btnSelect_Click(object sender, EventArgs e)
         {
             string where = "";
