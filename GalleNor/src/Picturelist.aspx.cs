@@ -79,7 +79,7 @@ namespace GalleNor
                 }
                 dtlpicturelist.DataSource = arrarybinding;
                 dtlpicturelist.DataBind();
-                Control c = base.Master.FindControl("ContentPlaceHolder1");
+                Control c = Master.FindControl("ContentPlaceHolder1");
                 Label c1 = (Label)c.FindControl("SiteMapPath");
                 Label c2 = (Label)c.FindControl("postName");
                 Literal c3 = (Literal)c.FindControl("ClassList");

@@ -48,11 +48,11 @@ namespace GalleNor.admin
 		{
 			if (!DAL.GetRequest.CheckCookies())
 			{
-				base.Response.Redirect("login.aspx");
+				Response.Redirect("login.aspx");
 			}
 			else
 			{
-				if (!base.IsPostBack)
+				if (!IsPostBack)
 				{
 					this.BindData();
 				}
@@ -174,12 +174,12 @@ namespace GalleNor.admin
 				}
 				if (DAL.AdminUser.UpdateWebBasic(num1, text3, text1, text2, text4, text5, text6, text7, text8, text9, text11, text10))
 				{
-					base.jsAutoMsg("?", "ok!");
+					jsAutoMsg("?", "ok!");
 				}
 			}
 			catch (Exception)
 			{
-				base.jsAutoMsg("?", "error!");
+				jsAutoMsg("?", "error!");
 			}
 		}
 		protected void Button1_Click(object sender, EventArgs e)

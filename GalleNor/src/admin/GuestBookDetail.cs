@@ -37,11 +37,11 @@ namespace GalleNor.admin
 			{
 				if (!DAL.GetRequest.CheckCookies())
 				{
-					base.Response.Redirect("login.aspx");
+					Response.Redirect("login.aspx");
 				}
 				else
 				{
-					if (!base.IsPostBack)
+					if (!IsPostBack)
 					{
 						this.ShowInfo();
 					}
@@ -56,7 +56,7 @@ namespace GalleNor.admin
 			DAL.AdminUser userClass = new DAL.AdminUser();
 			try
 			{
-				int num1 = int.Parse(base.Request.QueryString["id"]);
+				int num1 = int.Parse(Request.QueryString["id"]);
 				this.ViewState["id"] = num1;
 				DataTable table1 = userClass.GetTableByID("GuestBook", num1);
 				this.LabTitle.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Tittle"].ToString());
@@ -70,7 +70,7 @@ namespace GalleNor.admin
 			}
 			catch (Exception)
 			{
-				base.jsAutoMsg("ErrMsg.aspx?aspxerrorpath=/admin/admin_GuestBookDetail.aspx", "ReBack");
+				jsAutoMsg("ErrMsg.aspx?aspxerrorpath=/admin/admin_GuestBookDetail.aspx", "ReBack");
 			}
 		}
 		protected void btnServer_Click(object sender, EventArgs e)
@@ -96,13 +96,13 @@ namespace GalleNor.admin
 					}
 					if (DAL.AdminUser.UpdateGuestbook(num1, tGuestBook1.G_Resumes, tGuestBook1.G_ResumesTime))
 					{
-						base.jsAutoMsg("admin_GuestBook.aspx", "操作成功");
+						jsAutoMsg("admin_GuestBook.aspx", "操作成功");
 					}
 				}
 			}
 			catch (Exception)
 			{
-				base.jsAutoMsg("admin_GuestBookDetail.aspx", "传参失败");
+				jsAutoMsg("admin_GuestBookDetail.aspx", "传参失败");
 			}
 		}
 	}

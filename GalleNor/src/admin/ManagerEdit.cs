@@ -30,15 +30,15 @@ namespace GalleNor.admin
 			{
 				if (!DAL.GetRequest.CheckCookies())
 				{
-					base.Response.Redirect("login.aspx");
+					Response.Redirect("login.aspx");
 				}
 				else
 				{
-					if (!base.IsPostBack)
+					if (!IsPostBack)
 					{
-						if (!int.TryParse(base.Request.Params["ID"], out this.Id))
+						if (!int.TryParse(Request.Params["ID"], out this.Id))
 						{
-							base.JscriptMsg(350, 230, "操作提示！", "ParaNumberisnotright。", "back", "BACK");
+							JscriptMsg(350, 230, "操作提示！", "ParaNumberisnotright。", "back", "BACK");
 						}
 						else
 						{
@@ -54,9 +54,9 @@ namespace GalleNor.admin
 		private void ShowInfo(int Id)
 		{
 			DAL.AdminUser userClass = new DAL.AdminUser();
-			if (base.Request.QueryString["ManagerName"] != null && base.Request.QueryString["ManagerName"] != "")
+			if (Request.QueryString["ManagerName"] != null && Request.QueryString["ManagerName"] != "")
 			{
-				int num1 = Convert.ToInt32(base.Request.QueryString["ManagerName"].ToString());
+				int num1 = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
 				DataTable table1 = userClass.GetTableByID("Manager", num1);
 				this.txtUserName.Text = table1.Rows[0]["ManagerName"].ToString();
 				if (bool.Parse(table1.Rows[0]["Lockedup"].ToString()))
@@ -98,9 +98,9 @@ namespace GalleNor.admin
 				int num1 = Convert.ToInt32(this.rblUserType.SelectedValue);
 				if (num1 > 1)
 				{
-					text2 = "|" + base.Request.Form["cbLevel"].Trim() + "|";
+					text2 = "|" + Request.Form["cbLevel"].Trim() + "|";
 				}
-				if (base.Request.QueryString["ManagerName"] != null && base.Request.QueryString["ManagerName"] != "")
+				if (Request.QueryString["ManagerName"] != null && Request.QueryString["ManagerName"] != "")
 				{
 					string text3 = "";
 					BLL.TManager tManager1 = new BLL.TManager();
@@ -128,7 +128,7 @@ namespace GalleNor.admin
 						}
 						else
 						{
-							base.jsLayMsg(350, 200, "aaaa", "bbbbbbbbbbb！", "", "no");
+							jsLayMsg(350, 200, "aaaa", "bbbbbbbbbbb！", "", "no");
 							return;
 						}
 					}
@@ -136,7 +136,7 @@ namespace GalleNor.admin
 					{
 						text3 = text3.Substring(0, text3.Length - 1);
 					}
-					int num4 = Convert.ToInt32(base.Request.QueryString["ManagerName"].ToString());
+					int num4 = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
 					tManager1.ID = num4;
 					if (this.rblIsLock.SelectedValue == "0")
 					{
@@ -148,13 +148,13 @@ namespace GalleNor.admin
 					}
 					if (text3 == "" && DAL.AdminUser.UpdateManager(tManager1.ID, tManager1.PassWord, tManager1.Lockedup, this.txtUserEmail.Text.Trim(), num1, text2, this.txtReadName.Text.Trim()))
 					{
-						base.jsAutoMsg("?", "Successful operation");
+						jsAutoMsg("?", "Successful operation");
 					}
 				}
 			}
 			catch (Exception)
 			{
-				base.jsAutoMsg("?", "operation failure");
+				jsAutoMsg("?", "operation failure");
 			}
 		}
 	}
