@@ -60,19 +60,19 @@ namespace GalleNor.admin
 		}
 		private void BindData()
 		{
-			DataTable table1 = DAL.AccessHelper.ExecuteDataTable("select top 1 * from Basic");
-			if (table1.Rows.Count > 0)
+			DataTable basic = DAL.AccessHelper.ExecuteDataTable("select top 1 * from Basic");
+			if (basic.Rows.Count > 0)
 			{
-				this.txtsitemessage.Text = table1.Rows[0]["message"].ToString();
-				this.rblWebLogStatus.SelectedValue = table1.Rows[0]["logstatus"].ToString();
-				this.txtWebName.Text = table1.Rows[0]["sitename"].ToString();
-				this.txtWebKeywords.Text = table1.Rows[0]["keyword"].ToString();
-				this.txtWebDescription.Text = table1.Rows[0]["description"].ToString();
-				this.txtWebCopyright.Text = table1.Rows[0]["copyright"].ToString();
-				this.txtsitelogo.Text = table1.Rows[0]["sitelogo"].ToString();
-				this.txtWebTel.Text = table1.Rows[0]["webtel"].ToString();
-				this.txtWebUrl.Text = table1.Rows[0]["weburl"].ToString();
-				this.txtWebFax.Text = table1.Rows[0]["webfax"].ToString();
+				this.txtsitemessage.Text = basic.Rows[0]["message"].ToString();
+				this.rblWebLogStatus.SelectedValue = basic.Rows[0]["logstatus"].ToString();
+				this.txtWebName.Text = basic.Rows[0]["sitename"].ToString();
+				this.txtWebKeywords.Text = basic.Rows[0]["keyword"].ToString();
+				this.txtWebDescription.Text = basic.Rows[0]["description"].ToString();
+				this.txtWebCopyright.Text = basic.Rows[0]["copyright"].ToString();
+				this.txtsitelogo.Text = basic.Rows[0]["sitelogo"].ToString();
+				this.txtWebTel.Text = basic.Rows[0]["webtel"].ToString();
+				this.txtWebUrl.Text = basic.Rows[0]["weburl"].ToString();
+				this.txtWebFax.Text = basic.Rows[0]["webfax"].ToString();
 				string text1 = string.Format("select top 1 * from CMS_Lisans", new object[0]);
 				DataTable table2 = DAL.AccessHelper.ExecuteDataTable(text1);
 				if (table2.Rows.Count > 0)
@@ -92,87 +92,87 @@ namespace GalleNor.admin
 		{
 			try
 			{
-				string text1 = string.Empty;
-				int num1 = 0;
-				string text2 = string.Empty;
-				string text3 = string.Empty;
-				string text4 = string.Empty;
-				string text5 = string.Empty;
-				string text6 = string.Empty;
-				string text7 = string.Empty;
-				string text8 = string.Empty;
-				string text9 = string.Empty;
-				string text10 = string.Empty;
-				string text11 = string.Empty;
-				num1 = int.Parse(this.rblWebLogStatus.SelectedValue);
+				string stopReadme = string.Empty;
+				int siteStatus = 0;
+				string siteName = string.Empty;
+				string siteRewrite = string.Empty;
+				string siteKeywords = string.Empty;
+				string siteDescription = string.Empty;
+				string siteCopyright = string.Empty;
+				string siteRecord = string.Empty;
+				string siteLogo = string.Empty;
+				string firmName = string.Empty;
+				string siteTel = string.Empty;
+				string siteAddress = string.Empty;
+				siteStatus = int.Parse(this.rblWebLogStatus.SelectedValue);
 				if (this.txtsitemessage.Text.Trim() != "")
 				{
-					text1 = DAL.GetRequest.Filter(this.txtsitemessage.Text.Trim());
+					stopReadme = DAL.GetRequest.Filter(this.txtsitemessage.Text.Trim());
 				}
 				else
 				{
-					text1 = "";
+					stopReadme = "";
 				}
 				if (this.txtWebName.Text.Trim() != "")
 				{
-					text2 = DAL.GetRequest.Filter(this.txtWebName.Text.Trim());
+					siteName = DAL.GetRequest.Filter(this.txtWebName.Text.Trim());
 				}
 				else
 				{
-					text2 = "";
+					siteName = "";
 				}
 				if (this.txtWebKeywords.Text.Trim() != "")
 				{
-					text4 = DAL.GetRequest.Filter(this.txtWebKeywords.Text.Trim());
+					siteKeywords = DAL.GetRequest.Filter(this.txtWebKeywords.Text.Trim());
 				}
 				else
 				{
-					text4 = "";
+					siteKeywords = "";
 				}
 				if (this.txtWebDescription.Text.Trim() != "")
 				{
-					text5 = DAL.GetRequest.Filter(this.txtWebDescription.Text.Trim());
+					siteDescription = DAL.GetRequest.Filter(this.txtWebDescription.Text.Trim());
 				}
 				else
 				{
-					text5 = "";
+					siteDescription = "";
 				}
-				string text12 = DAL.GetRequest.RemoveHTMLForEditor(this.txtWebCopyright.Text);
-				if (text12 != "")
+				string copyrightHtml = DAL.GetRequest.RemoveHTMLForEditor(this.txtWebCopyright.Text);
+				if (copyrightHtml != "")
 				{
-					text6 = DAL.GetRequest.Filter(text12);
+					siteCopyright = DAL.GetRequest.Filter(copyrightHtml);
 				}
 				else
 				{
-					text6 = "";
+					siteCopyright = "";
 				}
-				text7 = "";
+				siteRecord = "";
 				if (this.txtsitelogo.Text.Trim() != "")
 				{
-					text8 = DAL.GetRequest.Filter(this.txtsitelogo.Text.Trim());
+					siteLogo = DAL.GetRequest.Filter(this.txtsitelogo.Text.Trim());
 				}
 				else
 				{
-					text8 = "";
+					siteLogo = "";
 				}
-				text9 = "";
+				firmName = "";
 				if (this.txtWebUrl.Text.Trim() != "")
 				{
-					text11 = DAL.GetRequest.Filter(this.txtWebUrl.Text.Trim());
+					siteAddress = DAL.GetRequest.Filter(this.txtWebUrl.Text.Trim());
 				}
 				else
 				{
-					text11 = "";
+					siteAddress = "";
 				}
 				if (this.txtWebTel.Text.Trim() != "")
 				{
-					text10 = DAL.GetRequest.Filter(this.txtWebTel.Text.Trim());
+					siteTel = DAL.GetRequest.Filter(this.txtWebTel.Text.Trim());
 				}
 				else
 				{
-					text10 = "";
+					siteTel = "";
 				}
-				if (DAL.AdminUser.UpdateWebBasic(num1, text3, text1, text2, text4, text5, text6, text7, text8, text9, text11, text10))
+				if (DAL.AdminUser.UpdateWebBasic(siteStatus, siteRewrite, stopReadme, siteName, siteKeywords, siteDescription, siteCopyright, siteRecord, siteLogo, firmName, siteAddress, siteTel))
 				{
 					jsAutoMsg("?", "ok!");
 				}

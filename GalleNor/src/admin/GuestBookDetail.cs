@@ -56,17 +56,17 @@ namespace GalleNor.admin
 			DAL.AdminUser userClass = new DAL.AdminUser();
 			try
 			{
-				int num1 = int.Parse(Request.QueryString["id"]);
-				this.ViewState["id"] = num1;
-				DataTable table1 = userClass.GetTableByID("GuestBook", num1);
-				this.LabTitle.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Tittle"].ToString());
-				this.LabName.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Name"].ToString());
-				this.LabEmail.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Email"].ToString());
-				this.LabTel.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Tel"].ToString());
-				this.LabContent.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_Content"].ToString());
-				this.LabIP.Text = HttpUtility.HtmlEncode(table1.Rows[0]["G_IP"].ToString());
-				this.LabDate.Text = DateTime.Parse(table1.Rows[0]["G_Date"].ToString()).ToShortDateString();
-				this.Resumes.Value = table1.Rows[0]["G_Resumes"].ToString();
+				int id = int.Parse(Request.QueryString["id"]);
+				this.ViewState["id"] = id;
+				DataTable guestBook = userClass.GetTableByID("GuestBook", id);
+				this.LabTitle.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_Tittle"].ToString());
+				this.LabName.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_Name"].ToString());
+				this.LabEmail.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_Email"].ToString());
+				this.LabTel.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_Tel"].ToString());
+				this.LabContent.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_Content"].ToString());
+				this.LabIP.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_IP"].ToString());
+				this.LabDate.Text = DateTime.Parse(guestBook.Rows[0]["G_Date"].ToString()).ToShortDateString();
+				this.Resumes.Value = guestBook.Rows[0]["G_Resumes"].ToString();
 			}
 			catch (Exception)
 			{
@@ -79,22 +79,22 @@ namespace GalleNor.admin
 			{
 				if (this.ViewState["id"] != "")
 				{
-					int num1 = Convert.ToInt32(this.ViewState["id"].ToString());
-					BLL.TGuestBook tGuestBook1 = new BLL.TGuestBook();
-					tGuestBook1.G_ResumesTime = DateTime.Now;
-					tGuestBook1.ID = num1;
-					string text1 = DAL.GetRequest.RemoveHTMLForEditor(this.Resumes.Value);
-					text1 = DAL.GetRequest.WipeScript(text1);
-					tGuestBook1.G_Resumes = text1;
+					int id = Convert.ToInt32(this.ViewState["id"].ToString());
+					BLL.TGuestBook reply = new BLL.TGuestBook();
+					reply.G_ResumesTime = DateTime.Now;
+					reply.ID = id;
+					string replyHtml = DAL.GetRequest.RemoveHTMLForEditor(this.Resumes.Value);
+					replyHtml = DAL.GetRequest.WipeScript(replyHtml);
+					reply.G_Resumes = replyHtml;
 					if (DAL.GetRequest.GetCookie("LoginName") != "")
 					{
-						tGuestBook1.G_ResumesName = DAL.GetRequest.GetCookie("LoginName").ToString();
+						reply.G_ResumesName = DAL.GetRequest.GetCookie("LoginName");
 					}
 					else
 					{
-						tGuestBook1.G_ResumesName = "";
+						reply.G_ResumesName = "";
 					}
-					if (DAL.AdminUser.UpdateGuestbook(num1, tGuestBook1.G_Resumes, tGuestBook1.G_ResumesTime))
+					if (DAL.AdminUser.UpdateGuestbook(id, reply.G_Resumes, reply.G_ResumesTime))
 					{
 						jsAutoMsg("admin_GuestBook.aspx", "操作成功");
 					}

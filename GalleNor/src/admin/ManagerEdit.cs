@@ -56,10 +56,10 @@ namespace GalleNor.admin
 			DAL.AdminUser userClass = new DAL.AdminUser();
 			if (Request.QueryString["ManagerName"] != null && Request.QueryString["ManagerName"] != "")
 			{
-				int num1 = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
-				DataTable table1 = userClass.GetTableByID("Manager", num1);
-				this.txtUserName.Text = table1.Rows[0]["ManagerName"].ToString();
-				if (bool.Parse(table1.Rows[0]["Lockedup"].ToString()))
+				int managerId = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
+				DataTable manager = userClass.GetTableByID("Manager", managerId);
+				this.txtUserName.Text = manager.Rows[0]["ManagerName"].ToString();
+				if (bool.Parse(manager.Rows[0]["Lockedup"].ToString()))
 				{
 					this.rblIsLock.Items[1].Selected = true;
 				}
@@ -67,14 +67,14 @@ namespace GalleNor.admin
 				{
 					this.rblIsLock.Items[0].Selected = true;
 				}
-				this.txtReadName.Text = table1.Rows[0]["readname"].ToString();
-				this.txtUserEmail.Text = table1.Rows[0]["Email"].ToString();
+				this.txtReadName.Text = manager.Rows[0]["readname"].ToString();
+				this.txtUserEmail.Text = manager.Rows[0]["Email"].ToString();
 				if (!DAL.AdminUser.CheckLisans())
 				{
 					this.rblUserType.Enabled = false;
 				}
-				this.strLevel = table1.Rows[0]["SuperLevel"].ToString();
-				this.strType = int.Parse(table1.Rows[0]["Type"].ToString());
+				this.strLevel = manager.Rows[0]["SuperLevel"].ToString();
+				this.strType = int.Parse(manager.Rows[0]["Type"].ToString());
 				if (this.strType == 1)
 				{
 					this.rblUserType.Items[0].Selected = true;
@@ -91,39 +91,38 @@ namespace GalleNor.admin
 		}
 		protected void btnSave_Click(object sender, EventArgs e)
 		{
-			string text1 = this.txtUserPwd1.Text.Trim();
-			string text2 = string.Empty;
+			string confirmPassword = this.txtUserPwd1.Text.Trim();
+			string userRights = string.Empty;
 			try
 			{
-				int num1 = Convert.ToInt32(this.rblUserType.SelectedValue);
-				if (num1 > 1)
+				int userType = Convert.ToInt32(this.rblUserType.SelectedValue);
+				if (userType > 1)
 				{
-					text2 = "|" + Request.Form["cbLevel"].Trim() + "|";
+					userRights = "|" + Request.Form["cbLevel"].Trim() + "|";
 				}
 				if (Request.QueryString["ManagerName"] != null && Request.QueryString["ManagerName"] != "")
 				{
-					string text3 = "";
-					BLL.TManager tManager1 = new BLL.TManager();
+					string errors = "";
+					BLL.TManager manager = new BLL.TManager();
 					if (object.Equals(this.txtUserName.Text.Trim(), ""))
 					{
-						text3 = text3 + "“UserNick”" + "/";
+						errors = errors + "“UserNick”" + "/";
 					}
 					else
 					{
-						tManager1.ManagerName = this.txtUserName.Text.Trim();
+						manager.ManagerName = this.txtUserName.Text.Trim();
 					}
 					if (object.Equals(this.txtUserPwd.Text.Trim(), ""))
 					{
-						text3 = text3 + "“UserPassWord”" + "/";
+						errors = errors + "“UserPassWord”" + "/";
 					}
 					else
 					{
-						if (text1.Equals(this.txtUserPwd.Text.Trim()))
+						if (confirmPassword.Equals(this.txtUserPwd.Text.Trim()))
 						{
 							if (!string.IsNullOrEmpty(this.txtUserPwd.Text.Trim()))
 							{
-								string text4 = DAL.DESEncrypt.Encrypt(this.txtUserPwd.Text.Trim());
-								tManager1.PassWord = text4;
+								manager.PassWord = DAL.DESEncrypt.Encrypt(this.txtUserPwd.Text.Trim());
 							}
 						}
 						else
@@ -132,21 +131,20 @@ namespace GalleNor.admin
 							return;
 						}
 					}
-					if (text3 != "")
+					if (errors != "")
 					{
-						text3 = text3.Substring(0, text3.Length - 1);
+						errors = errors.Substring(0, errors.Length - 1);
 					}
-					int num4 = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
-					tManager1.ID = num4;
+					manager.ID = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
 					if (this.rblIsLock.SelectedValue == "0")
 					{
-						tManager1.Lockedup = true;
+						manager.Lockedup = true;
 					}
 					else
 					{
-						tManager1.Lockedup = false;
+						manager.Lockedup = false;
 					}
-					if (text3 == "" && DAL.AdminUser.UpdateManager(tManager1.ID, tManager1.PassWord, tManager1.Lockedup, this.txtUserEmail.Text.Trim(), num1, text2, this.txtReadName.Text.Trim()))
+					if (errors == "" && DAL.AdminUser.UpdateManager(manager.ID, manager.PassWord, manager.Lockedup, this.txtUserEmail.Text.Trim(), userType, userRights, this.txtReadName.Text.Trim()))
 					{
 						jsAutoMsg("?", "Successful operation");
 					}
