@@ -55,7 +55,7 @@ namespace GalleNor.admin
             }
             else if (!this.IsPostBack)
             {
-                this.SysJiBie();
+                this.BindCategories();
             }
         }
 
@@ -64,15 +64,15 @@ namespace GalleNor.admin
             this.Myimgvalue = source;
         }
 
-        private void SysJiBie()
+        private void BindCategories()
         {
             this.ddlClassId.Items.Add(new ListItem("请选择分类", "0"));
             AdminUser user = new AdminUser();
             DataTable dataTable = user.GetCategory("select * from RCMS_NewsType  order by TypeName desc");
             if (dataTable.Rows.Count != 0)
             { 
-               foreach (DataRow row1 in dataTable.Rows)
-                 this.ddlClassId.Items.Add(new ListItem(row1["TypeName"].ToString(), row1["TypeID"].ToString()));
+               foreach (DataRow row in dataTable.Rows)
+                 this.ddlClassId.Items.Add(new ListItem(row["TypeName"].ToString(), row["TypeID"].ToString()));
             }
         }
 
@@ -110,10 +110,10 @@ namespace GalleNor.admin
                      item.TypeID = int.Parse(this.ddlClassId.SelectedValue);
                      item.Picture = this.txtImgUrl.Text.Trim();
                      item.Detail = this.FCKeditor.Value;  
-                     string str2 = this.txtClick.Text.Trim();
-                     if (GetRequest.isNum(str2))
+                     string clickCount = this.txtClick.Text.Trim();
+                     if (GetRequest.isNum(clickCount))
                      {
-                         item.ClickCount = str2;
+                         item.ClickCount = clickCount;
                      }
                      else
                      {
@@ -148,9 +148,9 @@ namespace GalleNor.admin
                      this.jsAutoMsg("添加新闻成功！", "AddNews.aspx");
                  }
              }
-             catch (Exception exception1)
+             catch (Exception ex)
              {
-                 this.jsAutoMsg("错误引发！" + exception1.Message, "AddNews.aspx");
+                 this.jsAutoMsg("错误引发！" + ex.Message, "AddNews.aspx");
              }
          }
 

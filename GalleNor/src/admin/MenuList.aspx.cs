@@ -43,13 +43,13 @@ namespace GalleNor.admin
                 else
                 {
                     if (!this.IsPostBack)
-                        SysJiBie();
+                        BindMenuList();
                 }
             }
             catch (Exception){  }
         }
 
-         private void SysJiBie()
+         private void BindMenuList()
          {
              AdminUser user = new AdminUser();
              DataTable dataTable = user.GetCategory("select * from [RCMS_Menu] where ClassId='0' order By SequenceNo ASC");
@@ -63,7 +63,7 @@ namespace GalleNor.admin
              int pos = str.IndexOf(",");
              if ((pos >= -1) && ((pos + 1) <= str.Length))
              {
-                 int num1 = Convert.ToInt32(str.Substring(0, pos));
+                 int menuId = Convert.ToInt32(str.Substring(0, pos));
                  bool flag = Convert.ToBoolean(str.Substring(pos + 1));
                  if (flag)
                  {
@@ -73,8 +73,8 @@ namespace GalleNor.admin
                  {
                      flag = true;
                  }
-                 AdminUser.MenuDurumupdate(num1, "RCMS_Menu", "MenuID", flag);
-                 this.SysJiBie();
+                 AdminUser.MenuDurumupdate(menuId, "RCMS_Menu", "MenuID", flag);
+                 this.BindMenuList();
              }
          }
 
@@ -87,25 +87,24 @@ namespace GalleNor.admin
              }
              else
              {
-                 DataTable table = new DataTable();
                  string sql = string.Format("select count(1) from [RCMS_Menu] where MenuName='{0}' ", this.txtmenuName.Text.Replace("'", "''"));
-                 table = AccessHelper.ExecuteDataTable(sql);
+                 DataTable table = AccessHelper.ExecuteDataTable(sql);
                  if (table.Rows.Count > 0 && Convert.ToInt32(table.Rows[0][0]) > 0)
                  {
                      this.jsLayMsg(350, 200, "错误信息", "菜单名称已经存在！", "", "关闭窗口");
                  }
                  else
                  {
-                     DataTable table2 = user.GetTableMaxSequence("[RCMS_Menu]", "MenuID");
+                     DataTable maxSequence = user.GetTableMaxSequence("[RCMS_Menu]", "MenuID");
                      user.GetTableMaxSequence("[RCMS_Menu]", "MenuID");
-                     int num = int.Parse(table2.Rows[0][0].ToString());
-                     num++;
-                     string str2 = "/include/webmain.aspx?action=3&&ClassID=0";
+                     int sequence = int.Parse(maxSequence.Rows[0][0].ToString());
+                     sequence++;
+                     string link = "/include/webmain.aspx?action=3&&ClassID=0";
                      if (!string.IsNullOrEmpty(this.txtmenuLink.Text.Trim()))
                      {
-                         str2 = this.txtmenuLink.Text;
+                         link = this.txtmenuLink.Text;
                      }
-                     AdminUser.CreateMenu(this.txtmenuName.Text, str2, num, int.Parse(this.rblist.SelectedValue.ToString()), 0);
+                     AdminUser.CreateMenu(this.txtmenuName.Text, link, sequence, int.Parse(this.rblist.SelectedValue.ToString()), 0);
                      this.jsAutoMsg("新菜单成功", "MenuList.aspx");
                  }
              }
@@ -117,20 +116,20 @@ namespace GalleNor.admin
              {
                  if (((DataRowView)e.Item.DataItem).Row.ItemArray[8].ToString() == "0")
                  {
-                     LinkButton button = (LinkButton)e.Item.FindControl("lnkDel");
-                     if (button != null)
+                     LinkButton deleteButton = (LinkButton)e.Item.FindControl("lnkDel");
+                     if (deleteButton != null)
                      {
-                         button.Visible = false;
+                         deleteButton.Visible = false;
                      }
-                     HyperLink link = (HyperLink)e.Item.FindControl("hplbtnEdit");
-                     if (link != null)
+                     HyperLink editLink = (HyperLink)e.Item.FindControl("hplbtnEdit");
+                     if (editLink != null)
                      {
-                         link.Enabled = false;
+                         editLink.Enabled = false;
                      }
-                     LinkButton button2 = (LinkButton)e.Item.FindControl("lbtnLook");
-                     if (button2 != null)
+                     LinkButton lookButton = (LinkButton)e.Item.FindControl("lbtnLook");
+                     if (lookButton != null)
                      {
-                         button2.Enabled = false;
+                         lookButton.Enabled = false;
                      }
                  }
                  if (GetRequest.isNum(((DataRowView)e.Item.DataItem).Row.ItemArray[0].ToString()))
@@ -139,19 +138,19 @@ namespace GalleNor.admin
                      DataTable table = AccessHelper.ExecuteDataTable(sql);
                      if (table.Rows.Count > 0)
                      {
-                         LinkButton button3 = (LinkButton)e.Item.FindControl("lbtnLook");
+                         LinkButton lookButton = (LinkButton)e.Item.FindControl("lbtnLook");
                          if (Convert.ToInt32(table.Rows[0][0]) == 0)
                          {
-                             if (button3 != null)
+                             if (lookButton != null)
                              {
-                                 button3.Text = "";
-                                 button3.Attributes.Add("style", "background:url(sys_img/img_arrow3.gif) no-repeat;display:inline-block;");
+                                 lookButton.Text = "";
+                                 lookButton.Attributes.Add("style", "background:url(sys_img/img_arrow3.gif) no-repeat;display:inline-block;");
                              }
                          }
-                         else if (button3 != null)
+                         else if (lookButton != null)
                          {
-                             button3.Text = "";
-                             button3.Attributes.Add("style", "background:url(sys_img/img_arrow2.gif) no-repeat;display:inline-block;");
+                             lookButton.Text = "";
+                             lookButton.Attributes.Add("style", "background:url(sys_img/img_arrow2.gif) no-repeat;display:inline-block;");
                          }
                      }
                  }
@@ -167,7 +166,7 @@ namespace GalleNor.admin
              {
                  AdminUser.DeleteBytable("[RCMS_Menu]", id);
              }
-             this.SysJiBie();
+             this.BindMenuList();
          }
 
          protected void lbtnDel_Click(object sender, EventArgs e)
@@ -181,7 +180,7 @@ namespace GalleNor.admin
                      AdminUser.DeleteBytable("[RCMS_Menu]", pkid);
                  }
              }
-             this.SysJiBie();
+             this.BindMenuList();
          }
 
          public MenuList()
