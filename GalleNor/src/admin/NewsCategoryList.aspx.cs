@@ -122,12 +122,11 @@ namespace GalleNor.admin
             // The row's key is read from DataKeys, which needs ID configured as the grid's key
             // field.
             int id = int.Parse(gvConsultativeType.DataKeys[e.RowIndex]["ID"].ToString());
-            int thisId = id;
             string strsql = string.Format("select count(ID) as NUM from News where TypeID={0}", id);
               // Deletion is refused while any News row still has this category's TypeID. The count
               // query always returns one row, even when the count is zero.
-              int nus = int.Parse(DAL.AccessHelper.ExecuteDataTable(strsql).Rows[0]["NUM"].ToString());
-            if (nus > 0)
+              int articleCount = int.Parse(DAL.AccessHelper.ExecuteDataTable(strsql).Rows[0]["NUM"].ToString());
+            if (articleCount > 0)
             {
                 jsLayMsg(350, 200, "您必须先请删除该“类别”下的文章才可以进行删除！", "警告", "/admin/ContentManagement/ContentClassDel.aspx?ItemsID=", "");
             }
@@ -135,7 +134,7 @@ namespace GalleNor.admin
             {
                 // Only when the category is empty is its NewsType row deleted, and then Content
                 // rows carrying the same type ID are deleted too.
-                DAL.AdminUser.DeleteBytable("NewsType", thisId);
+                DAL.AdminUser.DeleteBytable("NewsType", id);
                 string ids = gvConsultativeType.DataKeys[e.RowIndex]["ID"].ToString();
                 DAL.AdminUser.DeleteByTypeID("Content", ids); 
             }
@@ -242,19 +241,19 @@ namespace GalleNor.admin
             int formtype = int.Parse(((DropDownList)gvConsultativeType.Rows[e.RowIndex].FindControl("ddlformtype1edit")).SelectedValue);
             // A non-numeric or empty sequence throws here, since nothing catches it in this
             // handler.
-            int num = System.Convert.ToInt32(((TextBox)gvConsultativeType.Rows[e.RowIndex].FindControl("txtSequenceEdit")).Text);
+            int sequence = System.Convert.ToInt32(((TextBox)gvConsultativeType.Rows[e.RowIndex].FindControl("txtSequenceEdit")).Text);
 
-            string strWhere = string.Format("select name from NewsType where formtype='{0}' and id<>{1}",formtype,id);
+            string sql = string.Format("select name from NewsType where formtype='{0}' and id<>{1}",formtype,id);
 
             // If another category already uses this form type, the update is written only when the
             // chosen form type is 0. Otherwise the user is warned and nothing is saved. When no
             // category uses the value, it is saved directly.
-            if (DAL.AccessHelper.ExecuteDataTable(strWhere).Rows.Count > 0)//存在相同的类型:如果输入相同的类型，则提交置为0
+            if (DAL.AccessHelper.ExecuteDataTable(sql).Rows.Count > 0)//存在相同的类型:如果输入相同的类型，则提交置为0
             {
                 if (formtype == 0)
                 {
                     string str = "update NewsType set name='{0}',sequence={1},formtype={2} where id={3}";
-                    DAL.AccessHelper.ExecuteNonQuery(string.Format(str, typeName, num, formtype, id));
+                    DAL.AccessHelper.ExecuteNonQuery(string.Format(str, typeName, sequence, formtype, id));
                 }
                 else
                 {
@@ -265,7 +264,7 @@ namespace GalleNor.admin
             else
             {
                 string str = "update NewsType set name='{0}',sequence={1},formtype={2} where id={3}";
-                DAL.AccessHelper.ExecuteNonQuery(string.Format(str, typeName, num, formtype, id));
+                DAL.AccessHelper.ExecuteNonQuery(string.Format(str, typeName, sequence, formtype, id));
             }
 
             // Leaves edit mode even when the update was refused, so the user's edits are dropped
@@ -302,8 +301,8 @@ namespace GalleNor.admin
                         int Id = Convert.ToInt32(gvConsultativeType.DataKeys[i].Value);
 
                         string strsql = string.Format("select count(ID) as NUM from News where TypeID={0}", Id);
-                 int nus = int.Parse(DAL.AccessHelper.ExecuteDataTable(strsql).Rows[0]["NUM"].ToString());
-                        if (nus > 0)
+                 int articleCount = int.Parse(DAL.AccessHelper.ExecuteDataTable(strsql).Rows[0]["NUM"].ToString());
+                        if (articleCount > 0)
                         {
                             jsAutoMsg("您必须先请删除该“类别”下的文章才可以进行删除！", "警告");
                         }

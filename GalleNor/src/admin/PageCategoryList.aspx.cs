@@ -75,9 +75,8 @@ namespace GalleNor.admin
         }
         protected void gvConsultativeType_RowDeleting(object sender, System.Web.UI.WebControls.GridViewDeleteEventArgs e)
         {
-            int ID = int.Parse(gvConsultativeType.DataKeys[e.RowIndex]["subType_id"].ToString());
-            int CompanyCategoryID = ID;
-            DAL.AdminUser.DeleteBytable("subtype_List", CompanyCategoryID);
+            int id = int.Parse(gvConsultativeType.DataKeys[e.RowIndex]["subType_id"].ToString());
+            DAL.AdminUser.DeleteBytable("subtype_List", id);
             string subtype_id = gvConsultativeType.DataKeys[e.RowIndex]["subtype_id"].ToString();
             DAL.AdminUser.DeleteByTypeID("Menu", subtype_id);
             BindList();
@@ -182,9 +181,8 @@ namespace GalleNor.admin
         public string GetMenuType(string ID)
         {
             string sout = "";
-            DAL.AdminUser admin = new DAL.AdminUser();
-            string strWhere = String.Format("select * from Menu where subtype_id={0}", ID);
-            DataTable dt = DAL.AccessHelper.ExecuteDataTable(strWhere);
+            string sql = String.Format("select * from Menu where subtype_id={0}", ID);
+            DataTable dt = DAL.AccessHelper.ExecuteDataTable(sql);
             if (dt.Rows.Count > 0)
             {
                 if (int.Parse(dt.Rows[0]["MenuType"].ToString()) == 1)
@@ -212,9 +210,8 @@ namespace GalleNor.admin
                 if (e.CommandName == "menu")
                 {
                     MaxSequence++;
-                    DataTable dtcheck = new DataTable();
                     string strcheck = String.Format("select * from Menu where Menuname='{0}'", dt.Rows[0]["subtype_name"].ToString().Replace("'", "''"));
-                    dtcheck = DAL.AccessHelper.ExecuteDataTable(strcheck);
+                    DataTable dtcheck = DAL.AccessHelper.ExecuteDataTable(strcheck);
                     if (dtcheck.Rows.Count > 0)
                     {
                         jsLayMsg(350, 200, "提示信息", "已存在菜单！", "", "null()");
@@ -226,8 +223,8 @@ namespace GalleNor.admin
                 //删除菜单       
                 else if (e.CommandName == "del")
                 {
-                    string tempStr = String.Format("update Menu set MenuType=0 where subtype_id={0}", tid);
-                    DAL.AccessHelper.ExecuteNonQuery(tempStr);
+                    string sql = String.Format("update Menu set MenuType=0 where subtype_id={0}", tid);
+                    DAL.AccessHelper.ExecuteNonQuery(sql);
                 }
                 BindList();
             }

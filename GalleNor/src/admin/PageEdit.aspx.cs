@@ -49,12 +49,12 @@ namespace GalleNor.admin
         private void InDetail()
         {
             DAL.AdminUser dal = new DAL.AdminUser();
-            int sqlint = int.Parse(Request.QueryString["id"]);
+            int pageId = int.Parse(Request.QueryString["id"]);
             if (Request.QueryString["hiiuid"] != null)
             {
                 HiddUserID.Value = Request.QueryString["hiiuid"].ToString();
             }
-            DataTable dt = dal.GetTableByID("T_Page", sqlint);
+            DataTable dt = dal.GetTableByID("T_Page", pageId);
             txtTitle.Text = dt.Rows[0]["Title"].ToString();
             FCKeditor.Value = dt.Rows[0]["Detail"].ToString();
             txtKeyword.Text = dt.Rows[0]["KeyWord"].ToString();
@@ -81,9 +81,9 @@ namespace GalleNor.admin
         {
             try
             {
-                int tt = int.Parse(Request.QueryString["id"]);
+                int pageId = int.Parse(Request.QueryString["id"]);
                 BLL.TPage model = new BLL.TPage();
-                model.ID = tt;
+                model.ID = pageId;
                 model.Title = txtTitle.Text;
                 if (ddlClassId.SelectedValue == "0")
                 {
@@ -103,7 +103,7 @@ namespace GalleNor.admin
                 model.Detail = str;
                 if (GetCookie("ADMIN_ID") != null)
                 {
-                    model.AddPerson = GetCookie("ADMIN_ID").ToString();
+                    model.AddPerson = GetCookie("ADMIN_ID");
                 }
                 else
                 {

@@ -93,8 +93,7 @@ namespace GalleNor.admin
         /// </summary>
         public string GetNewTitle(string Title, string strID)
         {
-            string str = ((Title == null) ? string.Empty : Title);
-            return str;
+            return Title ?? string.Empty;
         }
 
         /// <summary>
@@ -132,11 +131,11 @@ namespace GalleNor.admin
             for (int k = 0; k < rptList.Items.Count; k++)
             {
                 //获取文章ID 和 选中状态
-                int ids = Convert.ToInt32(((Label) rptList.Items[k].FindControl("lid")).Text);
+                int id = Convert.ToInt32(((Label) rptList.Items[k].FindControl("lid")).Text);
                 var chk = (CheckBox) rptList.Items[k].FindControl("chk");
                 if (chk.Checked)
                 {
-                    AdminUser.DeleteBytable("nzTNews", ids);
+                    AdminUser.DeleteBytable("nzTNews", id);
                 }
             }
             BindDate();

@@ -133,12 +133,11 @@ namespace GalleNor.admin
         protected void gvConsultativeType_RowDeleting(object sender, GridViewDeleteEventArgs e)
         { 
             ///主键Id
-            int consId = int.Parse(this.gvConsultativeType.DataKeys[e.RowIndex]["TypeID"].ToString());
+            int typeId = int.Parse(this.gvConsultativeType.DataKeys[e.RowIndex]["TypeID"].ToString());
             //判断该栏目下时候还有子目录
-            int typeID = consId;
             // A category whose FatherID points at this one is its child. Any child blocks the
             // delete, so no subcategory is left without a parent.
-            string sql = string.Format(@"select count(TypeID) as [ChildrenCount] from hyjcType where FatherID={0} ", consId);
+            string sql = string.Format(@"select count(TypeID) as [ChildrenCount] from hyjcType where FatherID={0} ", typeId);
             DataTable dt = AccessHelper.ExecuteDataTable(sql);
             string childrenCount = dt.Rows[0]["ChildrenCount"].ToString();
             int intChildrenCount = 0;
@@ -158,10 +157,8 @@ namespace GalleNor.admin
                 // Deletes the category and then the pictures under the same TypeID. If the order
                 // were reversed, a failure in between would leave a category with no pictures
                 // rather than pictures with no category.
-                AdminUser.DeleteBytable("hyjcType", typeID);
-                string filePath = gvConsultativeType.DataKeys[e.RowIndex]["TypeURL"].ToString();
-                string delPath = "" + filePath;
-                AdminUser.DeleteByTypeID("hyjcPicture", typeID.ToString());
+                AdminUser.DeleteBytable("hyjcType", typeId);
+                AdminUser.DeleteByTypeID("hyjcPicture", typeId.ToString());
             }
             BindGrid();
         }
@@ -227,34 +224,34 @@ namespace GalleNor.admin
         protected void gvConsultativeType_RowUpdating(object sender, GridViewUpdateEventArgs e)
         {
             //单据主键
-            int userId = int.Parse(gvConsultativeType.DataKeys[e.RowIndex].Value.ToString());
+            int typeId = int.Parse(gvConsultativeType.DataKeys[e.RowIndex].Value.ToString());
 
-            string txtconsulName = ((TextBox)this.gvConsultativeType.Rows[e.RowIndex].FindControl("txtColumnName")).Text; //获取单据名称
+            string typeName = ((TextBox)this.gvConsultativeType.Rows[e.RowIndex].FindControl("txtColumnName")).Text; //获取单据名称
             // Convert.ToInt32 throws on a blank or non-numeric sort value, and this handler has no
             // catch for it.
-            int num = Convert.ToInt32(((TextBox)this.gvConsultativeType.Rows[e.RowIndex].FindControl("txtSortId")).Text);  //获取排序
-            int type = int.Parse(((DropDownList)this.gvConsultativeType.Rows[e.RowIndex].FindControl("ddlsource")).SelectedValue); //获取父类
+            int sequence = Convert.ToInt32(((TextBox)this.gvConsultativeType.Rows[e.RowIndex].FindControl("txtSortId")).Text);  //获取排序
+            int parentId = int.Parse(((DropDownList)this.gvConsultativeType.Rows[e.RowIndex].FindControl("ddlsource")).SelectedValue); //获取父类
 
             //修改自身的同时 修改子类跟着改变
-            if (type != 0) //选择了父级栏目
+            if (parentId != 0) //选择了父级栏目
             {
                 ///先获取该修改栏目的栏目名称
-                string strTypenameSql = string.Format(@" select TypeName from hyjcType where TypeID={0} ", userId);
-                AccessHelper.ExecuteNonQuery(strTypenameSql, (OleDbParameter[])null);
+                string strTypenameSql = string.Format(@" select TypeName from hyjcType where TypeID={0} ", typeId);
+                AccessHelper.ExecuteNonQuery(strTypenameSql, null);
                 ////修改栏目名称、排序号和父级栏目
                 string strUpdateSql = @" update hyjcType set TypeName=@TypeName,Sequence=@Sequence,FatherID=@FatherID where TypeID=@TypeID ";
                 // OLE DB binds parameters by position, not by name, so this array must stay in the
                 // same order as the placeholders in the SQL.
                 AccessHelper.ExecuteNonQuery(strUpdateSql, new OleDbParameter[] {
-                    new OleDbParameter("@TypeName", txtconsulName),
-                    new OleDbParameter("@Sequence", num),
-                    new OleDbParameter("@FatherID", type),
-                    new OleDbParameter("@TypeID", userId) });
+                    new OleDbParameter("@TypeName", typeName),
+                    new OleDbParameter("@Sequence", sequence),
+                    new OleDbParameter("@FatherID", parentId),
+                    new OleDbParameter("@TypeID", typeId) });
 
             }
             else
             {
-                AdminUser.UpdateTable(userId, "hyjcType", "TypeID", txtconsulName, num.ToString());
+                AdminUser.UpdateTable(typeId, "hyjcType", "TypeID", typeName, sequence.ToString());
             }
             // Leaving edit mode before rebinding makes the grid show read-only rows again.
             gvConsultativeType.EditIndex = -1;
@@ -279,10 +276,10 @@ namespace GalleNor.admin
                     CheckBox ck = (CheckBox)this.gvConsultativeType.Rows[i].FindControl("chk_Select");
                     if (ck.Checked)
                     {
-                        int consultativeID = Convert.ToInt32(gvConsultativeType.DataKeys[i].Value);
+                        int typeId = Convert.ToInt32(gvConsultativeType.DataKeys[i].Value);
 
                         //判断该栏目下时候还有子目录
-                        string sql = string.Format(@"select count(TypeID) as [ChildrenCount] from hyjcType where FatherID={0} ", consultativeID);
+                        string sql = string.Format(@"select count(TypeID) as [ChildrenCount] from hyjcType where FatherID={0} ", typeId);
                         DataTable dt = AccessHelper.ExecuteDataTable(sql);
                         int intChildrenCount = int.Parse(dt.Rows[0]["ChildrenCount"].ToString());
 
@@ -291,18 +288,18 @@ namespace GalleNor.admin
                             jsAutoMsg("该栏目下有子栏目，不能删除", "Msg_WarningIcon");
                         }
                         else {
-                            AdminUser.DeleteBytable("hyjcType", consultativeID);
+                            AdminUser.DeleteBytable("hyjcType", typeId);
                             strSelectID = strSelectID + gvConsultativeType.DataKeys[i].Value.ToString() + ',';
                         }
                     }
                 }
                 // The trailing comma is removed so the list can be passed as comma-separated IDs,
                 // for example "5,7".
-                string strSelectIDTime = strSelectID.TrimEnd(',');
+                string selectedIds = strSelectID.TrimEnd(',');
 
                 // Pictures are deleted by the list of deleted categories at once. If none was
                 // deleted, the list is an empty string.
-                AdminUser.DeleteByTypeID("hyjcPicture", strSelectIDTime);
+                AdminUser.DeleteByTypeID("hyjcPicture", selectedIds);
                 BindGrid();
             }
             catch (System.Exception)
