@@ -16,7 +16,7 @@ namespace GalleNor.admin
         protected HtmlForm form1;
 
         /// <summary>
-        /// 21123 验证码 加载事件
+        /// 验证码 加载事件
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -50,7 +50,7 @@ namespace GalleNor.admin
         }
 
         /// <summary>
-        /// 21123 绘制验证码图片
+        /// 绘制验证码图片
         /// </summary>
         /// <param name="verificationCode"></param>
         private void CreateImage(string verificationCode)
@@ -104,7 +104,7 @@ namespace GalleNor.admin
         }
 
         /// <summary>
-        /// 21123 绘制验证码图片
+        /// 绘制验证码图片
         /// </summary>
         /// <param name="checkCode"></param>
         private void GenImag(string checkCode)

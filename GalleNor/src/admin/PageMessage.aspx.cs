@@ -12,7 +12,7 @@ using System.Security.Cryptography;
 namespace GalleNor.admin
 {
     /// <summary>
-    /// 21123 留言簿修改窗口
+    /// 留言簿修改窗口
     /// </summary>
     public class PageMessage : DAL.GetRequest
     {
@@ -23,7 +23,7 @@ namespace GalleNor.admin
         protected Button Button1;
 
         /// <summary>
-        /// 21123 留言簿修改窗口页面
+        /// 留言簿修改窗口页面
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -42,7 +42,7 @@ namespace GalleNor.admin
         }
 
         /// <summary>
-        /// 21123 读取留言簿标题和内容
+        /// 读取留言簿标题和内容
         /// </summary>
         private void getInfo()
         {
@@ -56,7 +56,7 @@ namespace GalleNor.admin
         }
 
         /// <summary>
-        /// 21123 本地页保存本地页面 按钮
+        /// 本地页保存本地页面 按钮
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>

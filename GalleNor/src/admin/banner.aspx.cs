@@ -11,7 +11,7 @@ using System.Security.Cryptography;
 namespace GalleNor.admin
 {
     /// <summary>
-    /// 21123 广告（Banner）管理
+    /// 广告（Banner）管理
     /// </summary>
     public class BannerList : DAL.GetRequest
     {
@@ -30,7 +30,7 @@ namespace GalleNor.admin
         protected PageControl PageControl1;
 
         /// <summary>
-        /// 21123 广告管理页面
+        /// 广告管理页面
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -48,7 +48,7 @@ namespace GalleNor.admin
         }
 
         /// <summary>
-        /// 21130 分页绑定广告列表
+        /// 分页绑定广告列表
         /// </summary>
         private void getInfo()
         {
@@ -66,7 +66,7 @@ namespace GalleNor.admin
             PageControl1.PageSize = 12;
             PageControl1.Orderby = "sequenceNo";
             PageControl1.TableId = "Id";
-            // 21130 判断是否有分页参数
+            // 判断是否有分页参数
             if (Request.QueryString["pageindex"] != null && Request.QueryString["pageindex"] != "")
             {
                 // Convert.ToInt32 throws on a non-numeric pageindex. No range check is done here.
@@ -78,8 +78,8 @@ namespace GalleNor.admin
                     Where = this.Session["Where"].ToString();
                 }
                 PageControl1.Where = Where;
-                DataTable dt1 = PageControl1.BindViewDesc();
-                if (dt1.DefaultView.Count == 0)
+                DataTable dt = PageControl1.BindViewDesc();
+                if (dt.DefaultView.Count == 0)
                 {
                     lblMessage.Visible = true;
                     lblMessage.Text = "current notice is no data!";
@@ -87,7 +87,7 @@ namespace GalleNor.admin
                 else
                 {
                     lblMessage.Visible = false;
-                    rptList.DataSource = dt1.DefaultView;
+                    rptList.DataSource = dt.DefaultView;
                     rptList.DataBind();
                 }
             }
@@ -114,7 +114,7 @@ namespace GalleNor.admin
         }
 
         /// <summary>
-        /// 21123 广告保存按钮
+        /// 广告保存按钮
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
@@ -134,7 +134,7 @@ namespace GalleNor.admin
                     jsLayMsg(350, 200, "Sorting:", "Sorting textbox input number type!", "", "200");
                     return;
                 }
-                int t = 0;
+                int bannerType = 0;
                 // The radio order maps to the stored type: item 0 gives 3 (Left), item 1 gives 1
                 // (Top), item 2 gives 2 (Bottom). rptList_ItemCommand uses the same mapping in
                 // reverse, so both places must change together.
@@ -142,19 +142,19 @@ namespace GalleNor.admin
                 {
                     if (this.rblist.Items[0].Selected == true)
                     {
-                        t = 3;
+                        bannerType = 3;
                     }
                     else if (this.rblist.Items[1].Selected == true)
                     {
-                        t = 1;
+                        bannerType = 1;
                     }
                     else if (this.rblist.Items[2].Selected == true)
                     {
-                        t = 2;
+                        bannerType = 2;
                     }
                 }
-                // t stays 0 only when no radio item is selected, and the save is refused.
-                if (t == 0)
+                // bannerType stays 0 only when no radio item is selected, and the save is refused.
+                if (bannerType == 0)
                 {
                     jsLayMsg(350, 200, "Classification:", "Please select the cache parameter setting roles prompt message type!", "", "300");
                     return;
@@ -163,7 +163,7 @@ namespace GalleNor.admin
                 // Otherwise a new banner is added.
                 if (!string.IsNullOrEmpty(idx.Text))
                 {
-                    if (DAL.AdminUser.UpdateBanner(int.Parse(idx.Text), Filter(txtReklamName.Text), Filter(BannerEditor.Value), int.Parse(txtsequenceNo.Text), t))
+                    if (DAL.AdminUser.UpdateBanner(int.Parse(idx.Text), Filter(txtReklamName.Text), Filter(BannerEditor.Value), int.Parse(txtsequenceNo.Text), bannerType))
                     {
                         // The list is rebound before the form is reset, so the edited row shows
                         // its new values.
@@ -171,13 +171,13 @@ namespace GalleNor.admin
                         idx.Text = string.Empty;
                         txtReklamName.Text = string.Empty;
                         BannerEditor.Value = "";
-                        t = 0;
+                        bannerType = 0;
                         txtsequenceNo.Text = "0";
                         jsAutoMsg("|Save|Successful！", "1");
                         return;
                     }
                 }
-                else if (DAL.AdminUser.AddBanner(Filter(txtReklamName.Text), Filter(BannerEditor.Value), int.Parse(txtsequenceNo.Text), t))
+                else if (DAL.AdminUser.AddBanner(Filter(txtReklamName.Text), Filter(BannerEditor.Value), int.Parse(txtsequenceNo.Text), bannerType))
                 {
                     txtReklamName.Text = "";
                     getInfo();
@@ -203,7 +203,7 @@ namespace GalleNor.admin
 
 
         /// <summary>
-        /// 21123 显示时间值是否可用
+        /// 显示时间值是否可用
         /// </summary>
         /// <param name="time">类型</param>
         /// <returns></returns>
@@ -218,32 +218,32 @@ namespace GalleNor.admin
             return false;
         }
         /// <summary>
-        /// 21123 把广告类型数字转换为位置名称
+        /// 把广告类型数字转换为位置名称
         /// </summary>
         /// <param name="tmp">Banner的类型</param>
         /// <returns></returns>
         public string turncn(object tmp)
         {
-            string te = "";
+            string position = "";
             // Only types 1 to 3 have a name. Any other number gives an empty string, and a
             // non-numeric value throws.
             if (int.Parse(tmp.ToString()) == 1)
             {
-                te = "Top";
+                position = "Top";
             }
             else if (int.Parse(tmp.ToString()) == 2)
             {
-                te = "Bottom";
+                position = "Bottom";
             }
             else if (int.Parse(tmp.ToString()) == 3)
             {
-                te = "Left";
+                position = "Left";
             }
-            return te;
+            return position;
         }
 
         /// <summary>
-        /// 20719 把选中的广告载入编辑表单
+        /// 把选中的广告载入编辑表单
         /// </summary>
         /// <param name="source"></param>
         /// <param name="e"></param>
@@ -252,25 +252,25 @@ namespace GalleNor.admin
             // The row id is read from the "lbid" label, while deletion reads "lblId". Both
             // controls must exist in the repeater template.
             int id = Convert.ToInt32(((Label)e.Item.FindControl("lbid")).Text);
-            DAL.AdminUser lo = new DAL.AdminUser();
-            DataTable lt = lo.GetTableByID("Banner", id);
-            if (e.CommandName == "up" && lt.Rows.Count > 0)
+            DAL.AdminUser adminUser = new DAL.AdminUser();
+            DataTable banner = adminUser.GetTableByID("Banner", id);
+            if (e.CommandName == "up" && banner.Rows.Count > 0)
             {
-                txtReklamName.Text = lt.Rows[0]["ReklamName"].ToString();
-                BannerEditor.Value = lt.Rows[0]["ReklamContent"].ToString();
-                txtsequenceNo.Text = lt.Rows[0]["sequenceNo"].ToString();
+                txtReklamName.Text = banner.Rows[0]["ReklamName"].ToString();
+                BannerEditor.Value = banner.Rows[0]["ReklamContent"].ToString();
+                txtsequenceNo.Text = banner.Rows[0]["sequenceNo"].ToString();
                 // Any radio selection already on the form is cleared first, so only the
                 // banner's own type stays selected.
                 rblist.ClearSelection();
-                if (int.Parse(lt.Rows[0]["retype"].ToString()) == 1)
+                if (int.Parse(banner.Rows[0]["retype"].ToString()) == 1)
                 {
                     rblist.Items[1].Selected = true;
                 }
-                else if (int.Parse(lt.Rows[0]["retype"].ToString()) == 2)
+                else if (int.Parse(banner.Rows[0]["retype"].ToString()) == 2)
                 {
                     rblist.Items[2].Selected = true;
                 }
-                else if (int.Parse(lt.Rows[0]["retype"].ToString()) == 3)
+                else if (int.Parse(banner.Rows[0]["retype"].ToString()) == 3)
                 {
                     rblist.Items[0].Selected = true;
                 }
@@ -283,7 +283,7 @@ namespace GalleNor.admin
 
 
         /// <summary>
-        /// 21123 广告删除
+        /// 广告删除
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>

@@ -22,7 +22,7 @@ namespace GalleNor.install
         protected Button Button1;
 
         /// <summary>
-        /// 21130 确认文件，文件读写权限
+        /// 确认文件，文件读写权限
         /// </summary>
         /// <param name="sender"></param>
         /// <param name="e"></param>
