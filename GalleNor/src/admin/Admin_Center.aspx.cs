@@ -14,14 +14,14 @@ namespace GalleNor.admin
 {
     public class Admin_Center :GetRequest
     {
-        public WebSet websetw;
+        public WebSet webSet;
         protected HtmlHead Head1;
         protected HtmlForm form1;
         protected Label lblpagename;
 
         protected void Page_Load(object sender, EventArgs e)
         {
-            websetw = this.GetRequestWebSet();
+            webSet = this.GetRequestWebSet();
             AdminUser admin = new AdminUser();
             DataTable dt = admin.GetWebPageInfo();
             lblpagename.Text = dt.Rows[0]["ComName"].ToString();

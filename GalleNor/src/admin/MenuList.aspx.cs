@@ -104,7 +104,7 @@ namespace GalleNor.admin
                      {
                          link = this.txtmenuLink.Text;
                      }
-                     AdminUser.CreateMenu(this.txtmenuName.Text, link, sequence, int.Parse(this.rblist.SelectedValue.ToString()), 0);
+                     AdminUser.CreateMenu(this.txtmenuName.Text, link, sequence, int.Parse(this.rblist.SelectedValue), 0);
                      this.jsAutoMsg("新菜单成功", "MenuList.aspx");
                  }
              }

@@ -172,15 +172,15 @@ namespace GalleNor.admin
         {
             string url = string.Empty;
 
-            if (((DropDownList)sender).SelectedValue.ToString() == "1")
+            if (((DropDownList)sender).SelectedValue == "1")
             {//信息文章
                 return;
             }
-            else if (((DropDownList)sender).SelectedValue.ToString() == "3")
+            else if (((DropDownList)sender).SelectedValue == "3")
             {//信息产品
                 return;
             }
-            else if (((DropDownList)sender).SelectedValue.ToString() == "9")
+            else if (((DropDownList)sender).SelectedValue == "9")
             {//全部
             }
         }

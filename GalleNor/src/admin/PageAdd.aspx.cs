@@ -85,7 +85,7 @@ namespace GalleNor.admin
                 // AddPerson is stored as "".
                 if (GetCookie(CurUser.UserUid) != null)
                 {//判断是否有值，若有取得存放的cookie中的用户名(登录用户,所以已经对正确性进行了判断)
-                    mypa.AddPerson = GetCookie(CurUser.UserUid).ToString();  //获取添加人
+                    mypa.AddPerson = GetCookie(CurUser.UserUid);  //获取添加人
                 }
                 else
                 {//初始化添加人为空

@@ -73,8 +73,8 @@ namespace GalleNor.admin
                 // in the order content, then title.
                 OleDbParameter[] parms = new OleDbParameter[]
                 {
-                    new OleDbParameter("@MessageContent", (object)MessageEditor.Value ?? string.Empty),
-                    new OleDbParameter("@MessageTitle", (object)Filter(txtmessagetitle.Text) ?? string.Empty)
+                    new OleDbParameter("@MessageContent", MessageEditor.Value ?? string.Empty),
+                    new OleDbParameter("@MessageTitle", Filter(txtmessagetitle.Text) ?? string.Empty)
                 };
                 // The success message appears only when at least one row changed. If no row was
                 // updated, the user gets no message.

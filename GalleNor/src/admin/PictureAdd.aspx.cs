@@ -158,9 +158,9 @@ namespace GalleNor.admin
                     md.Reading = "";
                 }
 
-                if (txtImgUrl.Text.ToString().Trim() != "")
+                if (txtImgUrl.Text.Trim() != "")
                 {
-                    md.Picture_1 = Filter(txtImgUrl.Text.ToString().Trim());  //获取图片
+                    md.Picture_1 = Filter(txtImgUrl.Text.Trim());  //获取图片
                 }
                 else
                 {
@@ -168,11 +168,11 @@ namespace GalleNor.admin
                 }
                 // A main-picture link is stored only when the main-picture flag is ticked;
                 // otherwise it is saved as "".
-                if (txtmainpictureLink.Text.ToString().Trim() != "")
+                if (txtmainpictureLink.Text.Trim() != "")
                 {
                     if (md.IsMainPicture)
                     {
-                        md.MainPictureLink = Filter(txtmainpictureLink.Text.ToString().Trim());  //获取主图链接
+                        md.MainPictureLink = Filter(txtmainpictureLink.Text.Trim());  //获取主图链接
                     }
                     else
                     {
@@ -185,7 +185,7 @@ namespace GalleNor.admin
                 }
                 if (GetCookie(CurUser.UserUid) != "")
                 {//判断是否有值，若有取得存放的cookie中的人
-                    md.AddPerson = GetCookie(CurUser.UserUid).ToString();  //获取添加人
+                    md.AddPerson = GetCookie(CurUser.UserUid);  //获取添加人
                 }
                 else
                 {//初始化添加人为空

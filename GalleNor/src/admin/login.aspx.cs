@@ -151,7 +151,7 @@ namespace GalleNor.admin
                         }
                     }
 
-                    SetCookie("rp", name); // 记录最后登录的用户
+                    SetCookie(CurUser.UserUid, name); // 记录最后登录的用户
                     SetCookie("ah", DateTime.Now.ToString()); // 记录登录时间
                     SetCookie("_rt", GetIP()); // 记录登录IP
                     Session["Roles"] = dt.Rows[0]["Roles"];

@@ -20,7 +20,7 @@ namespace GalleNor.admin
         protected global::System.Web.UI.WebControls.Repeater rptList;
         protected PageControl PageControl1;
         protected global::System.Web.UI.WebControls.LinkButton lbtnDel;
-        private int classIDList;
+        private int selectedClassId;
         protected void Page_Load(object sender, EventArgs e)
         {
             if (!GetRequest.CheckCookies())
@@ -38,9 +38,9 @@ namespace GalleNor.admin
         private void BindData()
         {
             string where = "";
-            if (classIDList > 0)
+            if (selectedClassId > 0)
             {
-                where = where + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21434) + classIDList;
+                where = where + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21434) + selectedClassId;
             }
             else
             {
@@ -102,7 +102,7 @@ namespace GalleNor.admin
 
         protected void ddlClassId_SelectedIndexChanged(object sender, EventArgs e)
         {
-            int.TryParse(ddlClassId.SelectedValue.ToString(), out classIDList);
+            int.TryParse(ddlClassId.SelectedValue, out selectedClassId);
             BindData();
         }
 

@@ -24,7 +24,7 @@ namespace GalleNor.admin
         public string keywords = "";
         //记录显示模式
         public string prolistview = "";
-        private int maxTitleLen=12;
+        private int listPageSize=12;
 
         public int PhotosId;
 
@@ -83,7 +83,7 @@ namespace GalleNor.admin
             PageControl1.StrGetFields = "KindTag,ArticleContent,IsTop,ArticleId,ClassId,OrderFlag,ClickCount,IsRecommend,IsLock,AddTime,ArticleTitle,AuthorName, BrowGroupName, PictureUrl";
             PageControl1.Orderby = "OrderFlag,ArticleId";
             PageControl1.TableId = "ArticleId";
-            PageControl1.PageSize = maxTitleLen;
+            PageControl1.PageSize = listPageSize;
             if (Request.QueryString["pageIndex"] != "" && Request.QueryString["pageIndex"] != null)
             {
                 PageControl1.Pageindex = Convert.ToInt32(Request.QueryString["pageIndex"].ToString());
