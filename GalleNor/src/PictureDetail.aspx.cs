@@ -60,17 +60,17 @@ namespace GalleNor
         {
             string sql = "select * from [seltavik_picture] where id =" + GetId + "";
             DataTable tblist = AccessHelper.ExecuteDataTable(sql);
-            string str1 = "select top 1 * from [seltavik_picture] where id >" + GetId + " order by id";
-            DataTable dt1 = AccessHelper.ExecuteDataTable(str1);
-            if (dt1.Rows.Count > 0)
+            string preSql = "select top 1 * from [seltavik_picture] where id >" + GetId + " order by id";
+            DataTable preTable = AccessHelper.ExecuteDataTable(preSql);
+            if (preTable.Rows.Count > 0)
             {
-                ltpicturepre.Text = "<a href=\"" + DAL.Common.GenerateURL(dt1.Rows[0]["picturepath"].ToString(), dt1.Rows[0]["id"].ToString()) + "\">" + dt1.Rows[0]["picturename"].ToString().Replace("&quot;", "") + "</a> <span>" + dt1.Rows[0]["picturedate"].ToString() + "</span><span>" + dt1.Rows[0]["piccat"].ToString() + "</span>";
+                ltpicturepre.Text = "<a href=\"" + DAL.Common.GenerateURL(preTable.Rows[0]["picturepath"].ToString(), preTable.Rows[0]["id"].ToString()) + "\">" + preTable.Rows[0]["picturename"].ToString().Replace("&quot;", "") + "</a> <span>" + preTable.Rows[0]["picturedate"].ToString() + "</span><span>" + preTable.Rows[0]["piccat"].ToString() + "</span>";
             }
-            string str2 = "select top 1 * from [seltavik_picture] where id <" + GetId + " order by id desc";
-            DataTable dt2 = AccessHelper.ExecuteDataTable(str2);
-            if (dt2.Rows.Count > 0)
+            string nextSql = "select top 1 * from [seltavik_picture] where id <" + GetId + " order by id desc";
+            DataTable nextTable = AccessHelper.ExecuteDataTable(nextSql);
+            if (nextTable.Rows.Count > 0)
             {
-                ltpicturenext.Text = "<a href=\"" + DAL.Common.GenerateURL(dt2.Rows[0]["picturepath"].ToString(), dt2.Rows[0]["id"].ToString()) + "\">" + dt2.Rows[0]["picturename"].ToString().Replace("&quot;", "") + "</a> <span>" + dt2.Rows[0]["picturedate"].ToString() + "</span><span>" + dt2.Rows[0]["piccat"].ToString() + "</span>";
+                ltpicturenext.Text = "<a href=\"" + DAL.Common.GenerateURL(nextTable.Rows[0]["picturepath"].ToString(), nextTable.Rows[0]["id"].ToString()) + "\">" + nextTable.Rows[0]["picturename"].ToString().Replace("&quot;", "") + "</a> <span>" + nextTable.Rows[0]["picturedate"].ToString() + "</span><span>" + nextTable.Rows[0]["piccat"].ToString() + "</span>";
             }
             if (tblist.Rows.Count > 0)
             {
@@ -80,7 +80,7 @@ namespace GalleNor
                 Label lblTitle = (Label)tcontrol.FindControl("lbl_pageTitle");
                 if (lblTitle != null)
                 {
-                    lblTitle.Text = string.Format(@"<a href=""Picturelist.aspx"">图片编辑精选</a>》<a href=""" + DAL.Common.GenerateURL(tblist.Rows[0]["picturepath"].ToString(), tblist.Rows[0]["piccat"].ToString()) + @""">图片分类</a>", new object[0]);
+                    lblTitle.Text = string.Format(@"<a href=""Picturelist.aspx"">图片编辑精选</a>》<a href=""" + DAL.Common.GenerateURL(tblist.Rows[0]["picturepath"].ToString(), tblist.Rows[0]["piccat"].ToString()) + @""">图片分类</a>");
                 }
 
                 foreach (DataRow dr in tblist.Rows)

@@ -79,21 +79,21 @@ namespace GalleNor
                 }
                 dtlpicturelist.DataSource = arrarybinding;
                 dtlpicturelist.DataBind();
-                Control c = Master.FindControl("ContentPlaceHolder1");
-                Label c1 = (Label)c.FindControl("SiteMapPath");
-                Label c2 = (Label)c.FindControl("postName");
-                Literal c3 = (Literal)c.FindControl("ClassList");
-                if (c1 != null)
+                Control placeHolder = Master.FindControl("ContentPlaceHolder1");
+                Label siteMapPath = (Label)placeHolder.FindControl("SiteMapPath");
+                Label postName = (Label)placeHolder.FindControl("postName");
+                Literal classList = (Literal)placeHolder.FindControl("ClassList");
+                if (siteMapPath != null)
                 {
-                    c1.Text = string.Format("&nbsp;<a class=\"pn\" target=\"_blank\" href=\"" + Common.GenerateURL(dt.Rows[0]["ClassId"].ToString(), dt.Rows[0]["ArticleId"].ToString()) + "\">进入</a>");
+                    siteMapPath.Text = string.Format("&nbsp;<a class=\"pn\" target=\"_blank\" href=\"" + Common.GenerateURL(dt.Rows[0]["ClassId"].ToString(), dt.Rows[0]["ArticleId"].ToString()) + "\">进入</a>");
                 }
-                if (c2 != null)
+                if (postName != null)
                 {
-                    c2.Text = "";
+                    postName.Text = "";
                 }
-                if (c3 != null)
+                if (classList != null)
                 {
-                    List<int> array = new List<int>();
+                    List<int> classIds = new List<int>();
                     string cchtml = string.Format("select ClassId from T_CLASS where ParentClassId=13 and IsDel=0 and IsLock=0 order by OrderFlag");
                     DataTable ccdt = AccessHelper.ExecuteDataTable(cchtml);
                     if (ccdt.Rows.Count > 0)
@@ -101,23 +101,23 @@ namespace GalleNor
                         foreach (DataRow drr in ccdt.Rows)
                         {
                             int classid = int.Parse(drr["ClassId"].ToString());
-                            array.Add(classid);
+                            classIds.Add(classid);
                         }
                     }
-                    int ccc = array[returnRandom(array.Count)];
-                    string comhtmcl = string.Format("select top(2) ArticleId,ClassId,ArticleTitle from T_ARTICLE Where IsLock = 0 and IsRecommend = 1 and IsDel = 0 and KindTag = 0 and ClassId=" + ccc + " ORDER BY AddTime desc");
+                    int randomClassId = classIds[returnRandom(classIds.Count)];
+                    string comhtmcl = string.Format("select top(2) ArticleId,ClassId,ArticleTitle from T_ARTICLE Where IsLock = 0 and IsRecommend = 1 and IsDel = 0 and KindTag = 0 and ClassId=" + randomClassId + " ORDER BY AddTime desc");
                     DataTable combdt = AccessHelper.ExecuteDataTable(comhtmcl);
                     if (combdt.Rows.Count > 1)
                     {
-                        c3.Text = "<div class=\"so_main\">";
-                        c3.Text += "<span class=\"so_title\"></span>";
+                        classList.Text = "<div class=\"so_main\">";
+                        classList.Text += "<span class=\"so_title\"></span>";
                         foreach (DataRow drt in combdt.Rows)
                         {
-                            string common = string.Format("{0}", Common.GenerateURL(drt["ClassId"].ToString(), drt["ArticleId"].ToString()));
+                            string url = Common.GenerateURL(drt["ClassId"].ToString(), drt["ArticleId"].ToString());
                             string comBTitle = drt["ArticleTitle"].ToString();
-                            c3.Text += "<a href=\"" + common + "\" target=\"_blank\" onmouseover=\"this.style.color='red'\" onmouseout=\"this.style.color='#838688'\">" + comBTitle + "</a>";
+                            classList.Text += "<a href=\"" + url + "\" target=\"_blank\" onmouseover=\"this.style.color='red'\" onmouseout=\"this.style.color='#838688'\">" + comBTitle + "</a>";
                         }
-                        c3.Text += "</div>";
+                        classList.Text += "</div>";
                     }
                 }
             }

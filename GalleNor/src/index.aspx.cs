@@ -69,10 +69,10 @@ namespace GalleNor
                 // redirects.
                 Page.Title = DAL.BasePage.GetMainPageTitle();//改标题                
                 string bakfilename = RCommon.RedilHtml;
-                string host = System.Web.HttpContext.Current.Server.MapPath(bakfilename);
+                string physicalPath = System.Web.HttpContext.Current.Server.MapPath(bakfilename);
                 // The install check runs only while the RedilHtml file exists. Without it the page
                 // is built with no check.
-                if (System.IO.File.Exists(host))
+                if (System.IO.File.Exists(physicalPath))
                 {
                     if (!CheckInstall())
                     {
@@ -116,7 +116,7 @@ namespace GalleNor
                 str.Append("<table style=\"width: 100%\">");
                 str.Append("<tr>");
                 str.Append("<td>");
-                str.Append(BasePage.GetMainManu(1) + "</td></tr>");
+                str.Append(BasePage.GetMainManu((int)Enums.MenuType.UstMenu) + "</td></tr>");
                 str.Append("<tr>");
                 str.Append("<td class=\"h3\">");
                 //目录列表
@@ -179,7 +179,7 @@ namespace GalleNor
                 str.Append("<td class=\"h3\">" + BasePage.GetPictureModule() + "</td>");
                 str.Append("</tr>");
                 str.Append("<tr>");
-                str.Append("<td class=\"h3\">" + BasePage.GetHaberModule(3, 14, true) + "</td>");
+                str.Append("<td class=\"h3\">" + BasePage.GetHaberModule((int)Enums.HaberSiniflari.Interkulturel, 14, true) + "</td>");
                 str.Append("</tr>");
                 str.Append("</td>");
                 str.Append("</tr>");
@@ -202,7 +202,7 @@ namespace GalleNor
                 str.Append(BasePage.GerBannerList(1) + "</td></tr>");
                 str.Append("<tr>");
                 str.Append("<td style=\"text-align: center\" id=\"FooterManu\">");
-                str.Append(BasePage.GetMainManu(2) + "</td></tr>");
+                str.Append(BasePage.GetMainManu((int)Enums.MenuType.IcMenu) + "</td></tr>");
                 str.Append("<tr>");
                 str.Append("<td style=\"text-align: center\" id=\"FooterCopright\">");
                 str.Append(BasePage.GetCopright() + "</td></tr>");
