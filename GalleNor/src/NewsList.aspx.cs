@@ -103,7 +103,6 @@ namespace GalleNor
                 DataTable titleTable = dt;
                 if (GetTypeId != 0)
                 {
-                    DAL.AdminUser ab = new DAL.AdminUser();
                     string SelectStrsql = string.Format("select * from T_Category where ID={0}", GetTypeId);
                     titleTable = DAL.AccessHelper.ExecuteDataTable(SelectStrsql);
                 }
@@ -114,8 +113,8 @@ namespace GalleNor
                 ArticleList.DataSource = dt.DefaultView;
                 ArticleList.DataBind();
             }
-            Control c = Master.FindControl("keywords");
-            Label tKey = (Label)c.FindControl("lblTkey");
+            Control keywordsControl = Master.FindControl("keywords");
+            Label tKey = (Label)keywordsControl.FindControl("lblTkey");
             if (tKey != null)
             {
                 tKey.Text = string.Format("<meta name=\"keywords\" content=\"{0}\" /><meta name=\"description\" content=\"{1}\" /> <meta name=\"robots\" content=\"INDEX,FOLLOW,ALL\" />", "", "", "");
@@ -129,9 +128,8 @@ namespace GalleNor
         /// </summary>
         private void BindCategory()
         {
-            ArrayList ab = new ArrayList();
-            DAL.AdminUser absc = new DAL.AdminUser();
-            DataTable ArticleCategory = absc.GetCategory("T_Category order by sequence desc");
+            DAL.AdminUser adminUser = new DAL.AdminUser();
+            DataTable ArticleCategory = adminUser.GetCategory("T_Category order by sequence desc");
             tr.ChildNodes.Clear();
             if (ArticleCategory.Rows.Count != 0)
             {
@@ -140,9 +138,8 @@ namespace GalleNor
                 dcatlist.Text = string.Empty;
                 foreach (DataRow row in ArticleCategory.Rows)
                 {
-                    String name = "<a href=\"" + DAL.Common.GenerateURL(row["ID"].ToString(), row["FileName"].ToString()) + "\">" + row["Title"].ToString() + "</a>";
-                    dcatlist.Text += name;//将读到的类别显示到页面上的Literal控件
-                    ab.Add(new BindingObject(name ));
+                    String link = "<a href=\"" + DAL.Common.GenerateURL(row["ID"].ToString(), row["FileName"].ToString()) + "\">" + row["Title"].ToString() + "</a>";
+                    dcatlist.Text += link;//将读到的类别显示到页面上的Literal控件
                 }
             }       
         }

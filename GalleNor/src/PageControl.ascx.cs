@@ -231,9 +231,7 @@ namespace GalleNor
 
             // Passes the table name in the strWhere position and hands the out arguments over in
             // the reverse order, so unlike BindViewDesc the Where filter is not used here.
-            DataTable dt =GetAllProductInfo(table, strGetFields, pageIndex, pageSize, out recordCount, out pageCount, table, orderby, table_id);
-
-            return dt;
+            return GetAllProductInfo(table, strGetFields, pageIndex, pageSize, out recordCount, out pageCount, table, orderby, table_id);
         }
 
 
@@ -255,7 +253,6 @@ namespace GalleNor
             try
             {
                 string strFrom = string.Format(" {0} ", _table);
-                string strGetFields = _strGetFields;
                 if (string.IsNullOrEmpty(orderby))
                 {
                     // With no ordering given, rows default to descending id, and the key column is
@@ -263,12 +260,12 @@ namespace GalleNor
                     orderby = " id desc";
                     TableId = " Id "; 
                 }
-                return DAL.AccessHelper.ExecutePager(PageIndex, PageSize, TableId, strGetFields, strFrom, strWhere, orderby, out PageCount, out RecordCount);
+                return DAL.AccessHelper.ExecutePager(PageIndex, PageSize, TableId, _strGetFields, strFrom, strWhere, orderby, out PageCount, out RecordCount);
             }
-            catch (Exception expression)
+            catch (Exception ex)
             {
                 // Rethrowing the caught exception object resets its stack trace to this method.
-                throw expression;
+                throw ex;
             }
         }
 
@@ -282,8 +279,7 @@ namespace GalleNor
             BindDate();
             int pageCount = 0;
             int recordCount = 0;
-            System.Data.DataTable myDataTable = GetAllProductInfo(table, strGetFields, pageIndex, pageSize, out pageCount, out recordCount, whereSql, orderby, table_id);
-            return myDataTable;
+            return GetAllProductInfo(table, strGetFields, pageIndex, pageSize, out pageCount, out recordCount, whereSql, orderby, table_id);
         }
     }
 }

@@ -92,14 +92,14 @@ namespace GalleNor
         /// <summary>
         /// hit count
         /// </summary>
-        /// <param name="e"></param>
-        /// <param name="o"></param>
-        private void UpdateCount(int e, int o)
+        /// <param name="clickCount"></param>
+        /// <param name="articleId"></param>
+        private void UpdateCount(int clickCount, int articleId)
         {
             // The new count comes from the value read on this request, e.g. a stored 41 is written
             // back as 42.
-            e = e + 1;
-            string cmd = string.Format("update [Article] set ClickCount={0} where ArticleId={1}", e, o);
+            clickCount = clickCount + 1;
+            string cmd = string.Format("update [Article] set ClickCount={0} where ArticleId={1}", clickCount, articleId);
             DAL.AccessHelper.ExecuteNonQuery(cmd, null);
         }
 

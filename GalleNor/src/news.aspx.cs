@@ -77,10 +77,10 @@ namespace GalleNor
         /// The new count is worked out here and written as a value, not incremented in SQL. For
         /// example, a stored 41 is written back as 42.
         /// </summary>
-        private void UpClickCount(int add, int id)
+        private void UpClickCount(int clickCount, int id)
         {
-            add++;
-            string strUpSql = string.Format(RCommon.Sql_UpClickCount, add, id);
+            clickCount++;
+            string strUpSql = string.Format(RCommon.Sql_UpClickCount, clickCount, id);
             AccessHelper.ExecuteNonQuery(strUpSql, null);
         }
 
@@ -101,13 +101,13 @@ namespace GalleNor
                     // catch.
                     int m_id = int.Parse(dt.Rows[0]["module_id"].ToString());
                     //当前位置
-                    Control mc1 = Master.FindControl("PictureContent1");
-                    Label mSiteMapPath = (Label)mc1.FindControl("SiteMapPath");
-                    Label mModuleTitle = (Label)mc1.FindControl("ModuleTitle");
-                    Label mListTitle = (Label)mc1.FindControl("ListTitle");
-                    Literal mContent = (Literal)mc1.FindControl("Content");
-                    Literal mModuleName = (Literal)mc1.FindControl("ModuleName") ;
-                    Literal mModuleImg = (Literal)mc1.FindControl("ModuleImg");
+                    Control pictureContent = Master.FindControl("PictureContent1");
+                    Label mSiteMapPath = (Label)pictureContent.FindControl("SiteMapPath");
+                    Label mModuleTitle = (Label)pictureContent.FindControl("ModuleTitle");
+                    Label mListTitle = (Label)pictureContent.FindControl("ListTitle");
+                    Literal mContent = (Literal)pictureContent.FindControl("Content");
+                    Literal mModuleName = (Literal)pictureContent.FindControl("ModuleName") ;
+                    Literal mModuleImg = (Literal)pictureContent.FindControl("ModuleImg");
                     if (mSiteMapPath != null)
                     {
                         mSiteMapPath.Text = string.Format("<a href=\"javascript:;\">当前位置：</a><a href=\"/default.aspx\" >首页</a> <a href='/list.aspx?mid=" + Common.GenerateURL(dt.Rows[0]["class_id"].ToString(), dt.Rows[0]["class_ename"].ToString()) + "'>" + dt.Rows[0]["name"] + "</a>");
@@ -154,8 +154,8 @@ namespace GalleNor
                         if (dtdown.Rows.Count > 0)
                         {
                             string downurl = string.Format("/list.aspx?mid={0}", Common.GenerateURL(dtdown.Rows[0]["id"].ToString(), dtdown.Rows[0]["e_name"].ToString()));
-                            string downtitle = dtdown.Rows[0]["name"].ToString();
-                            mModuleName.Text = "<a class=\"typeObj\" href=\"" + downurl + "\">" + downtitle + "</a>";
+                            string imageUrl = dtdown.Rows[0]["name"].ToString();
+                            mModuleName.Text = "<a class=\"typeObj\" href=\"" + downurl + "\">" + imageUrl + "</a>";
                         }
                     }
                     //标准页面参数
@@ -165,8 +165,8 @@ namespace GalleNor
                         if (dtdown.Rows.Count > 0)
                         {
                             string downurl = string.Format("/list.aspx?mid={0}", Common.GenerateURL(dtdown.Rows[0]["id"].ToString(), dtdown.Rows[0]["e_name"].ToString()));
-                            string downtitle = dtdown.Rows[0]["image_name"].ToString();
-                            mModuleImg.Text = "<a href=\"" + downurl + "\"><img src=\"" + downtitle + "\" /></a>";
+                            string imageUrl = dtdown.Rows[0]["image_name"].ToString();
+                            mModuleImg.Text = "<a href=\"" + downurl + "\"><img src=\"" + imageUrl + "\" /></a>";
                         }
                     }
 

@@ -7,7 +7,6 @@ using System.Web.UI;
 using System.Web.UI.HtmlControls;
 using System.Web.UI.WebControls;
 using System.Web.UI.WebControls.WebParts;
-using GalleNor;
 using System.Drawing;
 using System.Drawing.Imaging;
 using System.IO;
@@ -30,11 +29,11 @@ namespace GalleNor
                 number = BitConverter.ToInt32(buffer, 0) & int.MaxValue;
                 if (number % 2 == 0)
                 {
-                    digit = (char)(48 + (ushort)(number % 10));
+                    digit = (char)('0' + number % 10);
                 }
                 else
                 {
-                    digit = (char)(48 + (ushort)(number % 10));
+                    digit = (char)('0' + number % 10);
                 }
                 code += digit.ToString();
             }
@@ -99,7 +98,7 @@ namespace GalleNor
             {
                 return;
             }
-            Bitmap bitmap = new Bitmap((int)Math.Ceiling((double)validateCode.Length * 13.99), 23);
+            Bitmap bitmap = new Bitmap((int)Math.Ceiling(validateCode.Length * 13.99), 23);
             Graphics graphics = Graphics.FromImage(bitmap);
             try
             {

@@ -41,8 +41,8 @@ namespace GalleNor
                 {
                     GetId = 0;
                     articleListTitle = string.Empty;
-                    dtlist();
-                    rightpagelist();
+                    BindRandomPicture();
+                    BindGuestBookList();
                 }
             }
             catch (Exception)
@@ -53,7 +53,7 @@ namespace GalleNor
         /// <summary>
         /// 绑定右侧随机图片
         /// </summary>
-        private void dtlist()
+        private void BindRandomPicture()
         {
             #region 右侧信息
             //随机图片 
@@ -72,23 +72,21 @@ namespace GalleNor
             {
                 return;
             }
-            int resum = returnRandom(ItemArray.Count);
-            int Reid = ItemArray[resum];
+            int randomIndex = returnRandom(ItemArray.Count);
+            int randomId = ItemArray[randomIndex];
             #endregion
 
-            string strsql = string.Format("select * from T_Article where IsShowPic=1 and ID={0}", Reid);
+            string strsql = string.Format("select * from T_Article where IsShowPic=1 and ID={0}", randomId);
             DataTable dtnews = DAL.AccessHelper.ExecuteDataTable(strsql);
             if (dtnews.Rows.Count > 0)
             {
-                int rownews = 0;
-                foreach (DataRow rownews1 in dtnews.Rows)
+                int index = 0;
+                foreach (DataRow row in dtnews.Rows)
                 {
-                    rownews++;
-                    string Titlenews = "";
-                    string PicContent = "";
-                    Titlenews = string.Format("href='{0}'", DAL.Common.GenerateURL(rownews1["ID"].ToString(), rownews1["FileName"].ToString()));
-                    PicContent = rownews1["PicPath"].ToString();
-                    liquestbooknews.Text = liquestbooknews.Text + " <a style=\"float:left;margin-right:5px; padding-bottom:5px;\" id=\"picnews" + rownews + "\" " + Titlenews + "><img src=\"" + PicContent + "\" width=\"211\" height=\"80\" border=\"0\" class=\"mexon01\"  /></a>";
+                    index++;
+                    string hrefAttribute = string.Format("href='{0}'", DAL.Common.GenerateURL(row["ID"].ToString(), row["FileName"].ToString()));
+                    string picPath = row["PicPath"].ToString();
+                    liquestbooknews.Text = liquestbooknews.Text + " <a style=\"float:left;margin-right:5px; padding-bottom:5px;\" id=\"picnews" + index + "\" " + hrefAttribute + "><img src=\"" + picPath + "\" width=\"211\" height=\"80\" border=\"0\" class=\"mexon01\"  /></a>";
                 }
             }
         }
@@ -98,10 +96,9 @@ namespace GalleNor
         /// <summary>
         /// 绑定留言列表
         /// </summary>
-        private void rightpagelist()
+        private void BindGuestBookList()
         {
-            string sql = string.Empty;
-            sql = " and TypeID=39";
+            string sql = " and TypeID=39";
             string Surl = Request.RawUrl;
             Surl = Surl.Substring(0, Surl.IndexOf("/"))+"/ziyaretcidefteri.aspx?";
             PageControl1.Strurl = Surl;
@@ -188,7 +185,7 @@ namespace GalleNor
                 }
                 if (DAL.AdminUser.AddGuestBook(Filter(txttitle.Text.Trim()), Filter(txtcontent.Text.Trim()), Filter(txtuser.Text), txtemail.Text, GetIP(), IsReply))
                 {
-                    dtlist();
+                    BindRandomPicture();
                     #region 清空文本框
                     txttitle.Text = "";
                     txtcontent.Text = "";

@@ -46,7 +46,7 @@ namespace GalleNor.install
         protected Label litMsg;
         protected Button BtnStart;
 
-        bool existPermission = false;
+        bool permissionMissing = false;
         private static Random sharedRandom = new Random((int)DateTime.Now.Ticks);
 
         protected void Page_Load(object sender, EventArgs e)
@@ -58,7 +58,7 @@ namespace GalleNor.install
                 CheckPermissionForWebCofigFile();
                 // The flag is set by either check's catch block. If the upload folder or
                 // web.config cannot be written, the start button stays disabled.
-                BtnStart.Enabled = !this.existPermission;
+                BtnStart.Enabled = !this.permissionMissing;
 
                 this.Page.Title = "GalleNor- Checking access";
                 txtSiteName.Text = "چکاد";
@@ -150,8 +150,7 @@ namespace GalleNor.install
                             // Rewriting InstallKey is not the point of this step. The Save below
                             // is what proves web.config is writable, and any exception marks the
                             // check as failed.
-                            string currentTime = string.Format("{0}", 600000);
-                            xe.Attributes["value"].Value = currentTime;
+                            xe.Attributes["value"].Value = "600000";
                         }
                     }
 
@@ -165,7 +164,7 @@ namespace GalleNor.install
             {
                 WebConfigAccess.Text = "没有web.config文件的相关权限";
                 WebConfigAccess.Style.Add(HtmlTextWriterStyle.Color, "#990000");
-                this.existPermission = true;
+                this.permissionMissing = true;
             }
         }
         /// <summary>
@@ -192,7 +191,7 @@ namespace GalleNor.install
             {
                 UploadAccess.Text = "没有服务器的匿名写入权限";
                 UploadAccess.Style.Add(HtmlTextWriterStyle.Color, "#990000");
-                this.existPermission = true;
+                this.permissionMissing = true;
             }
         }
 
@@ -253,12 +252,11 @@ namespace GalleNor.install
                             // The stored path uses |DataDirectory|, which resolves to App_Data at
                             // run time. It must name the same file that InstallSql copies to:
                             // App_Data\seltavik_<name>.mdb.
-                            string s1 = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\seltavik_" + txtDbName.Text.Trim() + ".mdb;persist security info=False";
+                            string connectionFormat = "Provider=Microsoft.Jet.OLEDB.4.0;Data Source=|DataDirectory|\\seltavik_" + txtDbName.Text.Trim() + ".mdb;persist security info=False";
 
-                            string dbpath = Server.MapPath("~/web.config");
                             XmlDocument doc = new XmlDocument();
                             doc.XmlResolver = null;
-                            doc.Load(dbpath);
+                            doc.Load(webconfigpath);
                             XmlNodeList list = doc.DocumentElement.SelectSingleNode("appSettings").SelectNodes("*");
                             if (list.Count > 0)
                             {
@@ -267,10 +265,10 @@ namespace GalleNor.install
                                     XmlElement xe = node as XmlElement;
                                     if (xe.Attributes["key"].Value == "AccessProvider")
                                     {
-                                        // s1 has no placeholders, so Format returns it unchanged.
+                                        // connectionFormat has no placeholders, so Format returns it unchanged.
                                         // A name containing '{' or '}' makes Format throw, and the
                                         // exception text is returned as the error.
-                                        string connectionString = string.Format(s1, txtDbName.Text.Trim());
+                                        string connectionString = string.Format(connectionFormat, txtDbName.Text.Trim());
 
                                         xe.Attributes["value"].Value = connectionString;
                                     }
@@ -285,7 +283,7 @@ namespace GalleNor.install
                                 }
 
                             }
-                            doc.Save(dbpath);
+                            doc.Save(webconfigpath);
                             break;
 
                         case "MsSql":
@@ -302,7 +300,6 @@ namespace GalleNor.install
                 }
                 // An empty string means success. Callers compare against "" and never against
                 // null.
-                errMsg = (errMsg == "") ? "" : errMsg;
                 return errMsg;
             }
             catch (Exception ex)
@@ -375,7 +372,6 @@ namespace GalleNor.install
                         errMsg = "请选择数据库类型";
                         break;
                 }
-                errMsg = (errMsg == "") ? "" : errMsg;
                 return errMsg;
 
             }

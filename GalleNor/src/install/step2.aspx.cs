@@ -30,11 +30,11 @@ namespace GalleNor.install
         {
             if (!IsPostBack)
             {
-                string s1 = "<span class=\"stepstatusmod\">";
-                string s2 = "</span>";
+                string statusOpen = "<span class=\"stepstatusmod\">";
+                string statusClose = "</span>";
 
-                Label1.Text = s1 + "Pass" + s2 + " File directory writable";
-                Label2.Text = s1 + "Pass" + s2 + " Data directory writable";
+                Label1.Text = statusOpen + "Pass" + statusClose + " File directory writable";
+                Label2.Text = statusOpen + "Pass" + statusClose + " Data directory writable";
                 Label7.Text = "File;\r\n       Data Dir;\r\n                Attachment\r\n";
                 Button1.Visible = true;
             }
