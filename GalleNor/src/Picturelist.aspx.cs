@@ -79,7 +79,7 @@ namespace GalleNor
                 }
                 dtlpicturelist.DataSource = arrarybinding;
                 dtlpicturelist.DataBind();
-                Control placeHolder = Master.FindControl("ContentPlaceHolder1");
+                Control placeHolder = base.Master.FindControl("ContentPlaceHolder1");
                 Label siteMapPath = (Label)placeHolder.FindControl("SiteMapPath");
                 Label postName = (Label)placeHolder.FindControl("postName");
                 Literal classList = (Literal)placeHolder.FindControl("ClassList");

@@ -85,9 +85,9 @@ namespace GalleNor
             using (Pen pen = new Pen(Color.Black, 0f)) graphics.DrawRectangle(pen, 0, 0, bitmap.Width - 1, bitmap.Height - 1);
             MemoryStream memoryStream = new MemoryStream();
             bitmap.Save(memoryStream, ImageFormat.Jpeg);
-            Response.ClearContent();
-            Response.ContentType = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21350);
-            Response.BinaryWrite(memoryStream.ToArray());
+            base.Response.ClearContent();
+            base.Response.ContentType = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21350);
+            base.Response.BinaryWrite(memoryStream.ToArray());
             graphics.Dispose();
             bitmap.Dispose();
         }
@@ -124,9 +124,9 @@ namespace GalleNor
                 graphics.DrawRectangle(new Pen(Color.Silver), 0, 0, bitmap.Width - 1, bitmap.Height - 1);
                 MemoryStream memoryStream = new MemoryStream();
                 bitmap.Save(memoryStream, ImageFormat.Gif);
-                Response.ClearContent();
-                Response.ContentType = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21388);
-                Response.BinaryWrite(memoryStream.ToArray());
+                base.Response.ClearContent();
+                base.Response.ContentType = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21388);
+                base.Response.BinaryWrite(memoryStream.ToArray());
             }
             finally
             {

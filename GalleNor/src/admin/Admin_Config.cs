@@ -48,11 +48,11 @@ namespace GalleNor.admin
 		{
 			if (!DAL.GetRequest.CheckCookies())
 			{
-				Response.Redirect("login.aspx");
+				base.Response.Redirect("login.aspx");
 			}
 			else
 			{
-				if (!IsPostBack)
+				if (!base.IsPostBack)
 				{
 					this.BindData();
 				}
@@ -174,12 +174,12 @@ namespace GalleNor.admin
 				}
 				if (DAL.AdminUser.UpdateWebBasic(siteStatus, siteRewrite, stopReadme, siteName, siteKeywords, siteDescription, siteCopyright, siteRecord, siteLogo, firmName, siteAddress, siteTel))
 				{
-					jsAutoMsg("?", "ok!");
+					base.jsAutoMsg("?", "ok!");
 				}
 			}
 			catch (Exception)
 			{
-				jsAutoMsg("?", "error!");
+				base.jsAutoMsg("?", "error!");
 			}
 		}
 		protected void Button1_Click(object sender, EventArgs e)

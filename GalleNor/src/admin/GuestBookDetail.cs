@@ -37,11 +37,11 @@ namespace GalleNor.admin
 			{
 				if (!DAL.GetRequest.CheckCookies())
 				{
-					Response.Redirect("login.aspx");
+					base.Response.Redirect("login.aspx");
 				}
 				else
 				{
-					if (!IsPostBack)
+					if (!base.IsPostBack)
 					{
 						this.ShowInfo();
 					}
@@ -56,7 +56,7 @@ namespace GalleNor.admin
 			DAL.AdminUser userClass = new DAL.AdminUser();
 			try
 			{
-				int id = int.Parse(Request.QueryString["id"]);
+				int id = int.Parse(base.Request.QueryString["id"]);
 				this.ViewState["id"] = id;
 				DataTable guestBook = userClass.GetTableByID("GuestBook", id);
 				this.LabTitle.Text = HttpUtility.HtmlEncode(guestBook.Rows[0]["G_Tittle"].ToString());
@@ -70,7 +70,7 @@ namespace GalleNor.admin
 			}
 			catch (Exception)
 			{
-				jsAutoMsg("ErrMsg.aspx?aspxerrorpath=/admin/admin_GuestBookDetail.aspx", "ReBack");
+				base.jsAutoMsg("ErrMsg.aspx?aspxerrorpath=/admin/admin_GuestBookDetail.aspx", "ReBack");
 			}
 		}
 		protected void btnServer_Click(object sender, EventArgs e)
@@ -96,13 +96,13 @@ namespace GalleNor.admin
 					}
 					if (DAL.AdminUser.UpdateGuestbook(id, reply.G_Resumes, reply.G_ResumesTime))
 					{
-						jsAutoMsg("admin_GuestBook.aspx", "操作成功");
+						base.jsAutoMsg("admin_GuestBook.aspx", "操作成功");
 					}
 				}
 			}
 			catch (Exception)
 			{
-				jsAutoMsg("admin_GuestBookDetail.aspx", "传参失败");
+				base.jsAutoMsg("admin_GuestBookDetail.aspx", "传参失败");
 			}
 		}
 	}

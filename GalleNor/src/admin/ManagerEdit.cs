@@ -30,15 +30,15 @@ namespace GalleNor.admin
 			{
 				if (!DAL.GetRequest.CheckCookies())
 				{
-					Response.Redirect("login.aspx");
+					base.Response.Redirect("login.aspx");
 				}
 				else
 				{
-					if (!IsPostBack)
+					if (!base.IsPostBack)
 					{
-						if (!int.TryParse(Request.Params["ID"], out this.Id))
+						if (!int.TryParse(base.Request.Params["ID"], out this.Id))
 						{
-							JscriptMsg(350, 230, "操作提示！", "ParaNumberisnotright。", "back", "BACK");
+							base.JscriptMsg(350, 230, "操作提示！", "ParaNumberisnotright。", "back", "BACK");
 						}
 						else
 						{
@@ -54,9 +54,9 @@ namespace GalleNor.admin
 		private void ShowInfo(int Id)
 		{
 			DAL.AdminUser userClass = new DAL.AdminUser();
-			if (Request.QueryString["ManagerName"] != null && Request.QueryString["ManagerName"] != "")
+			if (base.Request.QueryString["ManagerName"] != null && base.Request.QueryString["ManagerName"] != "")
 			{
-				int managerId = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
+				int managerId = Convert.ToInt32(base.Request.QueryString["ManagerName"].ToString());
 				DataTable manager = userClass.GetTableByID("Manager", managerId);
 				this.txtUserName.Text = manager.Rows[0]["ManagerName"].ToString();
 				if (bool.Parse(manager.Rows[0]["Lockedup"].ToString()))
@@ -98,9 +98,9 @@ namespace GalleNor.admin
 				int userType = Convert.ToInt32(this.rblUserType.SelectedValue);
 				if (userType > 1)
 				{
-					userRights = "|" + Request.Form["cbLevel"].Trim() + "|";
+					userRights = "|" + base.Request.Form["cbLevel"].Trim() + "|";
 				}
-				if (Request.QueryString["ManagerName"] != null && Request.QueryString["ManagerName"] != "")
+				if (base.Request.QueryString["ManagerName"] != null && base.Request.QueryString["ManagerName"] != "")
 				{
 					string errors = "";
 					BLL.TManager manager = new BLL.TManager();
@@ -127,7 +127,7 @@ namespace GalleNor.admin
 						}
 						else
 						{
-							jsLayMsg(350, 200, "aaaa", "bbbbbbbbbbb！", "", "no");
+							base.jsLayMsg(350, 200, "aaaa", "bbbbbbbbbbb！", "", "no");
 							return;
 						}
 					}
@@ -135,7 +135,7 @@ namespace GalleNor.admin
 					{
 						errors = errors.Substring(0, errors.Length - 1);
 					}
-					manager.ID = Convert.ToInt32(Request.QueryString["ManagerName"].ToString());
+					manager.ID = Convert.ToInt32(base.Request.QueryString["ManagerName"].ToString());
 					if (this.rblIsLock.SelectedValue == "0")
 					{
 						manager.Lockedup = true;
@@ -146,13 +146,13 @@ namespace GalleNor.admin
 					}
 					if (errors == "" && DAL.AdminUser.UpdateManager(manager.ID, manager.PassWord, manager.Lockedup, this.txtUserEmail.Text.Trim(), userType, userRights, this.txtReadName.Text.Trim()))
 					{
-						jsAutoMsg("?", "Successful operation");
+						base.jsAutoMsg("?", "Successful operation");
 					}
 				}
 			}
 			catch (Exception)
 			{
-				jsAutoMsg("?", "operation failure");
+				base.jsAutoMsg("?", "operation failure");
 			}
 		}
 	}

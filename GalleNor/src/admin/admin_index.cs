@@ -17,7 +17,7 @@ namespace GalleNor.admin
 		{
 			if (this.Session["userName"] == null)
 			{
-				Response.Redirect("login.aspx");
+				base.Response.Redirect("login.aspx");
 			}
 			else if (!this.Page.IsPostBack)
 			{
@@ -31,7 +31,7 @@ namespace GalleNor.admin
 			this.Session["Checked"] = null;
 			this.Session["CheckName"] = null;
 			DAL.GetRequest.ClearAllCookie();
-			Response.Redirect("login.aspx");
+			base.Response.Redirect("login.aspx");
 		}
 	}
 }

@@ -38,7 +38,7 @@ namespace GalleNor.admin
                 int userType = Convert.ToInt32(rblUserType.SelectedValue);
                 if (userType > 1)
                 {
-                    userRights = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23570) + Request.Form[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23576)].Trim() + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23594);
+                    userRights = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23570) + base.Request.Form[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23576)].Trim() + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23594);
                 }
                 string errors = "";
                 TManager tManager = new TManager();

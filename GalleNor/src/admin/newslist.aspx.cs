@@ -25,10 +25,10 @@ namespace GalleNor.admin
         {
             if (!GetRequest.CheckCookies())
             {
-                Response.Redirect(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21410));
+                base.Response.Redirect(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21410));
                 return;
             }
-            if (!IsPostBack)
+            if (!base.IsPostBack)
             {
                 BindData();
                 BindCategory();
@@ -46,7 +46,7 @@ namespace GalleNor.admin
             {
                 where = "";
             }
-            string url = Request.RawUrl;
+            string url = base.Request.RawUrl;
             url = url.Substring(0, url.IndexOf(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21468))) + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21482);
             PageControl1.Strurl = url;
             PageControl1.Table = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21496);
@@ -55,12 +55,12 @@ namespace GalleNor.admin
             PageControl1.PageSize = 15;
             PageControl1.Orderby = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21700);
             PageControl1.TableId = StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21726);
-            if (Request.QueryString[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21738)] != "" && Request.QueryString[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21750)] != null)
+            if (base.Request.QueryString[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21738)] != "" && base.Request.QueryString[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21750)] != null)
             {
-                PageControl1.Pageindex = Convert.ToInt32(Request.QueryString[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21762)].ToString());
-                if (Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21774)] != null)
+                PageControl1.Pageindex = Convert.ToInt32(base.Request.QueryString[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21762)].ToString());
+                if (base.Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21774)] != null)
                 {
-                    where = Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21794)].ToString();
+                    where = base.Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21794)].ToString();
                 }
                 PageControl1.Where = where;
                 DataTable dataTable = PageControl1.BindViewDesc();
@@ -70,7 +70,7 @@ namespace GalleNor.admin
             }
             PageControl1.Pageindex = 1;
             PageControl1.Where = where;
-            Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21814)] = where;
+            base.Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(21814)] = where;
             DataTable dataTable2 = PageControl1.BindViewDesc();
             rptList.DataSource = dataTable2.DefaultView;
             rptList.DataBind();
@@ -238,11 +238,11 @@ namespace GalleNor.admin
             {
                 where = where + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23480) + GetRequest.Filter(classId);
             }
-            Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23508)] = where;
-            string url = Request.RawUrl;
+            base.Session[StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23508)] = where;
+            string url = base.Request.RawUrl;
             url = url.Substring(0, url.IndexOf(StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23528))) + StMv4UGZSCgtCAh0qC.ZOtvsdnpfXIsPvYBpr.IkoAuucK1(23542);
-            Response.Redirect(url);
-            Response.End();
+            base.Response.Redirect(url);
+            base.Response.End();
         }
     }
 }
